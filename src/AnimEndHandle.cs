@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// No arguments; sent when an animation ends.
+/// </summary>
+public delegate void AnimEndHandle();

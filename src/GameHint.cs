@@ -1,0 +1,10 @@
+using Holoville.HOTween;
+using UnityEngine;
+
+/// <summary>
+/// Carries no behaviour of its own.
+/// </summary>
+public class GameHint : MonoBehaviour
+{
+	
+}

@@ -1,0 +1,7 @@
+public interface IUseBuff
+{
+    /// <summary>
+    /// Has no arguments, so any state must be held by the implementer.
+    /// </summary>
+    void Use();
+}

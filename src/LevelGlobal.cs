@@ -1,0 +1,42 @@
+using System;
+using System.Collections.Generic;
+
+public class GKAchRelative {
+	public string seq;
+}
+
+public class LevelGlobal {
+
+	/// <summary>
+	/// 当前石壁特定位置记录的章节和关卡
+	/// </summary>
+	public static GKPos lastestGKPos;
+
+	/// <summary>
+	/// Despite the name, the second part of the result is the level id itself, not its sequence in
+	/// the chapter.
+	/// </summary>
+	public static string GetGK(int id){
+		int c = CsvTable<Level>.GetRow (id).Chapter;
+		int l = id;
+		return GetLevelSeq (c, l);
+	}
+	
+	/// <summary>
+	/// Linear scan over all chapters. Returns null when no chapter holds the id.
+	/// </summary>
+	public static MapChapter GetChapter(int levelID){
+		MapChapter result = null;
+		foreach (KeyValuePair<int, MapChapter> item in ChapterManager.Instance.chapters) {
+			if (item.Value.Contains(levelID)) {
+				result = item.Value;
+				break;
+			}
+		}
+		return result;
+	}
+	
+	public static string GetLevelSeq(int chapter, int num) {
+		return String.Format("{0}-{1}", chapter, num);
+	}
+}

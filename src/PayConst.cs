@@ -1,0 +1,6 @@
+public class PayConst
+{
+    public const string EventTest = "EventTest";
+   
+    
+}

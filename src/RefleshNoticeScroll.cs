@@ -1,0 +1,4 @@
+/// <summary>
+/// 刷新公告事件
+/// </summary>
+public delegate void RefleshNoticeScroll();

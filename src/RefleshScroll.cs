@@ -1,0 +1,4 @@
+/// <summary>
+/// 刷新事件
+/// </summary>
+public delegate void RefleshScroll();

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum SpecialType
+{
+    /// <summary>
+    /// Only member is Null = 0.
+    /// </summary>
+    Null = 0
+}

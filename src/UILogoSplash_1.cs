@@ -1,0 +1,93 @@
+using UnityEngine;
+
+// 不使用
+public class UILogoSplash_1 : UIBase {
+ 
+    public enum FadeStatus
+    {
+        FadeIn,
+        FadeWait,
+        FadeOut,
+    }
+
+    UITexture mLogoImage;
+    FadeStatus mStatus;
+    float mAlpha;
+    float mFadeInFinishedTime;
+    float FadeSpeed = 0.3f;
+    float WaitTime = 2.0f;
+
+    void Start()
+    { 
+        mLogoImage = transform.Find("logoSplash").gameObject.GetComponent<UITexture>();
+        mFadeInFinishedTime = Time.time;
+    } 
+
+	void Update () {
+        // Only the timed path runs. updateLogoFaceOut is never called here.
+        UpdateLogoByTime();
+	}
+	
+	protected  void OnDisable()
+	{
+        // Destroys the UI whenever it is disabled, including through Hide below.
+        UIGlobal.Destroy<UILogoSplash_1>();
+	}
+
+    void UpdateLogoByTime()
+    { 
+        // After WaitTime, which is 2 seconds, hands over to the UILogoSplash screen.
+        if (Time.time > mFadeInFinishedTime + WaitTime)
+        {
+            // Hides before loading the next splash. The disable then destroys this object so it
+            // cannot fire again.
+            Hide();
+            UIManager.Instance.DoLoadUI("UI/UILogoSplash");
+            UIManager.GetUI<UILogoSplash>(true).Show();
+        } 
+    }
+
+    void updateLogoFaceOut()
+    {
+        switch (mStatus)
+        {
+            case FadeStatus.FadeIn:
+                // At 0.3 per second, a full fade in takes about 3.3 seconds.
+                mAlpha += FadeSpeed * Time.deltaTime;
+                break;
+            case FadeStatus.FadeOut:
+                mAlpha -= FadeSpeed * Time.deltaTime;
+                break;
+            case FadeStatus.FadeWait:
+                if (Time.time > mFadeInFinishedTime + WaitTime)
+                {
+                    mStatus = FadeStatus.FadeOut;
+                }
+                break;
+        }
+
+        if (mLogoImage != null)
+        {
+            mLogoImage.color = new Color(mLogoImage.color.r, mLogoImage.color.g, mLogoImage.color.b, mAlpha);
+
+            if (mAlpha > 1)
+            {
+                mStatus = FadeStatus.FadeWait;
+                mFadeInFinishedTime = Time.time;
+                mAlpha = 1.0f;
+            }
+
+            if (mAlpha < 0)
+            {
+                Destroy(this);
+                UIManager.Instance.DoLoadUI("UI/UILogoSplash");
+                UIManager.GetUI<UILogoSplash>(true).Show();
+            }            
+        }
+        // Skips the wait: once faded in, fade out starts on the next frame.
+        if (mStatus == FadeStatus.FadeWait)
+        {
+            mStatus = FadeStatus.FadeOut;
+        }  
+    } 
+} 

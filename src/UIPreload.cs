@@ -1,0 +1,31 @@
+using UnityEngine;
+
+internal class UIPreload : MonoBehaviour
+{
+    public static UIPreload instance;
+
+    public string[] preloads;
+
+    private void Awake()
+    {
+        UIPreload.instance = this;
+    }
+
+    public void Load()
+    {
+        // A null list loads nothing.
+        bool flag = this.preloads == null;
+        if (!flag)
+        {
+            for (int i = 0; i < this.preloads.Length; i++)
+            {
+                this.LoadUIAt(this.preloads[i]);
+            }
+        }
+    }
+
+    public void LoadUIAt(string path)
+    {
+        UIManager.Instance.LoadUI(path, false);
+    }
+}
