@@ -13,7 +13,7 @@ public class AccelerateEffect : IPropEffect
         BuffManager.Instnace.UseBuff(buffId, 0);
 
         // The prop is destroyed one second later. It is passed as the callback argument.
-        TimeManager.AddTimeBack(Recycle, 0, 1, prop);
+        TimeManager.AddTimeBack(Recycle, 0, 1, 1, prop);
     }
 
     public void Recycle(params object[] args)

@@ -18,5 +18,6 @@ public enum BuffType
     /// Data is 0 and is the default.
     /// </summary>
     Data,   //数值
-    buff    //开关
+    buff,    //开关
+    Nitrous
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Data;
 
 /// <summary>
 /// Shows the selected weapon's display model under the object tagged "Ammunition".
@@ -35,7 +34,7 @@ public class AmmunitionShow : UIWeaponEvent {
 
 	private void LoadDisplayModel(int id){
 		string assetPath= CsvTable<Model>.GetRow(id).AssetPath;
-		AssetManager.LoadAsync(this, assetPath, FinishLoadModel, (int)AssetManager.AssetType.Model);
+		AssetManager.LoadAsync(this, assetPath, FinishLoadModel, AssetGroup.SceneElement);
 	}
 
 	private void FinishLoadModel(AssetResOut pAssetResout, params object[] pArgs)

@@ -16,7 +16,7 @@ public class AssetManager
 		
 	}
 	
-	public static AssetWaiting LoadAsync( object pOwner, string pAssetPath, LoadCallBack pLoadCallBack, int pAssetGroup, params object[] pArgs )
+	public static AssetWaiting LoadAsync( object pOwner, string pAssetPath, LoadCallBack pLoadCallBack, int pAssetGroup = AssetGroup.AutoFree, params object[] pArgs )
 	{
 		return GetInstance().mAssetManagerMC.LoadAsync(pOwner, pAssetPath, pLoadCallBack, pAssetGroup, pArgs);
 	}
@@ -61,7 +61,7 @@ public class AssetManager
 	/// Synchronous load from Resources by the suffix-free path. A path already in the cache is not
 	/// loaded again, and the group is passed only on the first add.
 	/// </summary>
-	public static AssetResOut LoadRightNow( string pAssetPath, int pAssetGroup)
+	public static AssetResOut LoadRightNow( string pAssetPath, int pAssetGroup = AssetGroup.AutoFree)
 	{		
 		string realAssetPath = AssetDispose.GetNoSuffixPath(pAssetPath);
 		AssetResOut assetResout = new AssetResOut(realAssetPath, pAssetGroup);
@@ -116,7 +116,7 @@ public class AssetManager
 		GetInstance().mAssetManagerMC.PringMsg();
 	}
 	
-	public static void ResourceAsync( string pPath, ResourceLoadHandle pHandle, params object[] pArgs )
+	public static void ResourceAsync( string pPath, ResourceLoadHandle pHandle = null, params object[] pArgs )
 	{
 		GetInstance().mAssetManagerMC.ResourceAsync(pPath, pHandle, pArgs);
 	}

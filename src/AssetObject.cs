@@ -81,7 +81,7 @@ public class AssetObject
 		}
 		// Only prefab bundles get an async asset request. Other types are read straight from the
 		// WWW in FinishLoadAsync.
-		if(mAssetType != AssetType.PREFAB)
+		if(mAssetType != AssetType.UNITY3D)
 		{
 			return;	
 		}
@@ -119,7 +119,7 @@ public class AssetObject
 		{
 			if(mAssetWWW != null)
 			{
-				if(mAssetType == AssetType.PREFAB)
+				if(mAssetType == AssetType.UNITY3D)
 				{
 					//这里为什么要释放整个AB,因为释放单个的assetbundle的时候,主资源会不断地增加,不知道原因
 					mAssetWWW.assetBundle.Unload(true);
@@ -180,7 +180,7 @@ public class AssetObject
 		try{
 			if(mAssetWWW != null)
 			{
-				if(mAssetType == AssetType.PREFAB || mAssetType == AssetType.MAT)
+				if(mAssetType == AssetType.UNITY3D || mAssetType == AssetType.MAT)
 				{
 					mAssetWWW.assetBundle.Unload(false);
 				}

@@ -5,4 +5,5 @@ public enum BossListenerType
     /// </summary>
     Boss_1,
     Boss_2,
+    Earth,
 };

@@ -135,7 +135,7 @@ public class BulletinLoader : MonoBehaviour
             LoadOffline();
             url = Config.GongGaoUrl;
 
-            if (MulLan.now != Language.Chinese)
+            if (MulLan.now != Language.SimpleChinese)
             {
                 // Languages other than Chinese insert a suffix before the extension. For example,
                 // "a.xml" becomes "a_en.xml" for English and "a_hk.xml" for the rest.

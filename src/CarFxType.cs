@@ -7,4 +7,5 @@ public enum CarFxType
 	/// </summary>
 	Straight = 1,
 	Drift = 2,
+	None = 0,
 }

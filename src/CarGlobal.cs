@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BELLATIX.Car;
 using UnityEngine;
 
 using Object = UnityEngine.Object;
@@ -138,7 +137,7 @@ public class CarGlobal
             Fee f = FragExchanges.instance.ReturnMoney(carID, owned);
             Save.GetPackData().Earn(f);
             // Any fee type other than gold is labelled as diamonds.
-            string word = f.type == (int)MoneyType.Gold ? "金币" : "钻石";
+            string word = f.type == (int)MoneyType.Coin ? "金币" : "钻石";
             string n = CsvTable<Car>.GetRow(carID).Name;
             // The placeholders run out of order: {3} is the name, {0} the fragment count.
             string msg = string.Format("恭喜您获得赛车{3}，剩余{0}碎片,返还{1}x{2}",

@@ -50,7 +50,7 @@ public class CarMove : MonoBehaviour {
 	/// Inputs are in km/h and are stored as m/s by dividing by 3.6; a target speed of 0 is replaced
 	/// by 1000 km/h.
 	/// </summary>
-	public void Init(float pTargetSpeed, float pAccelerated, float pTurnSpeed, SpeedChangeHandle pSpeedChangeHandle)
+	public void Init(float pTargetSpeed, float pAccelerated, float pTurnSpeed, SpeedChangeHandle pSpeedChangeHandle = null)
 	{
 		if (pTargetSpeed == 0)
 			pTargetSpeed = 1000 ;

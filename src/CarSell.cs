@@ -1,5 +1,4 @@
 using System;
-using BELLATIX.Car.UIEntry;
 using UnityEngine;
 
 /// <summary>

@@ -29,7 +29,7 @@ public class CgAnim
     private TimerEndHandle m_FinishHandle;
     private object[] m_pArgs;
 
-    public CgAnim(CgAnimInfo pCgAnimInfo, TimerEndHandle pHandle, params object[] pArgs)
+    public CgAnim(CgAnimInfo pCgAnimInfo, TimerEndHandle pHandle = null, params object[] pArgs)
     {
         m_CgAnimInfo = pCgAnimInfo;
         m_Index = 0;

@@ -1,5 +1,3 @@
-using App.Common;
-using Common;
 
 
 /// <summary>

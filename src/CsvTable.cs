@@ -5,7 +5,7 @@ using System.Collections.Generic;
 /// </summary>
 public abstract class CsvRow
 {
-	public int ID { get; private set; }
+	public int ID { get; protected set; }
 }
 
 public class CsvTable<T> where T : CsvRow

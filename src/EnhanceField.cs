@@ -74,6 +74,6 @@ public class EnhanceField
 			stb.Append(v);
 			stb.Append(" ");
 		}
-		Debug.Log(stb.ToString());
+		UnityEngine.Debug.Log(stb.ToString());
 	}
 }

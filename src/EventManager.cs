@@ -100,7 +100,7 @@ public class EventManager : ManagerBase
     /// 触发事件
     /// </summary>
     /// <param name="pEventKey">事件名称</param>
-    public static void TriggerEvent(EventKey pEventKey, bool pSaveLastArgs, params object[] pArgs)
+    public static void TriggerEvent(EventKey pEventKey, bool pSaveLastArgs = false, params object[] pArgs)
     {
         Instance._TriggerEvent(pEventKey, pSaveLastArgs, pArgs);
     }
@@ -110,7 +110,7 @@ public class EventManager : ManagerBase
     /// </summary>
     /// <param name="pEventType">事件类型</param>
     /// <param name="pEventHandle">事件函数</param>
-    public static void RegisterEvent(EventKey pEventKey, EventHandle pEventHandle, bool pTriggerRightNow, params object[] pDefault)
+    public static void RegisterEvent(EventKey pEventKey, EventHandle pEventHandle, bool pTriggerRightNow = false, params object[] pDefault)
     {
         Instance._RegisterEvent(pEventKey, pEventHandle, pTriggerRightNow, pDefault);
     }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// Shorthand extensions for transforms, game objects and animations.
@@ -157,6 +158,21 @@ public static class Extensions
         }
 
         return childObj.GetComponent<T>() ;
+    }
+
+    /// <summary>
+    /// 获取名字包含sign的所有子物体
+    /// </summary>
+    public static void GetFuzzyChilds(this Transform trans, string sign, ref List<Transform> childs)
+    {
+        foreach (Transform child in trans)
+        {
+            if (child.name.Contains(sign))
+            {
+                childs.Add(child);
+            }
+            child.GetFuzzyChilds(sign, ref childs);
+        }
     }
 	#endregion
 }

@@ -473,7 +473,7 @@ public class GKManager : ManagerBase
     /// <summary>
     /// Declining the replay goes through GKStop, which may offer a revive instead of leaving.
     /// </summary>
-    public static void PlayAgain(bool pDoPlay, TimerEndHandle pHandle)
+    public static void PlayAgain(bool pDoPlay, TimerEndHandle pHandle = null)
     {
         if (!pDoPlay)
         {

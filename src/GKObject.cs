@@ -45,7 +45,7 @@ public class GKObject
     {
         get
         {
-            if (gkType == GKType.Action || gkType == GKType.CgShow)
+            if (gkType == GKType.story || gkType == GKType.CgShow)
             {
                 return "----";
             }
@@ -637,7 +637,7 @@ public class GKObject
             StoryManager.ActiveStory(storyIds[i]);
         }
 
-        if (gkType != GKType.Action && gkType != GKType.CgShow)
+        if (gkType != GKType.story && gkType != GKType.CgShow)
         {
             StoryManager.UseCarInGK(PlayerInfo.carModelId, gkId);
         }

@@ -20,7 +20,7 @@ public class HitMonsterHandler : MonoBehaviour
         this.m_Attack = amtData.Damage;
         this.monsterObject.HitMonster(this.m_Attack);
         // The health bar is shown only for boss monsters.
-        if (monsterObject.GetMosterType() == MosterType.BOSS)
+        if (monsterObject.GetMosterType() == MosterType.Boss)
         {
             this.monsterHp.ShowHpProgessBar();
         }
@@ -30,7 +30,7 @@ public class HitMonsterHandler : MonoBehaviour
 
     public void BulletHitMonsterEnter(int attack)
     {
-        if (monsterObject.GetMosterType() == MosterType.BOSS)
+        if (monsterObject.GetMosterType() == MosterType.Boss)
         {
             monsterHp.ShowHpProgessBar();
         }
@@ -73,7 +73,7 @@ public class HitMonsterHandler : MonoBehaviour
         while(true)
         {
             monsterObject.HitMonster(m_Attack);
-            if (monsterObject.GetMosterType() == MosterType.BOSS)   
+            if (monsterObject.GetMosterType() == MosterType.Boss)   
             {
                 monsterHp.ShowHpProgessBar();
             }

@@ -29,7 +29,7 @@ public class HttpUtility {
     /// The username parameter is ignored and the stored token is used as the user part. Non-ASCII
     /// characters are lost under ASCII encoding.
     /// </summary>
-    public static string GetAuthorization(string username, string password = "")
+    public static string GetAuthorization(string username = null, string password = "")
     {
 
         string userInfo = string.Format("{0}:{1}", token, password);

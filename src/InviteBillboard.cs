@@ -21,7 +21,7 @@ public class InviteBillboard : FriendWorldBillboard
 
     void On_login_event(GameObject go)
     {
-        Debug.Log("无尽排行榜登录");
+        UnityEngine.Debug.Log("无尽排行榜登录");
         SDKManager.Login();
     }
     protected override void OnEnable()

@@ -29,7 +29,7 @@ public class LevelNeed
     /// <summary>
     /// Normal levels and CG shows are not races.
     /// </summary>
-    public bool isRace { get { return gk.gkType != GKType.normal && gk.gkType != GKType.CgShow; } }
+    public bool isRace { get { return gk.gkType != GKType.story && gk.gkType != GKType.CgShow; } }
 
     public LevelNeed()
     {

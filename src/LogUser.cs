@@ -10,4 +10,5 @@ public enum LogUser
     MIVIVEX = 2,
     DALVOTO = 3,
     TORNELOR = 4,
+    YCK = 5,
 }

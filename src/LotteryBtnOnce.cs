@@ -37,7 +37,7 @@ public class LotteryBtnOnce: LotteryBtnBase
 		base.Init (fee);
 		normal = lbBtnTxt.text;
 		kind = LotteryKind.One;
-        costGroup = cost.cachedGameObject;
+        costGroup = cost.gameObject;
 	}
 	
 	/// <summary>

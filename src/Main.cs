@@ -47,6 +47,7 @@ public class Main : MonoBehaviour
     {
         SpeedDrift,
         DriftTogether,
+        FlyingCrushing,
     }
 
     public const string CostByBuyingCar = "车辆购买";

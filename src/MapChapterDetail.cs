@@ -365,7 +365,7 @@ public class MapChapterDetail : MonoBehaviour {
 
 		// Story and CG levels add nothing to the star counter. Every other level adds 3 to the
 		// total.
-		if(gk.gkType != GKType.Story && gk.gkType != GKType.CgShow) {
+		if(gk.gkType != GKType.story && gk.gkType != GKType.CgShow) {
 			int temp = (int)gk.MaxRLevel;
 			if(temp > 0)
 				haveStars += temp;

@@ -10,5 +10,6 @@ public enum MapNode
     Boss, 
     Normal,
     Story,
-    Lock
+    Lock,
+    LockOpen
 };

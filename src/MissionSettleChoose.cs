@@ -136,15 +136,15 @@ public class MissionSettleChoose : MonoBehaviour
 			// A passed level 4011 shows the reward screen instead of the usual success screen.
 			if (index == 4011)
 			{
-				curSettle = UIManager.GetUI<UIGetReward>(isActiveOnCreate: true);
+				curSettle = UIManager.GetUI<UIGetReward>(true);
 			}
 			else {
-				curSettle = UIManager.GetUI<UISettleSuccess>(isActiveOnCreate: true);
+				curSettle = UIManager.GetUI<UISettleSuccess>(true);
 			}
         }
         else
         {
-            curSettle = UIManager.GetUI<UISettleFail>(isActiveOnCreate: true);
+            curSettle = UIManager.GetUI<UISettleFail>(true);
         }
         // The result screen receives the reward before onPresent runs.
         curSettle.Own(ref info);

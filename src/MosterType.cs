@@ -7,5 +7,6 @@ public enum MosterType
     /// Normal is 0; Boss is implicit 1.
     /// </summary>
     Normal = 0,
-    Boss
+    Boss,
+    Npc
 }

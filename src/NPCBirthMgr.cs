@@ -192,7 +192,7 @@ public class NPCBirthMgr: ManagerBase
 			Npc npc = CsvTable<Npc>.GetRow(npcId);
 			if(npc == null)
 				continue;
-			bool isPolice = ToolMath.IntInValues((int)npc.AIType, (int)NPCAIType.Police);
+			bool isPolice = ToolMath.IntInValues(npc.AIType, (int)NPCAIType.Police);
 			// Only one police car may exist at a time.
 			if(isPolice && NPCManager.HasPolice())
 				continue;

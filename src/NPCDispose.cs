@@ -130,7 +130,7 @@ public class NPCDispose
 				Npc npc = CsvTable<Npc>.GetRow(pBD.NpcEmplateId);
 				// A police entry is skipped while police exist; the roll then falls to a later
 				// entry, or -1 if none.
-				if(!NPCManager.HasPolice() || !ToolMath.IntInValues((int)npc.AIType, (int)NPCAIType.Police))
+				if(!NPCManager.HasPolice() || !ToolMath.IntInValues(npc.AIType, (int)NPCAIType.Police))
 				{
 					npcBD = pBD;
 					break;

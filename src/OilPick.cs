@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Holoville.HOTween;
+using Holoville.HOTween.Plugins;
 
 /// <summary>
 /// Plays a pickup icon that pops in, flies along a curved path to target, then fades out.

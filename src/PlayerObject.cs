@@ -341,7 +341,7 @@ public class PlayerObject
 
     private void AfterLoadModel()
     {
-        if (GKManager.CurGKObject().gkType != GKType.Story && GKManager.CurGKObject().gkType != GKType.CgShow)
+        if (GKManager.CurGKObject().gkType != GKType.story && GKManager.CurGKObject().gkType != GKType.CgShow)
         {
             GameObject tObj = AudioManager.Instance.Accelerator;
             if (tObj == null)

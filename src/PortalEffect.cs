@@ -24,7 +24,7 @@ public class PortalEffect
         this.target = pep.go;
         // GetRow returns null for an unknown ID, which would throw here.
         string pAsePath = CsvTable<Model>.GetRow(100113).AssetPath;
-        AssetManager.LoadAsync(this, pAsePath, FinishBirthEffect, AssetType.Prefab, 100113);
+        AssetManager.LoadAsync(this, pAsePath, FinishBirthEffect, AssetGroup.SceneElement, 100113);
     }
 
     void FinishBirthEffect(AssetResOut pAssetResout, params object[] pArgs)

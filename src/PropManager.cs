@@ -36,7 +36,7 @@ public class PropManager {
         // An enum value is never equal to a string, so this check always passes.
         if (!type.Equals(String.Empty))
         {
-            if (type == ComPropType.MissileFire)
+            if (type == ComPropType.Missile)
             {
                 MissileFire.Instance.FireMissile(FireCar.Player);
             }

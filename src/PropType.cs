@@ -21,5 +21,6 @@ public enum PropType
     /// Weapon is 16 and follows Parts at 15.
     /// </summary>
     Weapon = 16,   //武器
-    OnKeyMaxLevel = 17   //一键满级
+    OnKeyMaxLevel = 17,   //一键满级
+    ChangeCarRepair = 18
 };

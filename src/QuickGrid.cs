@@ -25,7 +25,7 @@ public class QuickGrid : MonoBehaviour
         }
     }
 
-    public virtual void Selected(bool value)
+    public virtual void Selected(bool value = true)
     {  
         sel.SetActive(value);
         // Swaps the background sprite to match the selection state.

@@ -1,4 +1,3 @@
-using GameEvent;
 
 
 //玩家选择武器或升级武器通知类

@@ -493,7 +493,7 @@ public class SceneObject
         
         GKObject curGK = GKManager.GetGKObject(sceneId);
         // 非故事背景不显示玩家
-        if ((GKType.DefoultGate == curGK.gkType)
+        if ((GKType.story == curGK.gkType)
             || (GKType.CgShow == curGK.gkType))
         {
             PlayerManager.GetPlayer().HidePlayer();

@@ -77,7 +77,7 @@ public class ShootMonsterMissile : ShootAmmunitionMono {
 			string assetPath= CsvTable<Model>.GetRow(ammunitionData.ModelId).AssetPath;
 			// The last argument is the missile index, used in the callback to pick its fire point
 			// and target.
-			AssetManager.LoadAsync(this, assetPath, FinishLoadMissile, (int)AssetManager.AssetType.Model,i);
+			AssetManager.LoadAsync(this, assetPath, FinishLoadMissile, AssetGroup.SceneElement,i);
 		}
 	}
 	
@@ -117,7 +117,7 @@ public class ShootMonsterMissile : ShootAmmunitionMono {
 			string assetPath= CsvTable<Model>.GetRow(600003).AssetPath;
 			// Arguments arrive in the callback as pArgs[0] player lane, [1] marker lane, [2]
 			// missile id.
-			AssetManager.LoadAsync(this, assetPath, FinishLoadTarget, (int)AssetManager.AssetType.Model,lane,laneArray[i],i);
+			AssetManager.LoadAsync(this, assetPath, FinishLoadTarget, AssetGroup.SceneElement,lane,laneArray[i],i);
 		}
 	}
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Data;
 
 /// <summary>
 /// Player beam skill: one box model stretched forward, reused by toggling active rather than
@@ -30,7 +29,7 @@ public class ShootTransformSkillMono : ShootAmmunitionMono {
 
 	private void Load(){
 		string assetPath= CsvTable<Model>.GetRow(ammunitionData.ModelId).AssetPath;
-		AssetManager.LoadAsync(this, assetPath, FinishLoad, (int)AssetManager.AssetType.Model);
+		AssetManager.LoadAsync(this, assetPath, FinishLoad, AssetGroup.SceneElement);
 	}
 	
 	

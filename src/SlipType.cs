@@ -11,5 +11,6 @@ public enum SlipType
     /// </summary>
     In,
     PingPong,
-    Out
+    Out,
+    None
 }

@@ -10,7 +10,7 @@ public class SpecialLevelEffect : IPropEffect
         //parge一下油量
         UIManager.GetUI<UIGame>().PauseOil(true);
         FxLoder fxLoder = new FxLoder();
-        fxLoder.LoadFx(1029);
+        fxLoder.LoadFx(1029, null);
 
         GameObject ui_Root = GameObject.Find("UI Root");
         if (ui_Root)

@@ -131,7 +131,7 @@ public class Sprint : SpBuff
         // asynchronously.
         string mPath = CsvTable<Effect>.GetRow(Config.TransFx).AssetPath;
 
-        AssetManager.LoadAsync(this, mPath, FinishBirthFx, AssetType.Prefab);
+        AssetManager.LoadAsync(this, mPath, FinishBirthFx, AssetGroup.SceneElement);
     }
 
     private void FinishBirthFx(AssetResOut pAssetResout, params object[] pArgs)

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Data;
 
 /// <summary>
 /// Marker hit handling: a missile striking it is removed, an effect plays and the marker goes after

@@ -84,6 +84,18 @@ public class TimeBack
 		}
 	}
 
+	public void RemoveTimeBack(TimeBackHandle pTimeBackHandle)
+	{
+		// A handle added this frame has not reached the list yet, so it is dropped from the adds.
+		m_WaitAddList.RemoveAll(nTimeBackData => nTimeBackData.timeBackHandle == pTimeBackHandle);
+		foreach(TimeBackData nTimeBackData in m_TimeBackList)
+		{
+			if(nTimeBackData.timeBackHandle == pTimeBackHandle){
+				m_WaitRemoveList.Add(nTimeBackData);
+			}
+		}
+	}
+
 	public void ReduceTime(float pReduceTime)
 	{
 		foreach(TimeBackData nTimeBackData in m_WaitRemoveList)

@@ -15,7 +15,7 @@ public class TimeManager : ManagerBase
 	/// <param name="pDisTime">触发间隔</param>
 	/// <param name="pRepeatCount">重复次数(-1:不限制,1:只触发1次)</param>
 	/// <param name="pParams">触发事件回传参数</param>
-	public static void AddTimeBack(TimeBackHandle pTimeBackHandle, float pStartTime, float pDisTime, int pRepeatCount = 1, params object[] pParams)
+	public static void AddTimeBack(TimeBackHandle pTimeBackHandle, float pStartTime = 0, float pDisTime = 0, int pRepeatCount = 1, params object[] pParams)
 	{
 		Instance.m_TimeBack.AddTimeBack(pTimeBackHandle, pStartTime, pDisTime, pRepeatCount, pParams);
 	}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameDataEditor;
 
 /// <summary>
 /// 我也不知道叫啥，但是就是大厅的所谓3D场景
@@ -223,11 +222,11 @@ internal class UI3D : MonoBehaviour {
     }
 
     /// <summary>
-    /// Only hall One spins, and only once its model is loaded.
+    /// Only the exhibition hall spins, and only once its model is loaded.
     /// </summary>
     void Update()
     {
-        if (null != curBg && null != curBg.obj && curBg.type == HallType.One)
+        if (null != curBg && null != curBg.obj && curBg.type == HallType.Exhibition)
         {
             curBg.trans.Rotate(eulerSpeed * Time.deltaTime * Vector3.up);
         }

@@ -272,7 +272,7 @@ public class UIChange : MonoBehaviour
             mutorial.SetActive(isActive);
     }
 
-    public static void DirectShow(string uiName, bool isVisible)
+    public static void DirectShow(string uiName, bool isVisible = true)
     {
         instance.DirectShow(dic[uiName], isVisible);
     }

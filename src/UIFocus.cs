@@ -76,7 +76,7 @@ public class UIFocus
     /// <summary>
     /// UI焦点区域开关
     /// </summary>
-    public void On(UIBase ui, bool value, bool forceReload = false)
+    public void On(UIBase ui, bool value = true, bool forceReload = false)
     {
         if (forceReload)
         {

@@ -568,7 +568,7 @@ public static class UIGlobal
         // Difficulty is fixed at 1.
         PlayerInfo.Use(GameType.Normal, -1, 1);
         var gkObject = RaceLevel.Need.gk;
-        if (gkObject.gkType == GKType.Story)
+        if (gkObject.gkType == GKType.story)
         {
             StoryPlayer.instance.Play();
         }

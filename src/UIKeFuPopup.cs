@@ -1,5 +1,4 @@
 using UnityEngine;
-using FNet.Copyright;
 
 class UIKeFuPopup : UIPopup
 {

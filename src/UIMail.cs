@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using PathologicalGames;
-using AssemblyCSharp;
 
 /// <summary>
 /// Mail list screen. Rows are spawned from a pool into a grid, and one button collects the

@@ -86,7 +86,7 @@ public class UIManager : ManagerBase
         UIDispose.LoadAllUI();
     }
 
-    public UIBase DoLoadUI(string pUIPath, bool pShow)
+    public UIBase DoLoadUI(string pUIPath, bool pShow = false)
     {
         // Returns null when the resource is missing or is not a GameObject, and registers nothing
         // in that case.

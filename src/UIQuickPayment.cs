@@ -104,7 +104,7 @@ public class UIQuickPayment : UIPopup
 		// not stacked under it.
 		OnPopOut();
 		GameAnalyzeLM.Instance.PayPointUIPOPCount(id);
-		store.Item_buy(id, wait: true);
+		store.Item_buy(id, true);
 	}
 
 	/// <summary>

@@ -1,4 +1,3 @@
-using Fight;
 using UnityEngine;
 
 public class UIRush : UIIconChoice

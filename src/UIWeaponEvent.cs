@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameEvent;
 using System.Collections.Generic;
 
 /// <summary>

@@ -11,5 +11,7 @@ public enum VoicePopState
     HeadIn = 0,
     HornPop = 1,
     MsgIn = 2,
-    None = 3
+    None = 3,
+    WordIn = 4,
+    MsgValid = 5
 }

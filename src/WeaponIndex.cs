@@ -1,5 +1,4 @@
 using UnityEngine;
-using Data;
 
 /// <summary>
 /// Row of indicator dots, one per saved weapon, highlighting the selected one.

@@ -28,7 +28,7 @@ public class WeaponSaveData : SaveBase
             // Only tank weapons with a model are saved, so monster weapons and model-less entries
             // never appear in the dict or the weapon menu.
             if (!WeaponUserDataDict.ContainsKey(item.Key.ToString())
-                && item.Value[1].GetClass() == WeaponClass.Tank
+                && item.Value[1].GetClass() == WeaponClass.Car
                 && item.Value[1].GetModelId() !=0)
             {
                 // Each entry is a separate shallow copy of one template, so entries share no

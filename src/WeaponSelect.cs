@@ -208,11 +208,11 @@ public class WeaponSelect : UIWeaponEvent
         m_CurWeaponLev = weaponLev;
         // Unlocked weapons below max level and below vehicle tier Two get the gift offer; tier Two
         // and above get the one-step max upgrade dialog instead.
-        if (weaponLev < weaponMaxLev && isUnlocked!=false && weaponCarLevel < CarLevel.Two)
+        if (weaponLev < weaponMaxLev && isUnlocked!=false && weaponCarLevel < CarLevel.A)
         {
             UIGiftPayShow(weaponId);
         }
-        else if (isUnlocked && weaponCarLevel >= CarLevel.Two) //高级炮可以一键强化
+        else if (isUnlocked && weaponCarLevel >= CarLevel.A) //高级炮可以一键强化
         {
             ShowOnKeyEnhanceMaxDialog(weaponLev, weaponMaxLev, weaponId);
         }

@@ -1,4 +1,3 @@
-using FGOL.Server;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,0 +1,86 @@
+using UnityEngine;
+
+/// <summary>
+/// 玩家管理: holds the PlayerObject of the current race and passes the race's calls on to it.
+/// </summary>
+public class PlayerManager
+{
+    private static PlayerObject m_Player = null;
+
+    /// <summary>
+    /// 当前速度 (米/s), written by the car's mover.
+    /// </summary>
+    public static float playerSpeed;
+
+    /// <summary>
+    /// The player of the current race; null before ResetPlayer and after ClearPlayer.
+    /// </summary>
+    public static PlayerObject GetPlayer()
+    {
+        return m_Player;
+    }
+
+    /// <summary>
+    /// 重置玩家: the first call of a race creates the player, every call loads its car model again.
+    /// </summary>
+    public static void ResetPlayer()
+    {
+        if (m_Player == null)
+        {
+            m_Player = new PlayerObject();
+        }
+        m_Player.ResetPlayer(null);
+    }
+
+    /// <summary>
+    /// 清除玩家 when the scene is released.
+    /// </summary>
+    public static void ClearPlayer()
+    {
+        if (m_Player == null)
+        {
+            return;
+        }
+        m_Player.Release();
+        m_Player = null;
+        playerSpeed = 0f;
+    }
+
+    /// <summary>
+    /// A steering key pressed; both keys together make a drift.
+    /// </summary>
+    public static void EnterHorMove(MoveType pMoveType)
+    {
+        if (m_Player != null)
+        {
+            m_Player.DownLeftRight(pMoveType);
+        }
+    }
+
+    /// <summary>
+    /// A steering key released.
+    /// </summary>
+    public static void LevelHorMove(MoveType pMoveType)
+    {
+        if (m_Player != null)
+        {
+            m_Player.UpLeftRight(pMoveType);
+        }
+    }
+
+    public static void Puase(bool pIsPuase)
+    {
+        if (m_Player != null)
+        {
+            m_Player.Puase(pIsPuase);
+        }
+    }
+
+    public static void StopDrift()
+    {
+        if (m_Player != null)
+        {
+            m_Player.StopDrift();
+        }
+    }
+}
