@@ -207,7 +207,7 @@ public class CarModify : MonoBehaviour
     {
         carID = car.ID;
         this.isUnlock = isUnlock;
-        bool own1 = own.status == ((int)CarPosition.Own);
+        bool own1 = (own.status ? 1 : 0) == (int)CarPosition.Own;
         isUnlock = own1 ? true : isUnlock;
         lockS.isVisible = !isUnlock;
         if (!isUnlock)
@@ -242,7 +242,7 @@ public class CarModify : MonoBehaviour
 
     void CheckEJEnable(Car car, OwnCar own)
     {
-        bool isOwn = own.status == ((int)CarPosition.Own);
+        bool isOwn = (own.status ? 1 : 0) == (int)CarPosition.Own;
         bool isEvolution = false;
         if (isOwn)
         {

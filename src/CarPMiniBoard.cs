@@ -64,7 +64,7 @@ public class CarPMiniBoard : MonoBehaviour
         carID = CarSwitch.instance.curCarID;
         var own = save.FindOwn(carID);
         // Assumes FindOwn returns an entry even for cars not owned.
-        int lv = own.status == (int)CarPosition.NotBuy ? 1 : own.lv;
+        int lv = (own.status ? 1 : 0) == (int)CarPosition.NotBuy ? 1 : own.lv;
         cur = CarGlobal.LoadEnhance(carID, lv);
         int max = CarGlobal.GetMaxLevel(carID);
         Show<int>("最高速：", cur.ms, constantMax.ms);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 //响应的http类型
 public enum HttpRequestType
@@ -15,3 +16,17 @@ public enum HttpRequestType
 /// Gets the response code with the response body as a string.
 /// </summary>
 public delegate void HttpResponceDelegate(httpReponceCode code, string obj);
+
+/// <summary>
+/// One request for U3dWebClient: what it asks for (requestType), GET or POST (type, the
+/// U3dWebClient.get/post bytes), the query parameters of a GET, the JSON body of a POST, and the
+/// callback that gets the answer.
+/// </summary>
+public class HttpRequest
+{
+    public HttpRequestType requestType;
+    public byte type;
+    public List<Dictionary<string, string>> paramList;
+    public string dataString;
+    public HttpResponceDelegate callBack;
+}

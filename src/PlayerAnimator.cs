@@ -14,8 +14,16 @@ public class PlayerAnimator : MonoBehaviour
     }
 
     /// <summary>
-    /// 停止摩擦 (the scrape along the road side)
+    /// 摩擦 (the scrape along the road side)
     /// </summary>
+    public void PlayFrictionAnim()
+    {
+        if (m_Animator != null)
+        {
+            m_Animator.SetBool("friction", true);
+        }
+    }
+
     public void StopFrictionAnim()
     {
         if (m_Animator != null)

@@ -51,7 +51,7 @@ public class UICDChoice : PopupBase
         base.OnShow();
         EnableCD(true);
         // The game is paused while the prompt is open, and OnDisable resumes it.
-        UIGlobal.Pause();
+        UIGlobal.Pause(true);
     }
 
     protected virtual void Update()

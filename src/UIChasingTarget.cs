@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class UIChasingTarget : MonoBehaviour
+public class UIChasingTarget : MonoBehaviour, UIQuestTime
 {
     Transform m_Trans;
     float Fomat;

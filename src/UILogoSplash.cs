@@ -44,7 +44,7 @@ public class UILogoSplash : UIBase {
             // Update stops calling this.
             Hide();
             UIManager.Instance.DoLoadUI("UINew/Start/UIStart");
-            UIChange.ShowLoadingFor(GameType.Infinite); 
+            UIChange.ShowLoadingFor(GameType.Infinite, true); 
             LoadProgress.RestartProgress();
             MainAsset.LoadMainAsset();
         } 
@@ -85,7 +85,7 @@ public class UILogoSplash : UIBase {
                 Destroy(this);
                // 下一阶段 
                 UIManager.Instance.DoLoadUI("UINew/Start/UIStart");
-                UIChange.ShowLoadingFor(GameType.Infinite); 
+                UIChange.ShowLoadingFor(GameType.Infinite, true); 
                 LoadProgress.RestartProgress();
 
                 MainAsset.LoadMainAsset();

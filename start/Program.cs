@@ -1,8 +1,34 @@
-// The host's part of the start: what the boot scene holds, then the engine's frame loop.
+using System.Globalization;
+using UnityEngine;
+
+// The host's part of the start: the objects the boot scene held, then the engine's frame loop.
 public static class Program
 {
     public static int Main(string[] args)
     {
+        float seconds = args.Length > 0 ? float.Parse(args[0], CultureInfo.InvariantCulture) : 0f;
+        MakeBootScene();
+        FrameLoop.Run(seconds);
         return 0;
+    }
+
+    /// <summary>
+    /// A "UI Root" with NGUI's UIRoot and a child "Camera", a main camera tagged MainCamera, and
+    /// the "Main" object whose Main component starts the game.
+    /// </summary>
+    public static void MakeBootScene()
+    {
+        GameObject uiRoot = new GameObject("UI Root");
+        uiRoot.AddComponent<UIRoot>();
+        GameObject uiCamera = new GameObject("Camera");
+        uiCamera.transform.parent = uiRoot.transform;
+        uiCamera.AddComponent<Camera>();
+        uiCamera.AddComponent<UICamera>();
+
+        GameObject mainCamera = new GameObject("Main Camera");
+        mainCamera.tag = "MainCamera";
+        mainCamera.AddComponent<Camera>();
+
+        new GameObject("Main").AddComponent<Main>();
     }
 }

@@ -1,3 +1,4 @@
+// DataEye analytics enums (moved from src/DCTypes.cs so the DataEye stand-in can use them).
 /// <summary>
 /// 账户类型
 /// </summary>

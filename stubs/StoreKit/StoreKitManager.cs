@@ -1,0 +1,41 @@
+// Stand-in for Prime31 StoreKit's StoreKitManager (iOS in-app purchase), written for this game: the store's answers, raised as events. Off the device no purchase is paid.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class StoreKitManager : MonoBehaviour
+{
+	// Only a test may set this, to have the store answer paid.
+	public static bool AnswerPaid;
+
+	public static event Action<string> purchaseCancelledEvent;
+	public static event Action<StoreKitTransaction> purchaseSuccessfulEvent;
+	public static event Action<string> purchaseFailedEvent;
+	public static event Action<List<StoreKitProduct>> productListReceivedEvent;
+
+	internal static void OnProductList(string[] productIdentifiers)
+	{
+		// Off the device the store knows no products.
+		List<StoreKitProduct> products = new List<StoreKitProduct>();
+		if (AnswerPaid) foreach (string id in productIdentifiers) products.Add(new StoreKitProduct());
+		if (productListReceivedEvent != null) productListReceivedEvent(products);
+	}
+
+	internal static void OnPurchase(string productIdentifier)
+	{
+		Debug.Log("StoreKit: purchase " + productIdentifier + (AnswerPaid ? " paid" : " cancelled"));
+		if (AnswerPaid)
+		{
+			if (purchaseSuccessfulEvent != null) purchaseSuccessfulEvent(new StoreKitTransaction());
+		}
+		else if (purchaseCancelledEvent != null) purchaseCancelledEvent("cancelled");
+	}
+}
+
+public class StoreKitProduct
+{
+}
+
+public class StoreKitTransaction
+{
+}

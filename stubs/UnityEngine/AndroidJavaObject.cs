@@ -1,0 +1,43 @@
+// Stand-in for Unity's AndroidJavaObject and AndroidJavaClass (UnityEngine), written for this game: the phone's Java side is not here.
+// Calls are logged; a Java object asked for gives another such handle, any other value its default.
+// The Java payment answers as the phone's would when the player cancels: "2002" to the AndroidObject's CallBack.
+using System;
+
+namespace UnityEngine
+{
+	public class AndroidJavaObject : IDisposable
+	{
+		protected readonly string m_ClassName;
+
+		public AndroidJavaObject(string className, params object[] args) { m_ClassName = className; }
+
+		public void Call(string methodName, params object[] args)
+		{
+			Debug.Log("AndroidJavaObject " + m_ClassName + "." + methodName + ": no Java side here");
+			if (methodName == "pay")
+			{
+				GameObject go = GameObject.Find("AndroidObject");
+				if (go != null) go.SendMessage("CallBack", "2002", SendMessageOptions.DontRequireReceiver);
+			}
+		}
+
+		public ReturnType Call<ReturnType>(string methodName, params object[] args) { return Answer<ReturnType>(methodName); }
+		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return Answer<ReturnType>(methodName); }
+		public FieldType Get<FieldType>(string fieldName) { return Answer<FieldType>(fieldName); }
+		public FieldType GetStatic<FieldType>(string fieldName) { return Answer<FieldType>(fieldName); }
+
+		T Answer<T>(string member)
+		{
+			Debug.Log("AndroidJavaObject " + m_ClassName + "." + member + ": no Java side here");
+			if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject(m_ClassName + "." + member);
+			return default(T);
+		}
+
+		public void Dispose() { }
+	}
+
+	public class AndroidJavaClass : AndroidJavaObject
+	{
+		public AndroidJavaClass(string className) : base(className) { }
+	}
+}

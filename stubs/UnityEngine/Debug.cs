@@ -1,0 +1,14 @@
+// Stand-in for Unity's Debug (UnityEngine), written for this game: the log written to the console.
+using System;
+
+namespace UnityEngine
+{
+	public sealed class Debug
+	{
+		public static void Log(object message) { Console.Out.WriteLine(message == null ? "Null" : message.ToString()); }
+		public static void LogWarning(object message) { Log("Warning: " + message); }
+		public static void LogError(object message) { Log("Error: " + message); }
+		public static void LogException(Exception exception) { Log("Exception: " + exception); }
+		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
+	}
+}

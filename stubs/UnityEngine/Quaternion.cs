@@ -1,0 +1,106 @@
+// Stand-in for Unity's Quaternion (UnityEngine), written for this game: a rotation, Euler angles in Unity's Z-X-Y order.
+using System;
+
+namespace UnityEngine
+{
+	public struct Quaternion
+	{
+		public float x, y, z, w;
+
+		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+
+		public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
+
+		public static Quaternion Euler(float x, float y, float z)
+		{
+			return AxisRotation(0f, 1f, 0f, y) * AxisRotation(1f, 0f, 0f, x) * AxisRotation(0f, 0f, 1f, z);
+		}
+
+		public static Quaternion Euler(Vector3 euler) { return Euler(euler.x, euler.y, euler.z); }
+
+		static Quaternion AxisRotation(float ax, float ay, float az, float degrees)
+		{
+			double h = degrees * Mathf.Deg2Rad * 0.5;
+			float s = (float)Math.Sin(h);
+			return new Quaternion(ax * s, ay * s, az * s, (float)Math.Cos(h));
+		}
+
+		public Vector3 eulerAngles
+		{
+			get
+			{
+				float m12 = 2f * (y * z - w * x);
+				float ex, ey, ez;
+				if (Math.Abs(m12) < 0.99999f)
+				{
+					ex = (float)Math.Asin(-m12);
+					ey = (float)Math.Atan2(2f * (x * z + w * y), 1f - 2f * (x * x + y * y));
+					ez = (float)Math.Atan2(2f * (x * y + w * z), 1f - 2f * (x * x + z * z));
+				}
+				else
+				{
+					ex = m12 < 0f ? (float)Math.PI / 2f : -(float)Math.PI / 2f;
+					ey = (float)Math.Atan2(-2f * (x * z - w * y), 1f - 2f * (y * y + z * z));
+					ez = 0f;
+				}
+				return new Vector3(Wrap(ex * Mathf.Rad2Deg), Wrap(ey * Mathf.Rad2Deg), Wrap(ez * Mathf.Rad2Deg));
+			}
+		}
+
+		static float Wrap(float a) { a %= 360f; return a < 0f ? a + 360f : a + 0f; }
+
+		public static Quaternion Inverse(Quaternion q)
+		{
+			float n = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w;
+			return new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
+		}
+
+		public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
+
+		public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
+		{
+			Vector3 f = forward.normalized;
+			if (f == Vector3.zero) return identity;
+			Vector3 r = Vector3.Cross(upwards, f).normalized;
+			if (r == Vector3.zero) r = Vector3.right;
+			Vector3 u = Vector3.Cross(f, r);
+			float t = r.x + u.y + f.z;
+			if (t > 0f)
+			{
+				float s = (float)Math.Sqrt(t + 1f) * 2f;
+				return new Quaternion((u.z - f.y) / s, (f.x - r.z) / s, (r.y - u.x) / s, 0.25f * s);
+			}
+			if (r.x > u.y && r.x > f.z)
+			{
+				float s = (float)Math.Sqrt(1f + r.x - u.y - f.z) * 2f;
+				return new Quaternion(0.25f * s, (u.x + r.y) / s, (f.x + r.z) / s, (u.z - f.y) / s);
+			}
+			if (u.y > f.z)
+			{
+				float s = (float)Math.Sqrt(1f + u.y - r.x - f.z) * 2f;
+				return new Quaternion((u.x + r.y) / s, 0.25f * s, (f.y + u.z) / s, (f.x - r.z) / s);
+			}
+			float s2 = (float)Math.Sqrt(1f + f.z - r.x - u.y) * 2f;
+			return new Quaternion((f.x + r.z) / s2, (f.y + u.z) / s2, 0.25f * s2, (r.y - u.x) / s2);
+		}
+
+		public static Quaternion operator *(Quaternion a, Quaternion b)
+		{
+			return new Quaternion(
+				a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
+				a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
+				a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x,
+				a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
+		}
+
+		public static Vector3 operator *(Quaternion q, Vector3 v)
+		{
+			// v + 2w(q x v) + 2 q x (q x v)
+			Vector3 u = new Vector3(q.x, q.y, q.z);
+			Vector3 t = Vector3.Cross(u, v) * 2f;
+			return v + t * q.w + Vector3.Cross(u, t);
+		}
+
+		public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w); }
+	}
+}
