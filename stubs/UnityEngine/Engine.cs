@@ -388,27 +388,36 @@ namespace UnityEngine
 			return c;
 		}
 
-		// The component and GameObject fields a prefab would fill get blank children named after the field.
-		static void FillFields(Component comp, int depth)
+		// The component and GameObject fields a prefab would fill get blank children named after the field;
+		// so do those of the serializable objects it holds.
+		static void FillFields(Component comp, int depth) { if (comp != null) FillFields(comp, comp.transform, depth); }
+
+		static void FillFields(object target, Transform host, int depth)
 		{
-			if (comp == null || depth >= 3) return;
-			foreach (FieldInfo f in Fields(comp.GetType()))
+			if (depth >= 6) return;
+			foreach (FieldInfo f in Fields(target.GetType()))
 			{
 				Type t = f.FieldType;
-				if (f.IsStatic || !IsSerialized(f) || (f.GetValue(comp) as Object)) continue;
-				if (t == typeof(GameObject)) f.SetValue(comp, comp.transform.Find(f.Name).gameObject);
-				else if (t == typeof(Transform)) f.SetValue(comp, comp.transform.Find(f.Name));
+				object value = f.GetValue(target);
+				if (f.IsStatic || !IsSerialized(f) || (value as Object)) continue;
+				if (t == typeof(GameObject)) f.SetValue(target, host.Find(f.Name).gameObject);
+				else if (t == typeof(Transform)) f.SetValue(target, host.Find(f.Name));
 				else if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !typeof(Transform).IsAssignableFrom(t))
 				{
-					GameObject child = comp.transform.Find(f.Name).gameObject;
+					GameObject child = host.Find(f.Name).gameObject;
 					Component c = child.m_Components.FirstOrDefault(x => t.IsInstanceOfType(x)) ?? AddComponent(child, t);
-					f.SetValue(comp, c);
+					f.SetValue(target, c);
 					FillFields(c, depth + 1);
+				}
+				else if (IsSerializableClass(t) && t.GetConstructor(Type.EmptyTypes) != null)
+				{
+					if (value == null) f.SetValue(target, value = Activator.CreateInstance(t));
+					FillFields(value, host, depth + 1);
 				}
 			}
 		}
 
-		static Type ComponentType(string name)
+		internal static Type ComponentType(string name)
 		{
 			Assembly[] assemblies = AppDomain.CurrentDomain.GetAssemblies();
 			if (s_AssemblyCount != assemblies.Length)

@@ -97,7 +97,13 @@ namespace UnityEngine
 		}
 		T GetComponentOrNull<T>() { return m_Placeholder ? GetComponent<T>() : default(T); }
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return Engine.Collect<T>(this, true, includeInactive, false).ToArray(); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive)
+		{
+			List<T> found = Engine.Collect<T>(this, true, includeInactive, false);
+			// A placeholder has the part a real prefab would have.
+			if (found.Count == 0 && GetComponentOrNull<T>() is T made) found.Add(made);
+			return found.ToArray();
+		}
 		public T GetComponentInParent<T>()
 		{
 			for (Transform t = m_Transform; t != null; t = t.m_Parent)

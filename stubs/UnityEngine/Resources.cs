@@ -4,6 +4,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace UnityEngine
 {
@@ -40,9 +42,50 @@ namespace UnityEngine
 			string file = Find(path);
 			if (file != null && type.IsAssignableFrom(typeof(TextAsset))) return new TextAsset(File.ReadAllBytes(file)) { name = name };
 			if (type == typeof(TextAsset)) return null;
-			if (type == typeof(Object) || type == typeof(GameObject)) return Engine.MakePlaceholder(name);
-			if (typeof(Component).IsAssignableFrom(type)) return Engine.MakePlaceholder(name).GetComponent(type);
+			if (type == typeof(Object) || type == typeof(GameObject)) return MakePrefab(path, name);
+			if (typeof(Component).IsAssignableFrom(type)) return MakePrefab(path, name).GetComponent(type);
 			return Engine.CreateAsset(type, name);
+		}
+
+		// The values a prefab holds, where a job needs them, ship beside the resources as <path>.prefab.json:
+		// {"[child/path/]ComponentType": {"field": value, ...}, ...}, set on the placeholder's components. A value
+		// for an engine object is the path of a part under the prefab's root, "child/path[:ComponentType]".
+		static GameObject MakePrefab(string path, string name)
+		{
+			GameObject go = Engine.MakePlaceholder(name);
+			string file = Path.Combine(Application.resourcesPath, path + ".prefab.json");
+			if (!File.Exists(file)) return go;
+			JsonSerializer serializer = JsonSerializer.Create(new JsonSerializerSettings { Converters = { new PartConverter(go) } });
+			foreach (KeyValuePair<string, JToken> values in JObject.Parse(File.ReadAllText(file)))
+			{
+				int slash = values.Key.LastIndexOf('/');
+				string reference = (slash < 0 ? "" : values.Key.Substring(0, slash)) + ":" + values.Key.Substring(slash + 1);
+				Component comp = (Component)PartConverter.Part(go, reference, typeof(Component));
+				using (JsonReader reader = values.Value.CreateReader()) serializer.Populate(reader, comp);
+			}
+			return go;
+		}
+
+		class PartConverter : JsonConverter
+		{
+			readonly GameObject m_Root;
+			public PartConverter(GameObject root) { m_Root = root; }
+			public override bool CanConvert(Type objectType) { return typeof(Object).IsAssignableFrom(objectType); }
+			public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
+			{
+				return Part(m_Root, (string)reader.Value, objectType);
+			}
+			public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer) { throw new NotSupportedException(); }
+
+			internal static Object Part(GameObject root, string reference, Type type)
+			{
+				int colon = reference.LastIndexOf(':');
+				string path = colon < 0 ? reference : reference.Substring(0, colon);
+				Transform part = path.Length == 0 ? root.transform : root.transform.Find(path);
+				if (colon >= 0) type = Engine.ComponentType(reference.Substring(colon + 1));
+				if (type == typeof(GameObject)) return part.gameObject;
+				return type == typeof(Transform) ? part : part.gameObject.GetComponent(type);
+			}
 		}
 
 		static string Find(string path)
