@@ -37,6 +37,8 @@ public class Manager
         NPCBirthMgr.Instance.Init();
         MonsterMgr.Instance.Init();
         WaveMgr.Instance.Init();
+        PropBirthMgr.Instance.Initialize();
+        CamerFollow.Init();
         Main.FinishManagerInit();
     }
 

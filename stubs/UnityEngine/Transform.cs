@@ -69,7 +69,12 @@ namespace UnityEngine
 		public Transform parent { get { return m_Parent; } set { SetParent(value, true); } }
 		public Transform root { get { Transform t = this; while (t.m_Parent != null) t = t.m_Parent; return t; } }
 		public int childCount { get { return m_Children.Count; } }
-		public Transform GetChild(int index) { return m_Children[index]; }
+		public Transform GetChild(int index)
+		{
+			// A placeholder has the children a real prefab would have.
+			while (m_GameObject.m_Placeholder && index >= m_Children.Count) Engine.MakeChild(m_GameObject, "child" + m_Children.Count);
+			return m_Children[index];
+		}
 		public void SetParent(Transform parent) { SetParent(parent, true); }
 		public void SetParent(Transform parent, bool worldPositionStays)
 		{
