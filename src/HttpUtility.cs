@@ -11,7 +11,8 @@ public class HttpUtility {
     public static string token=string.Empty;
 
     private const string ipp = "http://192.168.19.63:5000";
-    private const string baseUrl = "http://notice-server.example/?g=Home&m=Notice/Index&a=index";
+    // GAME_NOTICE_URL points the notice requests at another server (the stand-in on this machine).
+    private static readonly string baseUrl = Environment.GetEnvironmentVariable("GAME_NOTICE_URL") ?? "http://notice-server.example/?g=Home&m=Notice/Index&a=index";
     private const string testUrl = "http://203.0.113.63:5000";
     private const string key = "YOUR_SIGN_KEY";
 

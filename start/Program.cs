@@ -1,3 +1,4 @@
+using System;
 using System.Globalization;
 using UnityEngine;
 
@@ -7,6 +8,9 @@ public static class Program
     public static int Main(string[] args)
     {
         float seconds = args.Length > 0 ? float.Parse(args[0], CultureInfo.InvariantCulture) : 0f;
+        // The game's notice server is not here: its stand-in answers on this machine.
+        if (Environment.GetEnvironmentVariable("GAME_NOTICE_URL") == null)
+            Environment.SetEnvironmentVariable("GAME_NOTICE_URL", new NoticeServer().url + "?g=Home&m=Notice/Index&a=index");
         MakeBootScene();
         FrameLoop.Run(seconds);
         return 0;
