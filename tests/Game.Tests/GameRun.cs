@@ -1,18 +1,51 @@
 using System;
 using System.IO;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Runtime.Loader;
 using UnityEngine;
 
 // Boots the game as the start does, in a fresh save folder, and runs its frames.
 public static class GameRun
 {
-    public static void Boot(Action<string> save = null)
+    // Runs a test's static scenario with fresh copies of the game, its stand-ins and the start, as a new
+    // process would have: the game keeps its managers in static fields.
+    public static void Isolated(Action scenario)
     {
-        FrameLoop.Reset();
-        string folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
-        Environment.SetEnvironmentVariable("GAME_PERSISTENT_PATH", folder);
+        Fresh context = new Fresh();
+        Type type = context.LoadFromAssemblyPath(typeof(GameRun).Assembly.Location).GetType(scenario.Method.DeclaringType.FullName);
+        try
+        {
+            type.GetMethod(scenario.Method.Name, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke(null, null);
+        }
+        catch (TargetInvocationException e)
+        {
+            ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+        }
+        finally
+        {
+            context.Unload();
+        }
+    }
+
+    class Fresh : AssemblyLoadContext
+    {
+        public Fresh() : base(true) { }
+
+        protected override Assembly Load(AssemblyName name)
+        {
+            string file = Path.Combine(AppContext.BaseDirectory, name.Name + ".dll");
+            bool ours = name.Name == "Game" || name.Name == "Stubs" || name.Name == "Start" || name.Name == "Game.Tests";
+            return ours ? LoadFromAssemblyPath(file) : null;
+        }
+    }
+
+    public static void Boot(Action save = null)
+    {
+        Environment.SetEnvironmentVariable("GAME_PERSISTENT_PATH", Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N")));
         if (Environment.GetEnvironmentVariable("GAME_NOTICE_URL") == null)
             Environment.SetEnvironmentVariable("GAME_NOTICE_URL", new NoticeServer().url + "?g=Home&m=Notice/Index&a=index");
-        if (save != null) save(folder);
+        if (save != null) save();
         Program.MakeBootScene();
     }
 

@@ -5,9 +5,11 @@ using Xunit;
 public class StartTests
 {
     [Fact]
-    public void ReturningPlayerReachesTheMainMenu()
+    public void ReturningPlayerReachesTheMainMenu() { GameRun.Isolated(ReturningPlayer); }
+
+    static void ReturningPlayer()
     {
-        GameRun.Boot(folder =>
+        GameRun.Boot(() =>
         {
             PlayerPrefs.SetInt("SaveVersion", 3);
             PlayerPrefs.SetInt("video", 1);
@@ -15,10 +17,24 @@ public class StartTests
             PlayerPrefs.Save();
         });
 
-        Assert.True(GameRun.Until(() => UIChange.loading == null && Main.Instance != null && UIChange.instance.Cur != null && UIChange.instance.Cur.name == "Main"));
-        UIMain main = UIManager.GetUI<UIMain>(false);
-        Assert.True(main.InShowing());
+        // The start screen destroys itself when it hands over to the main menu.
+        Assert.True(GameRun.Until(() => UIChange.loading == null && UIChange.instance.Cur != null && UIChange.instance.Cur.name == "Main"));
+        Assert.True(UIManager.GetUI<UIMain>(false).InShowing());
         Assert.Equal(4019, UIMap.GetLastestLevelByCal());
-        Assert.False(UIManager.GetUI<UIGame>(false) != null && UIManager.GetUI<UIGame>(false).InShowing());
+        Assert.Null(GKManager.CurGKObject());
+    }
+
+    [Fact]
+    public void NewPlayerGoesFromTheLoadingIntoTheIntroLevel() { GameRun.Isolated(NewPlayer); }
+
+    static void NewPlayer()
+    {
+        GameRun.Boot();
+
+        // UIStart opens the intro only when the loading has reached 100 %.
+        Assert.True(GameRun.Until(() => GKManager.CurGKObject() != null));
+        Assert.Equal(4010, GKManager.CurGKObject().gkId);
+        Assert.Equal(1, PlayerPrefs.GetInt("video"));
+        Assert.NotNull(CsvTable<MainConfig>.GetRow(112));
     }
 }
