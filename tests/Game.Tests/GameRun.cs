@@ -49,6 +49,21 @@ public static class GameRun
         Program.MakeBootScene();
     }
 
+    // A returning player's start (intro levels passed, video seen), run until the main menu shows.
+    public static void BootToMainMenu()
+    {
+        Boot(() =>
+        {
+            PlayerPrefs.SetInt("SaveVersion", 3);
+            PlayerPrefs.SetInt("video", 1);
+            PlayerPrefs.SetString("GKData", "{\"f\":0,\"c\":0,\"g\":{\"4010\":{\"a\":1,\"g\":1},\"4011\":{\"a\":1,\"g\":1},\"4019\":{\"a\":1,\"g\":-1}}}");
+            PlayerPrefs.Save();
+        });
+        // The start screen destroys itself when it hands over to the main menu.
+        if (!Until(() => UIChange.loading == null && UIChange.instance.Cur != null && UIChange.instance.Cur.name == "Main"))
+            throw new TimeoutException("the main menu did not show");
+    }
+
     // Runs frames until the condition holds; false if it still doesn't after the given game seconds.
     public static bool Until(Func<bool> condition, float seconds = 60f)
     {
