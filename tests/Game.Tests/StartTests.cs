@@ -29,4 +29,22 @@ public class StartTests
         Assert.Equal(1, PlayerPrefs.GetInt("video"));
         Assert.NotNull(CsvTable<MainConfig>.GetRow(112));
     }
+
+    [Fact]
+    public void EveryTableLoadsAllItsRows() { GameRun.Isolated(EveryTable); }
+
+    static void EveryTable()
+    {
+        GameRun.BootToMainMenu();
+
+        foreach (string name in CsvList.AllCsvList)
+        {
+            string[] lines = System.IO.File.ReadAllText(System.IO.Path.Combine(Application.streamingAssetsPath, "Config", name + ".csv")).Replace("\r", "").Split('\n');
+            int rows = 0;
+            while (3 + rows < lines.Length && lines[3 + rows].Length > 0) rows++;
+            System.Type table = typeof(CsvTable<>).MakeGenericType(typeof(CsvRow).Assembly.GetType(name));
+            System.Collections.IDictionary loaded = (System.Collections.IDictionary)table.GetMethod("GetTable").Invoke(null, null);
+            Assert.True(rows == loaded.Count, name + ": " + loaded.Count + " of " + rows + " rows");
+        }
+    }
 }
