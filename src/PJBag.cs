@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// The grid of the parts bag: cells made from cellPrefab (a PJIcon with a "Count" label) laid out
 /// layout.Column by layout.Row, cellSize apart. Clicking a cell hands its stack to the fusion
-/// panel.
+/// panel, which Init readies too.
 /// </summary>
 public class PJBag : MonoBehaviour
 {
@@ -42,6 +42,7 @@ public class PJBag : MonoBehaviour
             m_Cells.Add(go.GetComponent<PJIcon>());
             m_Datas.Add(null);
         }
+        rongHe.Init();
     }
 
     public void Clear()

@@ -38,6 +38,22 @@ public class ResultControl : MonoBehaviour
     void Start()
     {
         EventManager.RegisterEvent(EventKey.AccountInfo, Passed);
+        EventManager.RegisterEvent(EventKey.GKReward, Account);
+    }
+
+    /// <summary>
+    /// The level's reward (Reward.DoReward: cup, base coins, props, grade text) becomes the
+    /// RewardInfo that the result presents, with the coins picked up in the race.
+    /// </summary>
+    void Account(params object[] pArgs)
+    {
+        RewardInfo info = new RewardInfo();
+        info.RewardLevel = (GKRewardLevel)pArgs[0];
+        info.CoinBase = (int)pArgs[1];
+        info.PropDict = (System.Collections.Generic.Dictionary<int, int>)pArgs[2];
+        info.result = (string)pArgs[3];
+        info.CoinGather = PackManager.Coin;
+        EventManager.TriggerEvent(EventKey.AccountInfo, false, info);
     }
 
     /// <summary>

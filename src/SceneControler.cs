@@ -517,6 +517,8 @@ public class SceneObject
         EventManager.TriggerEvent(EventKey.EnterScene, true, sceneId);
 
         LoadProgress.AddProgress(1f, 0.1f);
+        // The scene's steps add up to 0.9; the player is the last one, so the bar is filled here.
+        LoadProgress.FullProgress();
     }
 
     private void NoticeLoadOneLoad(bool pDeleteOld)

@@ -59,7 +59,8 @@ public class StoryManager : ManagerBase
 	}
 
 	/// <summary>
-	/// The action index and value are accepted but not passed on; one action is finished per call.
+	/// Finishes the running action, one per call: the index is not checked (several callers pass 0
+	/// for whichever action runs); the value goes on to the action's TryFinish (an answer's askId).
 	/// </summary>
 	public static void FinishAction(int pStoryId, int pActionid = 0, int pValue = 0)
 	{
@@ -70,7 +71,7 @@ public class StoryManager : ManagerBase
 			return;
 		}
 
-		pObj.FinishOneAction();
+		pObj.FinishOneAction(-1, pValue);
 	}
 
 	public static void FinishAction(ActionBase pAction, int pValue = 0)

@@ -8,6 +8,8 @@ namespace UnityEngine
 	public class AndroidJavaObject : IDisposable
 	{
 		protected readonly string m_ClassName;
+		// The Java payment's answer; nothing in the game sets it: only a test's own call makes it "2000" (paid).
+		public static string PayResult = "2002";
 
 		public AndroidJavaObject(string className, params object[] args) { m_ClassName = className; }
 
@@ -17,7 +19,7 @@ namespace UnityEngine
 			if (methodName == "pay")
 			{
 				GameObject go = GameObject.Find("AndroidObject");
-				if (go != null) go.SendMessage("CallBack", "2002", SendMessageOptions.DontRequireReceiver);
+				if (go != null) go.SendMessage("CallBack", PayResult, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 

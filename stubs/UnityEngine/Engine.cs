@@ -123,7 +123,7 @@ namespace UnityEngine
 			if (!live && mb.m_Awoken) Coroutines.Stop(mb, c => true);
 		}
 
-		internal static Component AddComponent(GameObject go, Type type)
+		internal static Component AddComponent(GameObject go, Type type, bool placeholder = false, int depth = 1)
 		{
 			if (type == typeof(Transform)) return go.m_Transform;
 			if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract)
@@ -137,6 +137,8 @@ namespace UnityEngine
 			comp.m_GameObject = go;
 			go.m_Components.Add(comp);
 			InitSerialized(comp, 0);
+			// A prefab's part has its fields set before its Awake.
+			if (placeholder) FillFields(comp, depth);
 			if (comp is MonoBehaviour mb) RefreshBehaviour(mb);
 			return comp;
 		}
@@ -386,9 +388,7 @@ namespace UnityEngine
 		internal static Component AddPlaceholderComponent(GameObject go, Type type)
 		{
 			if (type.IsAbstract || type.IsInterface || !typeof(Component).IsAssignableFrom(type) || typeof(Transform).IsAssignableFrom(type)) return null;
-			Component c = AddComponent(go, type);
-			if (c != null) FillFields(c, 1);
-			return c;
+			return AddComponent(go, type, true);
 		}
 
 		// The component and GameObject fields a prefab would fill get blank children named after the field;
@@ -408,7 +408,7 @@ namespace UnityEngine
 				else if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !typeof(Transform).IsAssignableFrom(t))
 				{
 					GameObject child = host.Find(f.Name).gameObject;
-					Component c = child.m_Components.FirstOrDefault(x => t.IsInstanceOfType(x)) ?? AddComponent(child, t);
+					Component c = child.m_Components.FirstOrDefault(x => t.IsInstanceOfType(x)) ?? AddComponent(child, t, true, depth + 1);
 					f.SetValue(target, c);
 					FillFields(c, depth + 1);
 				}

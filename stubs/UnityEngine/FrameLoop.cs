@@ -15,6 +15,7 @@ namespace UnityEngine
 		public static void RunFrame()
 		{
 			Time.Advance(Step);
+			Input.NextFrame();
 			foreach (MonoBehaviour mb in Engine.s_Behaviours.ToArray())
 			{
 				if (!mb.m_OnEnabled || mb.m_Started || mb.m_Destroyed) continue;
@@ -28,7 +29,11 @@ namespace UnityEngine
 			Send("LateUpdate");
 			Coroutines.Step(true);
 			Engine.RunDestroys();
+			// As the player quits, every behaviour is sent OnApplicationQuit once.
+			if (QuitRequested && !s_QuitSent) { s_QuitSent = true; Send("OnApplicationQuit"); }
 		}
+
+		static bool s_QuitSent;
 
 		static void Send(string message)
 		{
@@ -59,6 +64,7 @@ namespace UnityEngine
 			PlayerPrefs.Reset();
 			Time.Reset();
 			QuitRequested = false;
+			s_QuitSent = false;
 		}
 	}
 }

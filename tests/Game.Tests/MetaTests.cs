@@ -1,0 +1,317 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The player's side jobs off the main menu: tasks, sign-in, mail, notices, billboard and invites,
+// rename, settings, gift code, version update, quitting and the wipe of an old save.
+[Collection("game")]
+public class MetaTests
+{
+    static void ShowScreen(string name)
+    {
+        Assert.True(GameRun.Until(() => UIChange.instance.Cur.name == name && UIChange.loading == null, 10f), "screen " + name + " did not show");
+        GameRun.Until(() => false, 0.5f);
+    }
+
+    [Fact]
+    public void FinishedMissionPaysItsRewardOnce() { GameRun.Isolated(FinishedMission); }
+
+    static void FinishedMission()
+    {
+        GameRun.BootToMainMenu();
+        int coins = Save.GetPackData().CoinCount;
+        UIManager.GetUI<UIMain>().NaviToReward();
+        ShowScreen("PlayerInfo");
+        TaskUIItem[] rows = UIManager.GetUI<UIPlayerInfo>().taskItemFatory.GridMission.GetComponentsInChildren<TaskUIItem>();
+        Assert.Equal(3, rows.Length);
+        // Unfinished missions pay nothing.
+        foreach (TaskUIItem row in rows) UICamera.Click(row.gameObject);
+        Assert.Equal(coins, Save.GetPackData().CoinCount);
+        UIChange.instance.ChangeTo("Main");
+        ShowScreen("Main");
+
+        // The first of today's missions is played to its target.
+        KeyValuePair<string, int> daily = Save.GetMissionSave().mapDailyMission.First();
+        TaskItem task = TaskMgr.Instance.mapMission[int.Parse(daily.Key)][daily.Value];
+        if (task.Type == TaskType.OverTake) TaskDispose.UpgradeOverTakes(task.Target);
+        else if (task.Type == TaskType.Drift) TaskDispose.UpgradeDriftDis(task.Target);
+        else if (task.Type == TaskType.Coins) TaskDispose.UpgradeBigGolds(task.Target);
+        else throw new InvalidOperationException("mission type " + task.Type);
+
+        UIManager.GetUI<UIMain>().NaviToReward();
+        ShowScreen("PlayerInfo");
+        rows = UIManager.GetUI<UIPlayerInfo>().taskItemFatory.GridMission.GetComponentsInChildren<TaskUIItem>();
+        Assert.Equal(3, rows.Length);
+        for (int i = 0; i < 2; i++)
+            foreach (TaskUIItem row in rows)
+            {
+                UICamera.Click(row.gameObject);
+                GameRun.Until(() => false, 0.2f);
+            }
+
+        Assert.True(Save.GetMissionSave().mapMissionStatus[daily.Key]);
+        Assert.Equal(coins + task.Reward, Save.GetPackData().CoinCount);
+    }
+
+    [Fact]
+    public void DailySignInPaysTodaysReward() { GameRun.Isolated(DailySignIn); }
+
+    static void DailySignIn()
+    {
+        GameRun.BootToMainMenu();
+        int coins = Save.GetPackData().CoinCount;
+
+        UIManager.GetUI<UIMain>().NaviToQianDao();
+        GameRun.Until(() => false, 0.5f);
+        UILogin login = UIManager.GetUI<UILogin>(false);
+        Assert.True(login.InShowing());
+        UISignReward sign = login.GetComponentInChildren<UISignReward>();
+        Assert.True(sign.isGetEnable);
+        // Day 1's cell is today's.
+        UICamera.Click(sign.GetComponentsInChildren<UISignGrid>()[0].gameObject);
+        GameRun.Until(() => false, 0.5f);
+
+        Assert.False(sign.isGetEnable);
+        Assert.Equal(1, Save.GetLoginData().curDay);
+        Assert.Equal(coins + CsvTable<SignReward>.GetRow(1).Count, Save.GetPackData().CoinCount);
+
+        // Opened again the same day: today's reward is taken.
+        login.OnPopOut();
+        GameRun.Until(() => false, 0.5f);
+        UIManager.GetUI<UIMain>().NaviToQianDao();
+        GameRun.Until(() => false, 0.5f);
+        Assert.True(login.InShowing());
+        Assert.False(sign.isGetEnable);
+    }
+
+    [Fact]
+    public void AcceptAllMailGrantsTheAttachmentsOnce() { GameRun.Isolated(AcceptAllMail); }
+
+    static void AcceptAllMail()
+    {
+        GameRun.BootToMainMenu();
+        // A mail as the mail server would have handed it.
+        MailGetResponce mail = new MailGetResponce { id = 7, tp = 0, status = 0, text = "gift", items = new Dictionary<string, int> { { "1", 50 } } };
+        Save.GetNetData().Add_mail_list(new List<MailGetResponce> { mail });
+        int coins = Save.GetPackData().CoinCount;
+
+        UIManager.GetUI<UIMain>().NaviToMailbox();
+        ShowScreen("Mail");
+        UIMail ui = UIManager.GetUI<UIMail>();
+        UICamera.Click(ui.accept_all_btn.gameObject);
+        GameRun.Until(() => false, 0.2f);
+        UICamera.Click(ui.accept_all_btn.gameObject);
+
+        Assert.Empty(Save.GetNetData().Get_mail_list());
+        Assert.Equal(coins + 50, Save.GetPackData().CoinCount);
+    }
+
+    [Fact]
+    public void NoticeBoardShowsTheServersNotices() { GameRun.Isolated(NoticeBoard); }
+
+    static void NoticeBoard()
+    {
+        string old = Environment.GetEnvironmentVariable("GAME_NOTICE_URL");
+        NoticeServer server = new NoticeServer();
+        server.notices = "[{\"id\":1,\"title\":\"Update\",\"type\":1,\"content\":\"New cars\",\"picture\":\"\",\"url\":\"\"}]";
+        Environment.SetEnvironmentVariable("GAME_NOTICE_URL", server.url + "?g=Home&m=Notice/Index&a=index");
+        try
+        {
+            GameRun.BootToMainMenu();
+            UIManager.GetUI<UIMain>().NaviToNotice();
+            ShowScreen("Notice");
+
+            UILabel[] labels = UIManager.GetUI<UINotice>().grid.GetComponentsInChildren<UILabel>();
+            Assert.Contains(labels, l => l.text == "Update");
+            Assert.Contains(labels, l => l.text == "New cars");
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("GAME_NOTICE_URL", old);
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void BillboardFriendTabAsksANewPlayerToLogIn() { GameRun.Isolated(Billboard); }
+
+    static void Billboard()
+    {
+        GameRun.BootToMainMenu();
+        UIManager.GetUI<UIMain>().NaviToBillboard();
+        ShowScreen("Billboard");
+        UIFriendAndWorldBillBoard board = UIManager.GetUI<UIFriendAndWorldBillBoard>();
+        UICamera.Click(board.btnList[1]);
+        GameRun.Until(() => false, 0.2f);
+
+        BillboardButton login = board.fwBillboard.billboardBtn;
+        Assert.True(login.gameObject.activeSelf);
+        Assert.Equal("点击登录查看好友榜", login.buttonLabel.text);
+    }
+
+    [Fact]
+    public void InvitingARunnerPays250CoinsOncePerFriend() { GameRun.Isolated(Invite); }
+
+    static void Invite()
+    {
+        GameRun.BootToMainMenu();
+        int coins = Save.GetPackData().CoinCount;
+        UIManager.GetUI<UIMain>().NaviToInfinite();
+        ShowScreen("Unlimit");
+        // The endless board lists the player's own row with the invite button when no friend list came.
+        InviteBar bar = UIManager.GetUI<UIUnlimit>().board.GetComponentsInChildren<InviteBar>().First(b => b.inviteBtn.gameObject.activeInHierarchy);
+
+        UICamera.Click(bar.inviteBtn.gameObject);
+        UICamera.Click(bar.inviteBtn.gameObject);
+
+        Assert.Equal(coins + 250, Save.GetPackData().CoinCount);
+    }
+
+    [Fact]
+    public void RenameSavesALegalNameAndRefusesABannedOne() { GameRun.Isolated(Rename); }
+
+    static void Rename()
+    {
+        GameRun.BootToMainMenu();
+        UIManager.GetUI<UIMain>().NaviToReward();
+        ShowScreen("PlayerInfo");
+        PlayerInfoUI info = UIManager.GetUI<UIPlayerInfo>().GetComponentInChildren<PlayerInfoUI>();
+        info.Edit();
+        GameRun.Until(() => false, 0.2f);
+        UIReNamePop pop = UIManager.GetUI<UIReNamePop>();
+        Assert.True(pop.InShowing());
+
+        UICamera.Click(pop.random);
+        Assert.Contains(pop.input.value, new[] { "小明", "小红", "车神", "飞侠" });
+
+        string old = Save.GetPlayerData().name;
+        pop.input.value = "fuckracer";
+        UICamera.Click(pop.btnConfirm);
+        Assert.Equal(old, Save.GetPlayerData().name);
+        pop.input.value = "Racer123456";
+        UICamera.Click(pop.btnConfirm);
+        Assert.Equal(old, Save.GetPlayerData().name);
+
+        pop.input.value = "Racer";
+        UICamera.Click(pop.btnConfirm);
+        GameRun.Until(() => false, 0.2f);
+        Assert.Equal("Racer", Save.GetPlayerData().name);
+        Assert.Equal("Racer", info.Name.text);
+    }
+
+    [Fact]
+    public void SettingsSwitchesTurnVoiceAndVibrationOff() { GameRun.Isolated(SettingsSwitches); }
+
+    static void SettingsSwitches()
+    {
+        GameRun.BootToMainMenu();
+        UIManager.GetUI<UITop>().OpenSettingsMenu();
+        GameRun.Until(() => false, 0.2f);
+        UISettings settings = UIManager.GetUI<UISettings>();
+        Assert.True(settings.InShowing());
+
+        UICamera.Click(settings.voice.gameObject);
+        UICamera.Click(settings.vib.gameObject);
+
+        Assert.False(Save.GetSettingsData().isVoiceOn);
+        Assert.False(Save.GetSettingsData().isVibOn);
+    }
+
+    [Fact]
+    public void MadeUpGiftCodeIsRefused() { GameRun.Isolated(GiftCode); }
+
+    static void GiftCode()
+    {
+        GameRun.BootToMainMenu();
+        int coins = Save.GetPackData().CoinCount;
+        UIManager.GetUI<UITop>().OpenSettingsMenu();
+        GameRun.Until(() => false, 0.2f);
+        UIManager.GetUI<UISettings>().OnOpenCDKey_Exchange();
+        // UIKeFuPopup is internal to the game.
+        UIBase popup = UIManager.GetUIObject("UIKeFuPopup");
+        Assert.True(popup.InShowing());
+
+        ((UIInput)popup.GetType().GetField("input").GetValue(popup)).value = "0A12-3456-789B-CD0A";
+        UICamera.Click(((UIButton)popup.GetType().GetField("ConformBtn").GetValue(popup)).gameObject);
+        GameRun.Until(() => false, 1f);
+
+        Assert.Empty(Save.GetGiftBagData().giftBagList);
+        Assert.Equal(coins, Save.GetPackData().CoinCount);
+    }
+
+    [Fact]
+    public void NewerVersionOnTheCdnOpensTheUpdatePopup() { GameRun.Isolated(VersionUpdate); }
+
+    static void VersionUpdate()
+    {
+        GameRun.BootToMainMenu();
+        string cdn = Path.Combine(Path.GetTempPath(), "game-cdn-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(cdn);
+        File.WriteAllText(Path.Combine(cdn, "versionInfo.txt"), "99.0\nFaster cars");
+        MonoSingleton<UpdateManager>.instance.m_CdnUrl = "file://" + cdn;
+
+        MonoSingleton<UpdateManager>.instance.CheckVersionUpdate();
+        UIUpdateVersion popup = null;
+        Assert.True(GameRun.Until(() => (popup = UIManager.GetUI<UIUpdateVersion>(false)) != null && popup.contentLabel.text == "99.0\nFaster cars", 5f));
+        Assert.True(popup.InShowing());
+        Assert.False(MonoSingleton<UpdateManager>.instance.m_isForceUpdate);
+    }
+
+    [Fact]
+    public void SameVersionOnTheCdnOpensNoPopup() { GameRun.Isolated(SameVersion); }
+
+    static void SameVersion()
+    {
+        GameRun.BootToMainMenu();
+        string cdn = Path.Combine(Path.GetTempPath(), "game-cdn-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(cdn);
+        File.WriteAllText(Path.Combine(cdn, "versionInfo.txt"), CurrentBundleVersion.version + " force\nNothing new");
+        MonoSingleton<UpdateManager>.instance.m_CdnUrl = "file://" + cdn;
+
+        MonoSingleton<UpdateManager>.instance.CheckVersionUpdate();
+        GameRun.Until(() => false, 1f);
+
+        Assert.Null(UIManager.GetUI<UIUpdateVersion>(false));
+        Assert.False(MonoSingleton<UpdateManager>.instance.m_isForceUpdate);
+    }
+
+    [Fact]
+    public void QuittingSavesThePlayersData() { GameRun.Isolated(Quitting); }
+
+    static void Quitting()
+    {
+        GameRun.BootToMainMenu();
+        Save.GetPackData().Earn(MoneyType.Coin, 1234);
+        int coins = Save.GetPackData().CoinCount;
+
+        // The phone's exit dialog answers "confirmed" to the exit that the game asked for.
+        UIChange.instance.LoseFocus();
+        GameObject.Find("AndroidObject").SendMessage("ExitGameCallBack", "3000");
+        GameRun.Until(() => false, 0.1f);
+
+        Assert.True(FrameLoop.QuitRequested);
+        string prefs = File.ReadAllText(Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"));
+        Assert.Contains("\\u0022CoinCount\\u0022:" + coins, prefs);
+    }
+
+    [Fact]
+    public void SaveOfAnOlderVersionIsWipedAndThePlayerStartsAnew() { GameRun.Isolated(OldSave); }
+
+    static void OldSave()
+    {
+        GameRun.Boot(() =>
+        {
+            PlayerPrefs.SetInt("SaveVersion", 2);
+            PlayerPrefs.SetInt("video", 1);
+            PlayerPrefs.SetString("GKData", "{\"f\":0,\"c\":0,\"g\":{\"4010\":{\"a\":1,\"g\":1},\"4011\":{\"a\":1,\"g\":1},\"4019\":{\"a\":1,\"g\":-1}}}");
+            PlayerPrefs.Save();
+        });
+
+        Assert.True(GameRun.Until(() => GKManager.CurGKObject() != null));
+        Assert.Equal(4010, GKManager.CurGKObject().gkId);
+        Assert.Equal(3, PlayerPrefs.GetInt("SaveVersion"));
+    }
+}

@@ -1,0 +1,104 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+[Collection("game")]
+public class ModesTests
+{
+    [Fact]
+    public void ContestEntryUsesTheDailyFreeEntryAndReachesTheMatch() { GameRun.Isolated(FreeEntry); }
+
+    static void FreeEntry()
+    {
+        GameRun.BootToMainMenu();
+        EnterContest(j => j.diamond);
+
+        Assert.True(Shown<JinJiMatch>());
+        Assert.True(GameRun.Until(() => GKManager.CurGKObject() != null, 5));
+        Assert.Equal(3002, GKManager.CurGKObject().gkId);
+        Assert.Equal(0, Save.GetContestSave().GetFreeCount(MoneyType.Diamond));
+        Assert.Equal(100, Save.GetPackData().DiamondCount);
+        Assert.NotNull(ContestGlobal.Instance.GetEnemy());
+    }
+
+    [Fact]
+    public void ContestEntryWithoutFreeEntriesChargesHalfTheCoinCostAtTheMatch() { GameRun.Isolated(PaidEntry); }
+
+    static void PaidEntry()
+    {
+        GameRun.BootToMainMenu();
+        UseTodaysFreeEntry(MoneyType.Coin);
+        int coins = Save.GetPackData().CoinCount;
+        EnterContest(j => j.coin);
+
+        Assert.True(Shown<JinJiMatch>());
+        Assert.Equal(coins - 250, Save.GetPackData().CoinCount);
+    }
+
+    [Fact]
+    public void ContestEntryIsRefusedWhenThePlayerCannotPay() { GameRun.Isolated(EntryRefused); }
+
+    static void EntryRefused()
+    {
+        GameRun.BootToMainMenu();
+        UseTodaysFreeEntry(MoneyType.Diamond);
+        Save.GetPackData().DiamondCount = 5;
+        UIManager.GetUI<UIMain>(false).NaviToJinJi();
+        Assert.True(Shown<UIJinJi>());
+        UICamera.Click(UIManager.GetUI<UIJinJi>(false).diamond.btnPlay.gameObject);
+        GameRun.Until(() => false, 1);
+
+        Assert.Equal("JinJi", UIChange.instance.Cur.name);
+        Assert.Equal(5, Save.GetPackData().DiamondCount);
+    }
+
+    // The screen is up and its fade-in is over (a switch asked for during a fade is dropped).
+    static bool Shown<T>() where T : UIBase
+    {
+        bool shown = GameRun.Until(() => UIManager.GetUI<T>(false) != null && UIManager.GetUI<T>(false).InShowing(), 5);
+        GameRun.Until(() => false, 0.5f);
+        return shown;
+    }
+
+    static void UseTodaysFreeEntry(MoneyType type)
+    {
+        // The first read of the day hands out the day's free entries.
+        Save.GetContestSave().GetFreeCount(type);
+        Save.GetContestSave().MinusFreeCount(type);
+    }
+
+    static void EnterContest(Func<UIJinJi, JinJiEntry> entry)
+    {
+        UIManager.GetUI<UIMain>(false).NaviToJinJi();
+        Assert.True(Shown<UIJinJi>());
+        UICamera.Click(entry(UIManager.GetUI<UIJinJi>(false)).btnPlay.gameObject);
+        Assert.True(Shown<UIReady>());
+        UIManager.GetUI<UIReady>(false).PlayGame();
+    }
+
+    [Fact]
+    public void HonourCoinsBuyAContestShopItem() { GameRun.Isolated(ShopBuy); }
+
+    static void ShopBuy()
+    {
+        GameRun.BootToMainMenu();
+        Save.GetPackData().honorCoin = 15;
+        int props = Save.GetPackData().GetProp(1001).count;
+        UIManager.GetUI<UIMain>(false).NaviToJinJi();
+        Assert.True(Shown<UIJinJi>());
+        UICamera.Click(UIManager.GetUI<UIJinJi>(false).enterShop.gameObject);
+        Assert.True(Shown<JinJiShop>());
+        JinJiShop shop = UIManager.GetUI<JinJiShop>(false);
+        UIStoreItem item = shop.store.grid.transform.Find("104").GetComponent<UIStoreItem>();
+
+        item.ClickBuy();
+        Assert.Equal(5, Save.GetPackData().honorCoin);
+        Assert.Equal(props + 1, Save.GetPackData().GetProp(1001).count);
+        Assert.Equal("5", shop.scoreLabel.text);
+
+        // Not enough honour coins left for a second one.
+        item.ClickBuy();
+        Assert.Equal(5, Save.GetPackData().honorCoin);
+        Assert.Equal(props + 1, Save.GetPackData().GetProp(1001).count);
+    }
+}
