@@ -17,8 +17,9 @@ public static class Program
     }
 
     /// <summary>
-    /// A "UI Root" with NGUI's UIRoot and a child "Camera", a main camera tagged MainCamera, and
-    /// the "Main" object whose Main component starts the game.
+    /// A "UI Root" with NGUI's UIRoot and a child "Camera", a main camera tagged MainCamera, the
+    /// weapon screen's display camera tagged Ammunition, and the "Main" object whose Main component
+    /// starts the game.
     /// </summary>
     public static void MakeBootScene()
     {
@@ -32,6 +33,10 @@ public static class Program
         GameObject mainCamera = new GameObject("Main Camera");
         mainCamera.tag = "MainCamera";
         mainCamera.AddComponent<Camera>();
+
+        GameObject ammunition = new GameObject("Ammunition Camera");
+        ammunition.tag = "Ammunition";
+        ammunition.AddComponent<Camera>();
 
         new GameObject("Main").AddComponent<Main>();
     }

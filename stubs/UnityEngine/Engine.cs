@@ -402,7 +402,8 @@ namespace UnityEngine
 			{
 				Type t = f.FieldType;
 				object value = f.GetValue(target);
-				if (f.IsStatic || !IsSerialized(f) || (value as Object)) continue;
+				// A field hidden from the inspector holds only what the code sets: a prefab leaves it empty.
+				if (f.IsStatic || !IsSerialized(f) || (value as Object) || f.IsDefined(typeof(HideInInspector), false)) continue;
 				if (t == typeof(GameObject)) f.SetValue(target, host.Find(f.Name).gameObject);
 				else if (t == typeof(Transform)) f.SetValue(target, host.Find(f.Name));
 				else if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !typeof(Transform).IsAssignableFrom(t))

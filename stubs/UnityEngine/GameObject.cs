@@ -100,8 +100,9 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
 			List<T> found = Engine.Collect<T>(this, true, includeInactive, false);
-			// A placeholder has the part a real prefab would have.
-			if (found.Count == 0 && GetComponentOrNull<T>() is T made) found.Add(made);
+			// A placeholder prefab's root has the part a real prefab would have; the lists inside it are filled at run time.
+			bool root = m_Transform.m_Parent == null || !m_Transform.m_Parent.m_GameObject.m_Placeholder;
+			if (found.Count == 0 && root && GetComponentOrNull<T>() is T made) found.Add(made);
 			return found.ToArray();
 		}
 		public T GetComponentInParent<T>()

@@ -17,6 +17,8 @@ public class GarageTests
             GameRun.Until(() => shop.car.ID != before, 3f);
         }
         Assert.Equal(carID, shop.car.ID);
+        // The screen has faded in.
+        GameRun.Until(() => false, 1f);
         return shop;
     }
 
@@ -142,15 +144,31 @@ public class GarageTests
         Assert.Equal("1/4", window.lbPage.text);
 
         UIPJRongHe rongHe = window.bag.rongHe;
-        foreach (var e in window.GetComponentsInChildren<RongHeEffect>(true)) Debug.Log("effect " + e.gameObject.name + " parent " + e.transform.parent.name + " status " + (e.status != null) + " lb " + (e.status != null && e.status.lbHint != null) + " same " + (e == rongHe.effect) + " st " + (e.status != null ? e.status.gameObject.name + "/" + e.status.transform.parent.name : ""));
         rongHe.OnAutoChoose();
         Assert.False(Save.GetPeiJianData().IsOwn(2001));
         rongHe.OnRongHe();
         GameRun.Until(() => false, 5f);
 
         bool success = Save.GetPeiJianData().IsOwn(2002);
-        Debug.Log("success " + success + " coins " + coins + " -> " + Save.GetPackData().CoinCount);
         Assert.Equal(coins - 1000 + (success ? 0 : 500), Save.GetPackData().CoinCount);
         Assert.Equal(!success, UIManager.GetUI<UISinglePopup>(false) != null && UIManager.GetUI<UISinglePopup>(false).InShowing());
+    }
+
+    [Fact]
+    public void UpgradeTheWeaponOnTheWeaponScreen() { GameRun.Isolated(WeaponScenario); }
+
+    static void WeaponScenario()
+    {
+        GameRun.BootToMainMenu();
+        CarShop shop = OpenCarShopAt(7);
+        int coins = Save.GetPackData().CoinCount;
+
+        shop.modify.WeaponEntry();
+        Assert.True(GameRun.Until(() => UIManager.GetUI<UIWeapon>(false) != null && UIManager.GetUI<UIWeapon>(false).InShowing()));
+        GameRun.Until(() => false, 1f);
+        UIWeapon ui = UIManager.GetUI<UIWeapon>(false);
+        UICamera.Click(ui.m_WeaponDescrpition.UpgradeButton);
+
+        Debug.Log("coins " + coins + " -> " + Save.GetPackData().CoinCount + " lv " + Save.GetWeaponSaveData().GetWeaponLev(1001));
     }
 }
