@@ -49,7 +49,8 @@ namespace UnityEngine
 
 		// The values a prefab holds, where a job needs them, ship beside the resources as <path>.prefab.json:
 		// {"[child/path/]ComponentType": {"field": value, ...}, ...}, set on the placeholder's components. A value
-		// for an engine object is the path of a part under the prefab's root, "child/path[:ComponentType]".
+		// for an engine object is the path of a part under the prefab's root, "child/path[:ComponentType]";
+		// for an asset, a name (a blank asset).
 		static GameObject MakePrefab(string path, string name)
 		{
 			GameObject go = Engine.MakePlaceholder(name);
@@ -79,6 +80,8 @@ namespace UnityEngine
 
 			internal static Object Part(GameObject root, string reference, Type type)
 			{
+				// An asset (material, texture, ...) is art: a blank one named after the value.
+				if (type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type) && type != typeof(Object)) return Engine.CreateAsset(type, reference);
 				int colon = reference.LastIndexOf(':');
 				string path = colon < 0 ? reference : reference.Substring(0, colon);
 				Transform part = path.Length == 0 ? root.transform : root.transform.Find(path);

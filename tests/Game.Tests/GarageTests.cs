@@ -1,6 +1,7 @@
 using UnityEngine;
 using Xunit;
 
+// The garage: buying, enhancing, promoting and modifying cars, the parts bag and its fusion, weapons.
 [Collection("game")]
 public class GarageTests
 {
@@ -22,6 +23,18 @@ public class GarageTests
         return shop;
     }
 
+    static void Wait(float seconds)
+    {
+        GameRun.Until(() => false, seconds);
+    }
+
+    static bool Showing<T>() where T : UIBase
+    {
+        return UIManager.GetUI<T>(false) != null && UIManager.GetUI<T>(false).InShowing();
+    }
+
+    // ---- job 4: buy a car ----
+
     [Fact]
     public void BuyACoinCar() { GameRun.Isolated(BuyACoinCarScenario); }
 
@@ -35,6 +48,8 @@ public class GarageTests
 
         Assert.True(Save.GetCarData().IsOwn(8));
         Assert.Equal(2000, Save.GetPackData().CoinCount);
+        // A B-class car unlocks the B-class weapons.
+        Assert.True(Save.GetWeaponSaveData().WeaponUserDataDict["1003"].Unlock);
     }
 
     [Fact]
@@ -47,35 +62,63 @@ public class GarageTests
         CarShop shop = OpenCarShopAt(8);
 
         shop.modify.OnBuy();
-        GameRun.Until(() => false, 1f);
+        Wait(1f);
 
         Assert.False(Save.GetCarData().IsOwn(8));
         Assert.Equal(100, Save.GetPackData().CoinCount);
-        Assert.True(UIManager.GetUI<UIQuickPayment>(false).InShowing());
+        Assert.True(Showing<UIQuickPayment>());
+        Assert.False(Save.GetWeaponSaveData().WeaponUserDataDict["1003"].Unlock);
     }
 
+    // ---- job 5: enhance a car ----
+
     [Fact]
-    public void EnhanceACarOneLevel() { GameRun.Isolated(EnhanceScenario); }
+    public void EnhanceACarOneLevelThenToMax() { GameRun.Isolated(EnhanceScenario); }
 
     static void EnhanceScenario()
     {
         GameRun.BootToMainMenu();
         CarShop shop = OpenCarShopAt(7);
-        int coins = Save.GetPackData().CoinCount;
 
         shop.OnPopEnhance();
         UIEnhancePopup popup = UIManager.GetUI<UIEnhancePopup>(false);
         Assert.True(popup.InShowing());
         popup.OnEnhance();
 
+        // Level 1 costs 100 coins (EnhanceCost 1:100:50).
         Assert.Equal(2, Save.GetCarData().FindOwn(7).lv);
-        Debug.Log("coins " + coins + " -> " + Save.GetPackData().CoinCount + " diamonds " + Save.GetPackData().DiamondCount);
+        Assert.Equal(4900, Save.GetPackData().CoinCount);
+
+        // Levels 2..9 cost 150..500 coins, 2600 coins = 260 diamonds.
         Save.GetPackData().DiamondCount = 1000;
         popup.OnEnhanceMax();
         UICamera.Click(UIManager.GetUI<UIDialog>(false).btnYes.gameObject);
-        GameRun.Until(() => false, 1f);
-        Debug.Log("lv " + Save.GetCarData().FindOwn(7).lv + " diamonds " + Save.GetPackData().DiamondCount);
+        Wait(1f);
+
+        Assert.Equal(10, Save.GetCarData().FindOwn(7).lv);
+        Assert.Equal(740, Save.GetPackData().DiamondCount);
+        Assert.False(popup.InShowing());
     }
+
+    [Fact]
+    public void EnhancingToMaxWithTooFewDiamondsKeepsTheLevel() { GameRun.Isolated(EnhanceMaxTooPoorScenario); }
+
+    static void EnhanceMaxTooPoorScenario()
+    {
+        GameRun.BootToMainMenu();
+        CarShop shop = OpenCarShopAt(7);
+
+        shop.OnPopEnhance();
+        UIManager.GetUI<UIEnhancePopup>(false).OnEnhanceMax();
+        UICamera.Click(UIManager.GetUI<UIDialog>(false).btnYes.gameObject);
+        Wait(1f);
+
+        Assert.Equal(1, Save.GetCarData().FindOwn(7).lv);
+        Assert.Equal(100, Save.GetPackData().DiamondCount);
+        Assert.True(Showing<UIQuickPayment>());
+    }
+
+    // ---- job 6: promote a car ----
 
     [Fact]
     public void PromoteACarAtMaxLevel() { GameRun.Isolated(PromoteScenario); }
@@ -90,15 +133,19 @@ public class GarageTests
 
         shop.OnJinJie();
         UICamera.Click(UIManager.GetUI<UIDialog>(false).btnYes.gameObject);
-        GameRun.Until(() => false, 1f);
+        Wait(1f);
 
+        // The price is that of level 11: 100 + 10 * 50.
         Assert.Equal(coins - 600, Save.GetPackData().CoinCount);
         Assert.False(Save.GetCarData().IsOwn(8));
         Assert.True(Save.GetCarData().IsOwn(10));
         Assert.Equal(1, Save.GetCarData().FindOwn(10).lv);
+        Assert.Equal(10, Save.GetCarData().selected);
         Assert.Equal(10, shop.car.ID);
-        Assert.True(UIManager.GetUI<UIJinJieSuccessPopup>(false).InShowing());
+        Assert.True(Showing<UIJinJieSuccessPopup>());
     }
+
+    // ---- job 7: modify a car with parts ----
 
     [Fact]
     public void ModifyACarWithAFullSetOfPartsRaisesItsStar() { GameRun.Isolated(GaiZaoScenario); }
@@ -116,14 +163,43 @@ public class GarageTests
         }
         Assert.True(shop.pjPromote.isSlotsFull);
         shop.OnGaiZao();
-        GameRun.Until(() => false, 1f);
+        Wait(1f);
 
         OwnCar own = Save.GetCarData().FindOwn(7);
         Assert.Equal(1, own.star);
         Assert.False(Save.GetPeiJianData().IsOwn(2001));
+        // The next star's group starts with empty slots.
         Assert.False(own.pjs[0].Equiped);
-        Assert.True(UIManager.GetUI<UIGaizaoSuccessPopup>(false).InShowing());
+        Assert.True(Showing<UIGaizaoSuccessPopup>());
     }
+
+    [Fact]
+    public void ModifyingWithAnEmptySlotKeepsTheStarAndTheParts() { GameRun.Isolated(GaiZaoNotFullScenario); }
+
+    static void GaiZaoNotFullScenario()
+    {
+        GameRun.BootToMainMenu();
+        Save.GetPeiJianData().InBag(2001, 3);
+        CarShop shop = OpenCarShopAt(7);
+
+        for (int i = 0; i < 3; i++)
+        {
+            UICamera.Click(shop.pjPromote.slots[i].gameObject);
+            UIManager.GetUI<UIPJPropertyPopup>(false).OnEquip();
+        }
+        // The bag is empty now: equipping the fourth slot takes nothing.
+        UICamera.Click(shop.pjPromote.slots[3].gameObject);
+        UIManager.GetUI<UIPJPropertyPopup>(false).OnEquip();
+        Assert.False(shop.pjPromote.isSlotsFull);
+        shop.OnGaiZao();
+
+        OwnCar own = Save.GetCarData().FindOwn(7);
+        Assert.Equal(0, own.star);
+        Assert.True(own.pjs[2].Equiped);
+        Assert.False(own.pjs[3].Equiped);
+    }
+
+    // ---- job 8: the parts bag and fusion ----
 
     [Fact]
     public void FuseFivePartsFromTheBag() { GameRun.Isolated(RongHeScenario); }
@@ -147,11 +223,53 @@ public class GarageTests
         rongHe.OnAutoChoose();
         Assert.False(Save.GetPeiJianData().IsOwn(2001));
         rongHe.OnRongHe();
-        GameRun.Until(() => false, 5f);
+        Wait(5f);
 
+        // Grade 1 fuses for 1000 coins at 60 %: a grade-2 part, or 500 coins back and a popup.
         bool success = Save.GetPeiJianData().IsOwn(2002);
         Assert.Equal(coins - 1000 + (success ? 0 : 500), Save.GetPackData().CoinCount);
-        Assert.Equal(!success, UIManager.GetUI<UISinglePopup>(false) != null && UIManager.GetUI<UISinglePopup>(false).InShowing());
+        Assert.Equal(!success, Showing<UISinglePopup>());
+        Assert.False(Save.GetPeiJianData().IsOwn(2001));
+    }
+
+    [Fact]
+    public void FusingTooFewPartsChargesNothingAndClosingTheBagReturnsThem() { GameRun.Isolated(RongHeTooFewScenario); }
+
+    static void RongHeTooFewScenario()
+    {
+        GameRun.BootToMainMenu();
+        Save.GetPeiJianData().InBag(2001, 3);
+        Save.GetPeiJianData().InBag(2002, 1);
+        CarShop shop = OpenCarShopAt(7);
+        int coins = Save.GetPackData().CoinCount;
+
+        shop.modify.ShowPeiJianBag();
+        UIPJWindow window = UIManager.GetUI<UIPJWindow>(false);
+        UIPJRongHe rongHe = window.bag.rongHe;
+        rongHe.OnAutoChoose();
+        // The top grade is never fused.
+        rongHe.OnChoose(Save.GetPeiJianData().pjs.Find(pj => pj.id == 2002));
+        Assert.False(Save.GetPeiJianData().IsOwn(2001));
+        Assert.True(Save.GetPeiJianData().IsOwn(2002));
+
+        rongHe.OnRongHe();
+        Wait(3f);
+        Assert.Equal(coins, Save.GetPackData().CoinCount);
+
+        UICamera.Click(window.closeBtn.gameObject);
+        Wait(1f);
+        Assert.Equal(3, Save.GetPeiJianData().pjs.Find(pj => pj.id == 2001).count);
+    }
+
+    // ---- job 9: weapons ----
+
+    static UIWeapon OpenWeapons()
+    {
+        CarShop shop = OpenCarShopAt(7);
+        shop.modify.WeaponEntry();
+        Assert.True(GameRun.Until(() => Showing<UIWeapon>()));
+        Wait(1f);
+        return UIManager.GetUI<UIWeapon>(false);
     }
 
     [Fact]
@@ -160,15 +278,49 @@ public class GarageTests
     static void WeaponScenario()
     {
         GameRun.BootToMainMenu();
-        CarShop shop = OpenCarShopAt(7);
-        int coins = Save.GetPackData().CoinCount;
+        UIWeapon ui = OpenWeapons();
 
-        shop.modify.WeaponEntry();
-        Assert.True(GameRun.Until(() => UIManager.GetUI<UIWeapon>(false) != null && UIManager.GetUI<UIWeapon>(false).InShowing()));
-        GameRun.Until(() => false, 1f);
-        UIWeapon ui = UIManager.GetUI<UIWeapon>(false);
         UICamera.Click(ui.m_WeaponDescrpition.UpgradeButton);
 
-        Debug.Log("coins " + coins + " -> " + Save.GetPackData().CoinCount + " lv " + Save.GetWeaponSaveData().GetWeaponLev(1001));
+        Assert.Equal(2, Save.GetWeaponSaveData().GetWeaponLev(1001));
+        Assert.Equal(4900, Save.GetPackData().CoinCount);
+        // Level 2 is the last one.
+        UICamera.Click(ui.m_WeaponDescrpition.UpgradeButton);
+        Assert.Equal(2, Save.GetWeaponSaveData().GetWeaponLev(1001));
+        Assert.Equal(4900, Save.GetPackData().CoinCount);
+    }
+
+    [Fact]
+    public void ALockedWeaponIsShownButNeitherEquippedNorUpgraded() { GameRun.Isolated(LockedWeaponScenario); }
+
+    static void LockedWeaponScenario()
+    {
+        GameRun.BootToMainMenu();
+        UIWeapon ui = OpenWeapons();
+        WeaponSelect select = ui.GetComponentInChildren<WeaponSelect>();
+
+        UICamera.Click(select.WeaponBtns[1]);
+        UICamera.Click(ui.m_WeaponDescrpition.UpgradeButton);
+
+        Assert.Equal(1001, Save.GetWeaponSaveData().CurrentId);
+        Assert.Equal(1, Save.GetWeaponSaveData().GetWeaponLev(1003));
+        Assert.Equal(5000, Save.GetPackData().CoinCount);
+        Assert.True(ui.m_WeaponDescrpition.UnlockButton.activeSelf);
+    }
+
+    [Fact]
+    public void TheFreeWeaponUpgradeMoneyIsGivenOnce() { GameRun.Isolated(FreeWeaponMoneyScenario); }
+
+    static void FreeWeaponMoneyScenario()
+    {
+        GameRun.BootToMainMenu();
+        UIWeapon ui = OpenWeapons();
+
+        ui.m_WeaponDescrpition.FreeToPlayerUpgradeWeapon();
+        ui.m_WeaponDescrpition.FreeToPlayerUpgradeWeapon();
+
+        // The price of weapon 1001's first upgrade, 100 coins.
+        Assert.Equal(5100, Save.GetPackData().CoinCount);
+        Assert.Equal(1, PlayerPrefs.GetInt("isHaveGottenFreeMoneyEnhanceWeapon"));
     }
 }
