@@ -62,7 +62,8 @@ namespace UnityEngine
 				int slash = values.Key.LastIndexOf('/');
 				string reference = (slash < 0 ? "" : values.Key.Substring(0, slash)) + ":" + values.Key.Substring(slash + 1);
 				Component comp = (Component)PartConverter.Part(go, reference, typeof(Component));
-				using (JsonReader reader = values.Value.CreateReader()) serializer.Populate(reader, comp);
+				// {} only makes the part (a Transform, which Newtonsoft takes for a list, has no values to set).
+				if (values.Value.HasValues) using (JsonReader reader = values.Value.CreateReader()) serializer.Populate(reader, comp);
 			}
 			return go;
 		}

@@ -19,7 +19,7 @@ public class GarageTests
         }
         Assert.Equal(carID, shop.car.ID);
         // The screen has faded in.
-        GameRun.Until(() => false, 1f);
+        Wait(1f);
         return shop;
     }
 
@@ -116,6 +116,31 @@ public class GarageTests
         Assert.Equal(1, Save.GetCarData().FindOwn(7).lv);
         Assert.Equal(100, Save.GetPackData().DiamondCount);
         Assert.True(Showing<UIQuickPayment>());
+    }
+
+    [Fact]
+    public void TheOneKeyMaxOfferRaisesTheCarToMaxOnlyWhenPaid() { GameRun.Isolated(OneKeyMaxScenario); }
+
+    static void OneKeyMaxScenario()
+    {
+        GameRun.BootToMainMenu();
+        CarShop shop = OpenCarShopAt(7);
+        Assert.True(shop.m_OneKeyMax.gameObject.activeSelf);
+
+        // The popup's confirm is its close button; the Java payment answers cancelled.
+        UICamera.Click(shop.m_OneKeyMax.gameObject);
+        UISinglePopupDetail offer = UIManager.GetUI<UISinglePopupDetail>(false);
+        Assert.True(offer.InShowing());
+        UICamera.Click(offer.closeBtn.gameObject);
+        Wait(1f);
+        Assert.Equal(1, Save.GetCarData().FindOwn(7).lv);
+
+        AndroidJavaObject.PayResult = "2000";
+        UICamera.Click(shop.m_OneKeyMax.gameObject);
+        UICamera.Click(offer.closeBtn.gameObject);
+        Wait(1f);
+        Assert.Equal(10, Save.GetCarData().FindOwn(7).lv);
+        Assert.False(shop.m_OneKeyMax.gameObject.activeSelf);
     }
 
     // ---- job 6: promote a car ----
@@ -291,7 +316,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void ALockedWeaponIsShownButNeitherEquippedNorUpgraded() { GameRun.Isolated(LockedWeaponScenario); }
+    public void ALockedWeaponIsShownButNeitherEquippedNorUpgradedUntilUnlocked() { GameRun.Isolated(LockedWeaponScenario); }
 
     static void LockedWeaponScenario()
     {
@@ -306,6 +331,13 @@ public class GarageTests
         Assert.Equal(1, Save.GetWeaponSaveData().GetWeaponLev(1003));
         Assert.Equal(5000, Save.GetPackData().CoinCount);
         Assert.True(ui.m_WeaponDescrpition.UnlockButton.activeSelf);
+
+        // Once a B-class car unlocks it, the weapon is equipped when picked.
+        Assert.True(WeaponManager.Instance.UnlockWeapon(CarLevel.B));
+        UICamera.Click(select.WeaponBtns[0]);
+        UICamera.Click(select.WeaponBtns[1]);
+        Assert.Equal(1003, Save.GetWeaponSaveData().CurrentId);
+        Assert.False(ui.m_WeaponDescrpition.UnlockButton.activeSelf);
     }
 
     [Fact]

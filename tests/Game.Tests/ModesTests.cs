@@ -6,6 +6,35 @@ using Xunit;
 public class ModesTests
 {
     [Fact]
+    public void AnEndlessRunEndsWhenTheOilRunsOutAndSavesTheBestScore() { GameRun.Isolated(EndlessRun); }
+
+    static void EndlessRun()
+    {
+        GameRun.BootToMainMenu();
+        UIManager.GetUI<UIMain>(false).NaviToInfinite();
+        Assert.True(Shown<UIUnlimit>());
+        UIManager.GetUI<UIUnlimit>(false).OnPlay();
+        Assert.True(Shown<UIReady>());
+        UIManager.GetUI<UIReady>(false).PlayGame();
+        Assert.True(GameRun.Until(() => UIManager.GetUI<UIGame>(false) != null && UIManager.GetUI<UIGame>(false).InShowing(), 30));
+        Assert.Equal(3001, GKManager.CurGKObject().gkId);
+
+        GameRun.Until(() => false, 10);  // past the start countdown, which clears the score
+        // The stand-in's car covers no road by itself: the distance it drives is credited as the game does.
+        GKInfo.AddMoveLen(1500f);
+        // The oil burns down, the revive offer runs out, and the settle screen shows.
+        Assert.True(GameRun.Until(() => UIManager.GetUI<UnlimitSettle>(false) != null && UIManager.GetUI<UnlimitSettle>(false).gameObject.activeInHierarchy, 300));
+        int score = UnlimitScore.instance.raceScore;
+        Assert.True(score >= 1500);
+
+        UIManager.GetUI<UnlimitSettle>(false).OnOk();
+        Assert.True(GameRun.Until(() => UIChange.instance.Cur.name == "Unlimit" && UIManager.GetUI<UIUnlimit>(false).InShowing(), 30));
+        Assert.Equal(score, Save.GetNetData().GetMyScoreInfo().score);
+        Assert.Equal(score, Save.GetUnlimitRankSave().myUnlimitRankInfo.score);
+        Assert.Null(GKManager.CurGKObject());
+    }
+
+    [Fact]
     public void ContestEntryUsesTheDailyFreeEntryAndReachesTheMatch() { GameRun.Isolated(FreeEntry); }
 
     static void FreeEntry()

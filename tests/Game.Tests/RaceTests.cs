@@ -1,34 +1,125 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
+// Job 1: a story level played from the chapter map, through the loading screen into the race and
+// out to its result; the in-race pause menu.
 [Collection("game")]
 public class RaceTests
 {
-    [Fact]
-    public void Explore() { GameRun.Isolated(ExploreScenario); }
-
-    static void ExploreScenario()
+    // Main menu -> "Chapters" -> the level's node -> "Ready".
+    static void PickLevel(int id)
     {
         GameRun.BootToMainMenu();
+        PickOnMap(id);
+    }
+
+    static void PickOnMap(int id)
+    {
         UIManager.GetUI<UIMain>(false).NaviToMap();
-        Assert.True(GameRun.Until(() => UIChange.instance.Cur.name == "Chapters", 10));
         UIMap map = UIManager.GetUI<UIMap>(true);
-        GameRun.Until(() => false, 3);
-        Debug.Log("RACE: map showing " + map.InShowing() + " active " + map.gameObject.activeInHierarchy + " detail active " + map.chapterDetail.gameObject.activeInHierarchy);
-        Assert.True(GameRun.Until(() => map.chapterDetail[4019] != null, 10));
-        Debug.Log("RACE: clicked null " + (map.chapterDetail[4019].clicked == null) + " active " + GKManager.GetGKObject(4019).active);
-        UICamera.Click(map.chapterDetail[4019].gameObject);
-        Assert.True(GameRun.Until(() => UIChange.instance.Cur.name == "Ready" && UIManager.GetUI<UIReady>(false) != null && UIManager.GetUI<UIReady>(false).InShowing(), 10));
-        Debug.Log("RACE: ready shown");
+        Assert.True(GameRun.Until(() => map.InShowing() && map.chapterDetail[id] != null, 10));
+        // The screen change fades in before the map takes a touch.
+        GameRun.Until(() => false, 1);
+        UICamera.Click(map.chapterDetail[id].gameObject);
+        Assert.True(GameRun.Until(() => UIManager.GetUI<UIReady>(false) != null && UIManager.GetUI<UIReady>(false).InShowing(), 10));
+        Assert.Equal(id, RaceLevel.Need.id);
+    }
+
+    // "Ready" -> play: the level's loading screen enters the race by itself once its bar is full,
+    // and the race begins after the ready-go count.
+    static void StartRace()
+    {
         UIManager.GetUI<UIReady>(true).PlayGame();
-        for (int k = 0; k < 6; k++) { GameRun.Until(() => false, 2); Debug.Log("RACE: t" + k + " loading=" + (UIChange.loading == null ? "null" : UIChange.loading.name + " showing " + UIChange.loading.InShowing()) + " gk=" + GKManager.CurGKObject() + " cur=" + UIChange.instance.Cur.name + " game=" + UIManager.GetUI<UIGame>(true).InShowing() + " pct=" + UIChange.loading.percent + " player=" + PlayerManager.GetPlayer()); }
-        Assert.True(GameRun.Until(() => UIManager.GetUI<UIGame>(true).InShowing(), 30));
-        Debug.Log("RACE: game shown");
-        Assert.NotNull(PlayerManager.GetPlayer());
-        float start = PlayerManager.GetPlayer().GetPosition();
-        GameRun.Until(() => false, 5);
-        Debug.Log("RACE: pos " + start + " -> " + PlayerManager.GetPlayer().GetPosition());
-        for (int k = 0; k < 9; k++) { GameRun.Until(() => false, 10); Debug.Log("RACE: k" + k + " pos=" + (PlayerManager.GetPlayer() == null ? -1 : PlayerManager.GetPlayer().GetPosition()) + " speed=" + PlayerManager.playerSpeed + " time=" + GKTime.CurTime() + " gk=" + GKManager.CurGKObject() + " cur=" + UIChange.instance.Cur.name + " revive=" + (UIManager.GetUI<UIRevive>(false) != null && UIManager.GetUI<UIRevive>(false).InShowing()) + " fail=" + (UIManager.GetUIObject("UISettleFail", false) != null && UIManager.GetUIObject("UISettleFail", false).InShowing()) + " succ=" + (UIManager.GetUI<UISettleSuccess>(false) != null && UIManager.GetUI<UISettleSuccess>(false).InShowing())); }
+        Assert.True(GameRun.Until(() => UIChange.loading is UILoadingGK && UIChange.loading.InShowing(), 5));
+        Assert.True(GameRun.Until(() => !UIChange.loading.InShowing() && UIManager.GetUI<UIGame>(true).InShowing(), 30));
+        Assert.True(GameRun.Until(() => UIManager.GetUI<UIGame>(true).goal.timing.isPlaying, 10));
+    }
+
+    [Fact]
+    public void TimedLevelFromTheMapRunsOutOfTimeToTheFailResult() { GameRun.Isolated(TimedLevelFails); }
+
+    static void TimedLevelFails()
+    {
+        PickLevel(4019);
+        StartRace();
+        Assert.Equal(4019, GKManager.CurGKObject().gkId);
+        Transform car = PlayerManager.GetPlayer().CarBody.transform;
+        float startZ = car.position.z;
+
+        // 60 seconds to the finish line: the countdown ends, the revive offer is declined.
+        UIRevive revive = UIManager.GetUI<UIRevive>(true);
+        Assert.True(GameRun.Until(() => revive.InShowing(), 70));
+        Assert.True(car.position.z > startZ + 100);
+        revive.OnNo();
+
+        Assert.True(GameRun.Until(() => UIManager.GetUIObject("UISettleFail", false) != null && UIManager.GetUIObject("UISettleFail", false).InShowing(), 10));
+        Assert.Equal(1, Save.GetGKData().GetGKFailCount());
+        Assert.Equal(GKRewardLevel.notPass, GKManager.GetGKObject(4019).MaxRLevel);
+        Assert.False(GKManager.GetGKObject(4020).active);
+    }
+
+    [Fact]
+    public void QuittingARaceFromThePauseMenuGoesBackToTheMap() { GameRun.Isolated(QuitFromPause); }
+
+    static void QuitFromPause()
+    {
+        PickLevel(4019);
+        StartRace();
+
+        UIManager.GetUI<UIGame>(true).ShowPauseMenu();
+        PauseMenu pause = UIManager.GetUI<PauseMenu>(true);
+        Assert.True(GameRun.Until(() => pause.InShowing(), 5));
+        Assert.Equal(0f, Time.timeScale);
+        UICamera.Click(pause.btnQuit.gameObject);
+
+        Assert.True(GameRun.Until(() => UIChange.instance.Cur != null && UIChange.instance.Cur.name == "Chapters" && UIManager.GetUI<UIMap>(true).InShowing(), 20));
+        Assert.False(UIManager.GetUI<UIGame>(true).InShowing());
+        Assert.Null(GKManager.CurGKObject());
+        Assert.Equal(GKRewardLevel.notPass, GKManager.GetGKObject(4019).MaxRLevel);
+    }
+
+    // A player who has passed chapter 1 and reached the battle level 4101 (chapter 2).
+    static void BootInChapterTwo()
+    {
+        GameRun.Boot(() =>
+        {
+            PlayerPrefs.SetInt("SaveVersion", 3);
+            PlayerPrefs.SetInt("video", 1);
+            PlayerPrefs.SetString("GKData", "{\"f\":0,\"c\":0,\"g\":{\"4010\":{\"a\":1,\"g\":1},\"4011\":{\"a\":1,\"g\":1},\"4019\":{\"a\":1,\"g\":1},\"4020\":{\"a\":1,\"g\":1},\"4101\":{\"a\":1,\"g\":-1}}}");
+            PlayerPrefs.Save();
+        });
+        Assert.True(GameRun.Until(() => UIChange.loading == null && UIChange.instance.Cur != null && UIChange.instance.Cur.name == "Main"));
+    }
+
+    [Fact]
+    public void BattleLevelSendsItsWavesAndTheBossRaisesItsEvents() { GameRun.Isolated(BattleWaves); }
+
+    static void BattleWaves()
+    {
+        BootInChapterTwo();
+        System.Collections.Generic.List<string> bossEvents = new System.Collections.Generic.List<string>();
+        foreach (string name in new[] { "OnReady", "OnSetData", "OnEnterFinish" })
+        {
+            string posted = name;
+            BossEventNotificationCenter.GetInstance().AddEventHandler(posted, (sender, e) => bossEvents.Add(posted));
+        }
+        PickOnMap(4101);
+        Assert.True(RaceLevel.Need.isBattle);
+        StartRace();
+
+        // The race's player: its car body carries the player's collision, kinematics and animator.
+        Assert.True(GKManager.InWar);
+        Assert.NotNull(Object.FindObjectOfType<PlayerEvent>());
+        Assert.NotNull(Object.FindObjectOfType<PlayerKinematics>());
+        Assert.NotNull(Object.FindObjectOfType<PlayerAnimator>());
+
+        // Wave 11: one mech; when it has gone, the boss wave 12.
+        Assert.True(GameRun.Until(() => MonsterMgr.Instance.GetMonster(1) != null, 5));
+        Assert.NotNull(Object.FindObjectOfType<MonsterEvent>());
+        Assert.Empty(bossEvents);
+        Assert.True(GameRun.Until(() => bossEvents.Contains("OnEnterFinish"), 40));
+        Assert.Equal(new[] { "OnReady", "OnSetData", "OnEnterFinish" }, bossEvents.GetRange(0, 3));
+        Assert.NotNull(MonsterMgr.Instance.GetMonster(2));
+        Assert.NotNull(Object.FindObjectOfType<BossAnimator>());
     }
 }
