@@ -59,6 +59,50 @@ public class RaceTests
     }
 
     [Fact]
+    public void RevivePaidWithDiamondsGivesMoreTimeAndTheRaceGoesOn() { GameRun.Isolated(RevivePaid); }
+
+    static void RevivePaid()
+    {
+        PickLevel(4019);
+        PackData pack = Save.GetPackData();
+        pack.DiamondCount = 100;
+        StartRace();
+
+        UIRevive revive = UIManager.GetUI<UIRevive>(true);
+        Assert.True(GameRun.Until(() => revive.InShowing(), 70));
+        revive.OnYes();
+
+        // ReviveGroup 1: 10 diamonds for 10 more seconds.
+        Assert.Equal(90, pack.DiamondCount);
+        Assert.True(GameRun.Until(() => !revive.InShowing(), 2));
+        float left = GKTime.CurTime();
+        Assert.InRange(left, 8f, 10f);
+        Assert.NotNull(GKManager.CurGKObject());
+        GameRun.Until(() => false, 3);
+        Assert.True(GKTime.CurTime() < left);
+        Assert.False(UIManager.GetUIObject("UISettleFail", false) != null && UIManager.GetUIObject("UISettleFail", false).InShowing());
+    }
+
+    [Fact]
+    public void LockedLevelOnTheMapDoesNotOpenReady() { GameRun.Isolated(LockedLevel); }
+
+    static void LockedLevel()
+    {
+        GameRun.BootToMainMenu();
+        UIManager.GetUI<UIMain>(false).NaviToMap();
+        UIMap map = UIManager.GetUI<UIMap>(true);
+        Assert.True(GameRun.Until(() => map.InShowing() && map.chapterDetail[4020] != null, 10));
+        GameRun.Until(() => false, 1);
+        Assert.False(GKManager.GetGKObject(4020).active);
+
+        UICamera.Click(map.chapterDetail[4020].gameObject);
+        GameRun.Until(() => false, 2);
+
+        Assert.Equal("Chapters", UIChange.instance.Cur.name);
+        Assert.NotEqual(4020, Save.GetMapData().playingLevel);
+    }
+
+    [Fact]
     public void QuittingARaceFromThePauseMenuGoesBackToTheMap() { GameRun.Isolated(QuitFromPause); }
 
     static void QuitFromPause()
