@@ -305,7 +305,7 @@ namespace UnityEngine
 
 		static GameObject CopyTree(GameObject src, Transform parent, Dictionary<object, object> map)
 		{
-			GameObject go = new GameObject(src.name, true) { m_ActiveSelf = src.m_ActiveSelf, m_Placeholder = src.m_Placeholder, tag = src.tag, layer = src.layer, hideFlags = src.hideFlags };
+			GameObject go = new GameObject(src.name, true) { m_ActiveSelf = src.m_ActiveSelf, m_Placeholder = src.m_Placeholder, m_Lacks = src.m_Lacks, tag = src.tag, layer = src.layer, hideFlags = src.hideFlags };
 			map[src] = go;
 			map[src.m_Transform] = go.m_Transform;
 			go.m_Transform.localPosition = src.m_Transform.localPosition;
@@ -388,6 +388,7 @@ namespace UnityEngine
 		internal static Component AddPlaceholderComponent(GameObject go, Type type)
 		{
 			if (type.IsAbstract || type.IsInterface || !typeof(Component).IsAssignableFrom(type) || typeof(Transform).IsAssignableFrom(type)) return null;
+			if (go.m_Lacks != null && go.m_Lacks.Contains(type)) return null;
 			return AddComponent(go, type, true);
 		}
 

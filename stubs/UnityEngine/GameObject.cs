@@ -11,6 +11,7 @@ namespace UnityEngine
 		internal bool m_ActiveSelf = true;
 		internal bool m_InScene;     // false for prefabs (assets): no life cycle until instantiated
 		internal bool m_Placeholder; // stands for art that isn't here: missing parts are made on demand
+		internal List<Type> m_Lacks; // components its placeholder prefab doesn't hold (its .prefab.json sets them null)
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }

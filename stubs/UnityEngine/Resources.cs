@@ -50,7 +50,8 @@ namespace UnityEngine
 		// The values a prefab holds, where a job needs them, ship beside the resources as <path>.prefab.json:
 		// {"[child/path/]ComponentType": {"field": value, ...}, ...}, set on the placeholder's components. A value
 		// for an engine object is the path of a part under the prefab's root, "child/path[:ComponentType]";
-		// for an asset, a name (a blank asset).
+		// for an asset, a name (a blank asset). A component type set to null is one the prefab doesn't hold
+		// (a script the game adds at run time): asking the placeholder for it finds none.
 		static GameObject MakePrefab(string path, string name)
 		{
 			GameObject go = Engine.MakePlaceholder(name);
@@ -61,6 +62,12 @@ namespace UnityEngine
 			{
 				int slash = values.Key.LastIndexOf('/');
 				string reference = (slash < 0 ? "" : values.Key.Substring(0, slash)) + ":" + values.Key.Substring(slash + 1);
+				if (values.Value.Type == JTokenType.Null)
+				{
+					GameObject part = slash < 0 ? go : go.transform.Find(values.Key.Substring(0, slash)).gameObject;
+					(part.m_Lacks = part.m_Lacks ?? new List<Type>()).Add(Engine.ComponentType(values.Key.Substring(slash + 1)));
+					continue;
+				}
 				Component comp = (Component)PartConverter.Part(go, reference, typeof(Component));
 				// {} only makes the part (a Transform, which Newtonsoft takes for a list, has no values to set).
 				if (values.Value.HasValues) using (JsonReader reader = values.Value.CreateReader()) serializer.Populate(reader, comp);

@@ -81,6 +81,53 @@ public class ModesTests
         Assert.Equal(5, Save.GetPackData().DiamondCount);
     }
 
+    [Fact]
+    public void AContestRaceFinishedFirstPaysHonourCoinsAndGold() { GameRun.Isolated(ContestWon); }
+
+    static void ContestWon()
+    {
+        GameRun.BootToMainMenu();
+        EnterContest(j => j.diamond);
+        Assert.True(GameRun.Until(() => UIManager.GetUI<UIGame>(false) != null && UIManager.GetUI<UIGame>(false).InShowing() && UIManager.GetUI<UIGame>(false).goal.timing.isPlaying, 40));
+        PackData pack = Save.GetPackData();
+        int coins = pack.CoinCount;
+        int honour = pack.honorCoin;
+
+        // The rival sets off on its own; the player drives past it to the finish line.
+        RaceTests.DriveToTheFinish(100f, 30);
+        Assert.Equal(1, NPCManager.GetRanking());
+        // The result is settled behind a 3-second "connecting" wait.
+        Assert.True(GameRun.Until(() => UIManager.GetUI<JinJiSettle>(false) != null && UIManager.GetUI<JinJiSettle>(false).InShowing(), 10));
+        Assert.Equal(honour + 10, pack.honorCoin);
+        Assert.Equal(coins + 500, pack.CoinCount);
+        Assert.Equal(1, Save.GetContestSave().GetWinCount());
+
+        UIManager.GetUI<JinJiSettle>(false).OnOk();
+        Assert.True(GameRun.Until(() => UIChange.instance.Cur.name == "JinJi" && UIManager.GetUI<UIJinJi>(false).InShowing(), 30));
+        Assert.Null(GKManager.CurGKObject());
+        Assert.Equal(honour + 10, pack.honorCoin);
+    }
+
+    [Fact]
+    public void AContestRaceTheRivalFinishesFirstIsLostAndPaysTheLosersShare() { GameRun.Isolated(ContestLost); }
+
+    static void ContestLost()
+    {
+        GameRun.BootToMainMenu();
+        EnterContest(j => j.diamond);
+        Assert.True(GameRun.Until(() => UIManager.GetUI<UIGame>(false) != null && UIManager.GetUI<UIGame>(false).InShowing() && UIManager.GetUI<UIGame>(false).goal.timing.isPlaying, 40));
+        PackData pack = Save.GetPackData();
+        int coins = pack.CoinCount;
+        int honour = pack.honorCoin;
+
+        // The player stays at the start: the rival's own finish check ends the race when it reaches the end.
+        Assert.True(GameRun.Until(() => UIManager.GetUI<JinJiSettle>(false) != null && UIManager.GetUI<JinJiSettle>(false).InShowing(), 150));
+        Assert.True(PlayerManager.GetPlayer() == null || PlayerManager.GetPlayer().GetPosition() < 1000);
+        Assert.Equal(honour + 2, pack.honorCoin);
+        Assert.Equal(coins + 100, pack.CoinCount);
+        Assert.Equal(0, Save.GetContestSave().GetWinCount());
+    }
+
     // The screen is up and its fade-in is over (a switch asked for during a fade is dropped).
     static bool Shown<T>() where T : UIBase
     {

@@ -58,6 +58,70 @@ public class RaceTests
         Assert.False(GKManager.GetGKObject(4020).active);
     }
 
+    // The stand-in has no physics: the test sends what the car's collider would meet as it drives on
+    // at the given speed: each road mark it passes (a trigger), then the finish line's prop at the
+    // level's end (a collision).
+    internal static void DriveToTheFinish(float speed, float seconds)
+    {
+        GameObject body = PlayerManager.GetPlayer().CarBody;
+        int end = GKManager.CurGKObject().sceneEnd;
+        float driven = 0, passed = -1;
+        Assert.True(GameRun.Until(() =>
+        {
+            driven += speed * FrameLoop.Step;
+            System.Collections.Generic.List<ScenePoint> marks = new System.Collections.Generic.List<ScenePoint>(GameObject.Find("SceneRoot").GetComponentsInChildren<ScenePoint>());
+            marks.Sort((a, b) => a.RoadLen.CompareTo(b.RoadLen));
+            foreach (ScenePoint mark in marks)
+            {
+                if (mark.RoadLen > passed && mark.RoadLen <= driven)
+                {
+                    body.SendMessage("OnTriggerEnter", mark.collider);
+                    passed = mark.RoadLen;
+                }
+            }
+            if (driven < end) return false;
+            foreach (PropObject prop in GameObject.Find("PropBirthMgr").GetComponentsInChildren<PropObject>())
+            {
+                if (prop.Type != PickUpHandleType.FinishLine) continue;
+                body.SendMessage("OnCollisionEnter", new Collision(prop.gameObject));
+                return true;
+            }
+            return false;
+        }, seconds));
+    }
+
+    [Fact]
+    public void TimedLevelDrivenToTheFinishInTimeWinsTheGoldCupAndUnlocksTheNextLevel() { GameRun.Isolated(TimedLevelWon); }
+
+    static void TimedLevelWon()
+    {
+        PickLevel(4019);
+        StartRace();
+
+        // 1000 m at 50 m/s: the finish in 20 of the 60 seconds, within the gold time (40).
+        DriveToTheFinish(50f, 30);
+        Assert.True(PlayerManager.GetPlayer().GetPosition() >= 1000);
+        UIBase success = null;
+        Assert.True(GameRun.Until(() => (success = UIManager.GetUIObject("UISettleSuccess", false)) != null && success.InShowing(), 10));
+        Assert.Equal(GKRewardLevel.gold, Save.GetGKData().GetSaveData(4019).GetGKRLevel());
+        Assert.True(Save.GetGKData().GetSaveData(4020).GetActive());
+        Assert.Equal(0, Save.GetGKData().GetGKFailCount());
+
+        // "Continue" goes to the map, where the next level now opens "Ready".
+        UICamera.Click(((UISettleSuccess)success).btnContinue.gameObject);
+        UIMap map = UIManager.GetUI<UIMap>(true);
+        Assert.True(GameRun.Until(() => UIChange.instance.Cur != null && UIChange.instance.Cur.name == "Chapters" && map.InShowing() && map.chapterDetail[4020] != null, 20));
+        Assert.Null(GKManager.CurGKObject());
+        GameRun.Until(() => false, 1);
+        UICamera.Click(map.chapterDetail[4020].gameObject);
+        Assert.True(GameRun.Until(() => UIManager.GetUI<UIReady>(false) != null && UIManager.GetUI<UIReady>(false).InShowing(), 10));
+        Assert.Equal(4020, RaceLevel.Need.id);
+        // The save on the device holds the cup and the unlock.
+        GKData saved = JsonManager.StringToObject<GKData>(PlayerPrefs.GetString("GKData"));
+        Assert.Equal(GKRewardLevel.gold, saved.g["4019"].g);
+        Assert.Equal(1, saved.g["4020"].a);
+    }
+
     [Fact]
     public void RevivePaidWithDiamondsGivesMoreTimeAndTheRaceGoesOn() { GameRun.Isolated(RevivePaid); }
 
