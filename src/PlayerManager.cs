@@ -28,8 +28,15 @@ public class PlayerManager
         if (m_Player == null)
         {
             m_Player = new PlayerObject();
+            // A buff's start and end (nitro, ...) change the car's target speed.
+            EventManager.RegisterEvent(EventKey.BuffStart, ChangeMoveBuff);
         }
         m_Player.ResetPlayer(null);
+    }
+
+    private static void ChangeMoveBuff(object[] pArgs)
+    {
+        m_Player.ChangeMoveBuff(BuffManager.Instnace.GetBuffInfo());
     }
 
     /// <summary>
@@ -41,6 +48,7 @@ public class PlayerManager
         {
             return;
         }
+        EventManager.RemoveEvent(EventKey.BuffStart, ChangeMoveBuff);
         m_Player.Release();
         m_Player = null;
         playerSpeed = 0f;

@@ -33,11 +33,12 @@ namespace Holoville.HOTween.Plugins
 			return this;
 		}
 
-		// Fixes the points (a relative path is added to the start value) and measures the path.
+		// Fixes the points (a relative path is moved so that its first point is the start value, as HOTween
+		// does) and measures the path.
 		internal void Startup(Vector3 p_start)
 		{
 			m_Points = new Vector3[m_Path.Length];
-			for (int i = 0; i < m_Path.Length; i++) m_Points[i] = m_IsRelative ? p_start + m_Path[i] : m_Path[i];
+			for (int i = 0; i < m_Path.Length; i++) m_Points[i] = m_IsRelative ? p_start + m_Path[i] - m_Path[0] : m_Path[i];
 			int samples = Math.Max(m_Points.Length - 1, 0) * Steps;
 			m_Lengths = new float[samples + 1];
 			for (int k = 1; k <= samples; k++)

@@ -1,6 +1,7 @@
 // Stand-in for Unity's Object (UnityEngine), written for this game: names, destruction at the end of the frame, cloning, finding.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -53,5 +54,6 @@ namespace UnityEngine
 			foreach (Object o in Engine.FindObjects(type)) return o;
 			return null;
 		}
+		public static T[] FindObjectsOfType<T>() where T : Object { return Engine.FindObjects(typeof(T)).Cast<T>().ToArray(); }
 	}
 }

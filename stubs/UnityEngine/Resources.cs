@@ -69,8 +69,14 @@ namespace UnityEngine
 					continue;
 				}
 				Component comp = (Component)PartConverter.Part(go, reference, typeof(Component));
-				// {} only makes the part (a Transform, which Newtonsoft takes for a list, has no values to set).
-				if (values.Value.HasValues) using (JsonReader reader = values.Value.CreateReader()) serializer.Populate(reader, comp);
+				// {} only makes the part. A Transform, which Newtonsoft takes for a list, gets its values (localPosition, ...) one by one.
+				if (comp is Transform && values.Value.HasValues)
+					foreach (JProperty value in ((JObject)values.Value).Properties())
+					{
+						System.Reflection.PropertyInfo property = typeof(Transform).GetProperty(value.Name);
+						property.SetValue(comp, value.Value.ToObject(property.PropertyType, serializer));
+					}
+				else if (values.Value.HasValues) using (JsonReader reader = values.Value.CreateReader()) serializer.Populate(reader, comp);
 			}
 			return go;
 		}

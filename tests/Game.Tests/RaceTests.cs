@@ -7,13 +7,13 @@ using Xunit;
 public class RaceTests
 {
     // Main menu -> "Chapters" -> the level's node -> "Ready".
-    static void PickLevel(int id)
+    internal static void PickLevel(int id)
     {
         GameRun.BootToMainMenu();
         PickOnMap(id);
     }
 
-    static void PickOnMap(int id)
+    internal static void PickOnMap(int id)
     {
         UIManager.GetUI<UIMain>(false).NaviToMap();
         UIMap map = UIManager.GetUI<UIMap>(true);
@@ -27,7 +27,7 @@ public class RaceTests
 
     // "Ready" -> play: the level's loading screen enters the race by itself once its bar is full,
     // and the race begins after the ready-go count.
-    static void StartRace()
+    internal static void StartRace()
     {
         UIManager.GetUI<UIReady>(true).PlayGame();
         Assert.True(GameRun.Until(() => UIChange.loading is UILoadingGK && UIChange.loading.InShowing(), 5));

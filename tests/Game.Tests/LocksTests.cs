@@ -1,0 +1,186 @@
+using UnityEngine;
+using Xunit;
+
+// Job 25: cars and drivers locked behind a level (Car.Unlock / TechGirl.Unlock "2:1,3": the map's
+// level 1-3, 4019, passed). Car 11 and driver 1003 are the locked rows.
+[Collection("game")]
+public class LocksTests
+{
+    const string LockTip = "完成闯关模式1-3后解锁";
+
+    static void Wait(float seconds)
+    {
+        GameRun.Until(() => false, seconds);
+    }
+
+    static bool Showing<T>() where T : UIBase
+    {
+        return UIManager.GetUI<T>(false) != null && UIManager.GetUI<T>(false).InShowing();
+    }
+
+    // Opens the car shop and pages right to the given car.
+    static CarShop OpenCarShopAt(int carID)
+    {
+        UIChange.instance.ChangeTo("CarShop");
+        Assert.True(GameRun.Until(() => UIManager.GetUI<CarShop>(false) != null && UIManager.GetUI<CarShop>(false).car != null && UIManager.GetUI<CarShop>(false).InShowing()));
+        CarShop shop = UIManager.GetUI<CarShop>(false);
+        for (int i = 0; i < 6 && shop.car.ID != carID; i++)
+        {
+            int before = shop.car.ID;
+            UICamera.Click(CarSwitch.instance.btnLayout.right.gameObject);
+            GameRun.Until(() => shop.car.ID != before, 3f);
+            // A tap counts only once the slide (CarSwitch.duration, 5 s) has ended.
+            Wait(5.5f);
+        }
+        Assert.Equal(carID, shop.car.ID);
+        Wait(1f);
+        return shop;
+    }
+
+    static GirlGrid OpenDriversAt(int id)
+    {
+        UIManager.GetUI<UIMain>(false).NaviToGirls();
+        UITechGirl screen = null;
+        Assert.True(GameRun.Until(() => UIManager.GetUI<UITechGirl>(false) != null && (screen = UIManager.GetUI<UITechGirl>(false)).InShowing() && screen.grid.transform.Find(id.ToString()) != null, 10f));
+        Wait(1f);
+        return screen.grid.transform.Find(id.ToString()).GetComponent<GirlGrid>();
+    }
+
+    // ---- job 25: a locked car is not sold until its level is won ----
+
+    [Fact]
+    public void ALockedCarIsSoldOnlyAfterItsLevelIsWon() { GameRun.Isolated(LockedCar); }
+
+    static void LockedCar()
+    {
+        GameRun.BootToMainMenu();
+        Save.GetPackData().CoinCount = 8000;
+        CarShop shop = OpenCarShopAt(11);
+        Assert.True(shop.modify.lockS.isVisible);
+
+        // "Buy" on a locked car tells where it comes from and sells nothing.
+        shop.modify.OnBuy();
+        Wait(0.5f);
+        Assert.True(Showing<UIDialog>());
+        Assert.Equal(LockTip, UIManager.GetUI<UIDialog>(false).lbMsg.text);
+        Assert.False(Save.GetCarData().IsOwn(11));
+        Assert.Equal(8000, Save.GetPackData().CoinCount);
+        UICamera.Click(UIManager.GetUI<UIDialog>(false).btnYes.gameObject);
+
+        // Level 1-3 won on the map.
+        UIChange.instance.ChangeTo("Chapters");
+        UIMap map = UIManager.GetUI<UIMap>(true);
+        Assert.True(GameRun.Until(() => map.InShowing() && map.chapterDetail[4019] != null, 10));
+        Wait(1f);
+        UICamera.Click(map.chapterDetail[4019].gameObject);
+        Assert.True(GameRun.Until(() => UIManager.GetUI<UIReady>(false) != null && UIManager.GetUI<UIReady>(false).InShowing(), 10));
+        RaceTests.StartRace();
+        RaceTests.DriveToTheFinish(50f, 30);
+        UIBase success = null;
+        Assert.True(GameRun.Until(() => (success = UIManager.GetUIObject("UISettleSuccess", false)) != null && success.InShowing(), 10));
+        UICamera.Click(((UISettleSuccess)success).btnContinue.gameObject);
+        Assert.True(GameRun.Until(() => UIChange.instance.Cur != null && UIChange.instance.Cur.name == "Chapters" && map.InShowing(), 20));
+
+        shop = OpenCarShopAt(11);
+        Assert.False(shop.modify.lockS.isVisible);
+        shop.modify.OnBuy();
+
+        Assert.True(Save.GetCarData().IsOwn(11));
+        Assert.Equal(3000, Save.GetPackData().CoinCount);
+    }
+
+    // ---- job 25: drivers ----
+
+    [Fact]
+    public void ALockedDriverShowsWhereHeIsUnlockedInsteadOfARecruitButton() { GameRun.Isolated(LockedDriver); }
+
+    static void LockedDriver()
+    {
+        GameRun.BootToMainMenu();
+        GirlGrid girl = OpenDriversAt(1003);
+        Assert.True(girl.lockGo.activeSelf);
+        Assert.Equal(3, girl.btnRecruitOrUpgrade.state);
+
+        UICamera.Click(girl.gameObject);
+        Wait(0.5f);
+
+        Assert.True(Showing<UIDialog>());
+        Assert.Equal(LockTip, UIManager.GetUI<UIDialog>(false).lbMsg.text);
+        Assert.Null(Save.GetGirlData().FindOwn(1003));
+    }
+
+    [Fact]
+    public void ADriverWhoseLevelIsPassedInTheSaveIsRecruited() { GameRun.Isolated(UnlockedDriver); }
+
+    static void UnlockedDriver()
+    {
+        GameRun.Boot(() =>
+        {
+            PlayerPrefs.SetInt("SaveVersion", 3);
+            PlayerPrefs.SetInt("video", 1);
+            PlayerPrefs.SetString("GKData", "{\"f\":0,\"c\":0,\"g\":{\"4010\":{\"a\":1,\"g\":1},\"4011\":{\"a\":1,\"g\":1},\"4019\":{\"a\":1,\"g\":1},\"4020\":{\"a\":1,\"g\":-1}}}");
+            PlayerPrefs.Save();
+        });
+        Assert.True(GameRun.Until(() => UIChange.loading == null && UIChange.instance.Cur != null && UIChange.instance.Cur.name == "Main"));
+        GirlGrid girl = OpenDriversAt(1003);
+        Assert.False(girl.lockGo.activeSelf);
+        Assert.Equal(1, girl.btnRecruitOrUpgrade.state);
+        Save.GetPackData().CoinCount = 5000;
+
+        girl.OnRecruit();
+        UICamera.Click(UIManager.GetUI<UIDialog>(false).btnYes.gameObject);
+
+        Assert.NotNull(Save.GetGirlData().FindOwn(1003));
+        Assert.Equal(4000, Save.GetPackData().CoinCount);
+    }
+
+    // ---- job 24: the trial car (story 7010, GKEnd: a player owning car 11 who wins 1-3 is offered a
+    // trial of car 9 when leaving the result; CarPromotePopup is on prefab path UI/Result) ----
+
+    [Fact]
+    public void TheTrialCarIsRacedButNotKept() { GameRun.Isolated(TrialCar); }
+
+    static void TrialCar()
+    {
+        GameRun.Boot(() =>
+        {
+            PlayerPrefs.SetInt("SaveVersion", 3);
+            PlayerPrefs.SetInt("video", 1);
+            PlayerPrefs.SetString("GKData", "{\"f\":0,\"c\":0,\"g\":{\"4010\":{\"a\":1,\"g\":1},\"4011\":{\"a\":1,\"g\":1},\"4019\":{\"a\":1,\"g\":-1}}}");
+            PlayerPrefs.SetString("CarSave", "{\"unlockedFuncs\":[],\"frags\":{},\"owns\":{\"7\":{\"status\":true,\"pjs\":[null,null,null,null],\"improves\":{},\"id\":7,\"lv\":1},\"11\":{\"status\":true,\"pjs\":[null,null,null,null],\"improves\":{},\"id\":11,\"lv\":1}},\"selected\":7,\"ownCount\":2}");
+            PlayerPrefs.Save();
+        });
+        Assert.True(GameRun.Until(() => UIChange.loading == null && UIChange.instance.Cur != null && UIChange.instance.Cur.name == "Main"));
+        UIChange.instance.ChangeTo("Chapters");
+        UIMap map = UIManager.GetUI<UIMap>(true);
+        Assert.True(GameRun.Until(() => map.InShowing() && map.chapterDetail[4019] != null, 10));
+        Wait(1f);
+        UICamera.Click(map.chapterDetail[4019].gameObject);
+        Assert.True(GameRun.Until(() => UIManager.GetUI<UIReady>(false) != null && UIManager.GetUI<UIReady>(false).InShowing(), 10));
+        RaceTests.StartRace();
+        RaceTests.DriveToTheFinish(50f, 30);
+        UIBase success = null;
+        Assert.True(GameRun.Until(() => (success = UIManager.GetUIObject("UISettleSuccess", false)) != null && success.InShowing(), 10));
+        UICamera.Click(((UISettleSuccess)success).btnContinue.gameObject);
+
+        CarPromotePopup popup = null;
+        Assert.True(GameRun.Until(() => (popup = UIManager.GetUI<CarPromotePopup>(false)) != null && popup.InShowing(), 40));
+        Assert.True(StoryManager.isRunningTheStory(7010));
+
+        // "Try it": the level starts again with car 9, which the player does not own.
+        popup.OnTrial();
+        // (The level's loading screen stays over this race: only the race itself is checked.)
+        Assert.True(GameRun.Until(() => GKManager.CurGKObject() != null && PlayerManager.GetPlayer() != null && PlayerManager.GetPlayer().CarBody != null && UIManager.GetUI<UIGame>(true).goal.timing.isPlaying, 40));
+        Assert.Equal(4019, GKManager.CurGKObject().gkId);
+        Assert.Equal(100109, PlayerInfo.carModelId);
+        Assert.False(Save.GetCarData().IsOwn(9));
+        RaceTests.DriveToTheFinish(50f, 30);
+
+        // The result offers car 9 for sale; closing the offer ends the story, and the car is not kept.
+        Assert.True(GameRun.Until(() => popup.InShowing() && popup.sureBtn.state == (int)CarPromoteType.Sale, 20));
+        UICamera.Click(popup.closeBtn.gameObject);
+        Assert.True(GameRun.Until(() => !StoryManager.isRunningTheStory(7010), 5));
+        Assert.False(Save.GetCarData().IsOwn(9));
+        Assert.Equal(7, Save.GetCarData().selected);
+    }
+}
