@@ -79,10 +79,9 @@ public class FakeLoading
 public abstract class UILoadingBase : UIBase
 {
     /// <summary>
-    /// Static and shared by all loading screens, so enabling a second screen replaces the task the
-    /// first one would stop.
+    /// Each loading screen's own, so hiding one does not stop another one showing.
     /// </summary>
-    protected static Task updateTask;
+    protected Task updateTask;
 
     public abstract float percent { get; set; }
 

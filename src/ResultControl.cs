@@ -94,6 +94,8 @@ public class ResultControl : MonoBehaviour
     public void Finish()
     {
         present.Finish();
+        // The race screen that Passed shows is hidden on leaving, as the pause menu's quit does.
+        UIChange.DirectShow("Game", false);
         UIChange.instance.LeaveRace();
 		// it is the point when race end, play the bg music any more.
 		AudioManager.Instance.StopAll();

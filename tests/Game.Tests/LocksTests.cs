@@ -169,7 +169,6 @@ public class LocksTests
 
         // "Try it": the level starts again with car 9, which the player does not own.
         popup.OnTrial();
-        // (The level's loading screen stays over this race: only the race itself is checked.)
         Assert.True(GameRun.Until(() => GKManager.CurGKObject() != null && PlayerManager.GetPlayer() != null && PlayerManager.GetPlayer().CarBody != null && UIManager.GetUI<UIGame>(true).goal.timing.isPlaying, 40));
         Assert.Equal(4019, GKManager.CurGKObject().gkId);
         Assert.Equal(100109, PlayerInfo.carModelId);

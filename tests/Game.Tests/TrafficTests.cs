@@ -49,7 +49,7 @@ public class TrafficTests
     // down the (straight) road: each road mark it reaches (a trigger), the overtake box of each
     // traffic car it draws level with (a collision), and the finish line's prop at the end.
     // Returns the number of traffic cars passed.
-    static int DriveThroughTheTraffic(float seconds)
+    internal static int DriveThroughTheTraffic(float seconds)
     {
         GameObject body = PlayerManager.GetPlayer().CarBody;
         float passed = -1;

@@ -1,0 +1,53 @@
+using UnityEngine;
+using Xunit;
+
+// The first run: a new player's start plays the intro level 4010; the overtake level 4011 follows,
+// whose reward popup runs the first tutorial talk (story 6011) and moves the player on.
+[Collection("game")]
+public class IntroTests
+{
+    [Fact]
+    public void NewPlayerWinsBothIntroLevelsAndIsTakenOnToTheCarShop() { GameRun.Isolated(IntroPlayed); }
+
+    static void IntroPlayed()
+    {
+        GameRun.Boot();
+        Assert.True(GameRun.Until(() => GKManager.CurGKObject() != null && GKManager.CurGKObject().gkId == 4010));
+        UIGame game = UIManager.GetUI<UIGame>(true);
+        Assert.True(GameRun.Until(() => game.InShowing() && game.goal.timing.isPlaying, 30));
+
+        // 1000 m in 20 of the 60 seconds: the gold time (40).
+        RaceTests.DriveToTheFinish(50f, 30);
+        UIBase success = null;
+        Assert.True(GameRun.Until(() => (success = UIManager.GetUIObject("UISettleSuccess", false)) != null && success.InShowing(), 10));
+        Assert.Equal(GKRewardLevel.gold, Save.GetGKData().GetSaveData(4010).GetGKRLevel());
+        UICamera.Click(((UISettleSuccess)success).btnContinue.gameObject);
+        Assert.True(GameRun.Until(() => GKManager.CurGKObject() == null && UIChange.instance.Cur.name == "Main" && UIManager.GetUI<UIMain>(false).InShowing(), 20));
+        Assert.False(game.InShowing());
+
+        // The map keeps 4011's node shut; UIStart.EnterMain plays it, at the next start, for a player
+        // whose latest level is 4011 (the test calls it as EnterMain does).
+        Assert.Equal(4011, UIMap.GetLastestLevelByCal());
+        UIGlobal.DirectPlay(4011);
+        Assert.True(GameRun.Until(() => GKManager.CurGKObject() != null && GKManager.CurGKObject().gkId == 4011, 30));
+        Assert.True(GameRun.Until(() => game.InShowing() && game.goal.timing.isPlaying, 30));
+        Assert.Equal(GKType.overtake, GKManager.CurGKObject().gkType);
+
+        // One car passed is the pass (Level 4011: Pass 1).
+        Assert.True(TrafficTests.DriveThroughTheTraffic(60) >= 1);
+        Assert.True(GameRun.Until(() => UIManager.GetUIObject("UIGetReward", false) != null && UIManager.GetUIObject("UIGetReward", false).InShowing(), 10));
+        Assert.True(GameRun.Until(() => StoryManager.isRunningTheStory(6011), 10));
+        UILabel content = DialogueManager.Instance.GetDialogueObject().GetComponentInChildren<DialogueUI>().transform.FindChild("Content").GetComponent<UILabel>();
+        Assert.Equal("超车成功！新的赛车在等你。", content.text);
+
+        // The tap ends the talk, and the settlement goes on (the next level is 4019: the car shop).
+        Assert.True(GameRun.Until(() => DialogueManager.Instance.CanClick, 5));
+        Input.Tap();
+        Assert.True(GameRun.Until(() => UIChange.instance.Cur.name == "CarShop" && GKManager.CurGKObject() == null, 20));
+        Assert.Equal(1, Save.GetStoryData().GetFinishCount(6011));
+        Assert.False(game.InShowing());
+        Assert.NotEqual(GKRewardLevel.notPass, Save.GetGKData().GetSaveData(4011).GetGKRLevel());
+        Assert.True(Save.GetGKData().GetSaveData(4019).GetActive());
+        Assert.Equal(4019, UIMap.GetLastestLevelByCal());
+    }
+}
