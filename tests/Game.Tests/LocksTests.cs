@@ -8,6 +8,23 @@ public class LocksTests
 {
     const string LockTip = "完成闯关模式1-3后解锁";
 
+    // Level 1-3 (4019) won from the map: driven to the finish, then "Continue".
+    static UIMap WinLevel13()
+    {
+        UIChange.instance.ChangeTo("Chapters");
+        UIMap map = UIManager.GetUI<UIMap>(true);
+        Assert.True(GameRun.Until(() => map.InShowing() && map.chapterDetail[4019] != null, 10));
+        Wait(1f);
+        UICamera.Click(map.chapterDetail[4019].gameObject);
+        Assert.True(GameRun.Until(() => UIManager.GetUI<UIReady>(false) != null && UIManager.GetUI<UIReady>(false).InShowing(), 10));
+        RaceTests.StartRace();
+        RaceTests.DriveToTheFinish(50f, 30);
+        UIBase success = null;
+        Assert.True(GameRun.Until(() => (success = UIManager.GetUIObject("UISettleSuccess", false)) != null && success.InShowing(), 10));
+        UICamera.Click(((UISettleSuccess)success).btnContinue.gameObject);
+        return map;
+    }
+
     static void Wait(float seconds)
     {
         GameRun.Until(() => false, seconds);
@@ -68,17 +85,7 @@ public class LocksTests
         UICamera.Click(UIManager.GetUI<UIDialog>(false).btnYes.gameObject);
 
         // Level 1-3 won on the map.
-        UIChange.instance.ChangeTo("Chapters");
-        UIMap map = UIManager.GetUI<UIMap>(true);
-        Assert.True(GameRun.Until(() => map.InShowing() && map.chapterDetail[4019] != null, 10));
-        Wait(1f);
-        UICamera.Click(map.chapterDetail[4019].gameObject);
-        Assert.True(GameRun.Until(() => UIManager.GetUI<UIReady>(false) != null && UIManager.GetUI<UIReady>(false).InShowing(), 10));
-        RaceTests.StartRace();
-        RaceTests.DriveToTheFinish(50f, 30);
-        UIBase success = null;
-        Assert.True(GameRun.Until(() => (success = UIManager.GetUIObject("UISettleSuccess", false)) != null && success.InShowing(), 10));
-        UICamera.Click(((UISettleSuccess)success).btnContinue.gameObject);
+        UIMap map = WinLevel13();
         Assert.True(GameRun.Until(() => UIChange.instance.Cur != null && UIChange.instance.Cur.name == "Chapters" && map.InShowing(), 20));
 
         shop = OpenCarShopAt(11);
@@ -151,17 +158,7 @@ public class LocksTests
             PlayerPrefs.Save();
         });
         Assert.True(GameRun.Until(() => UIChange.loading == null && UIChange.instance.Cur != null && UIChange.instance.Cur.name == "Main"));
-        UIChange.instance.ChangeTo("Chapters");
-        UIMap map = UIManager.GetUI<UIMap>(true);
-        Assert.True(GameRun.Until(() => map.InShowing() && map.chapterDetail[4019] != null, 10));
-        Wait(1f);
-        UICamera.Click(map.chapterDetail[4019].gameObject);
-        Assert.True(GameRun.Until(() => UIManager.GetUI<UIReady>(false) != null && UIManager.GetUI<UIReady>(false).InShowing(), 10));
-        RaceTests.StartRace();
-        RaceTests.DriveToTheFinish(50f, 30);
-        UIBase success = null;
-        Assert.True(GameRun.Until(() => (success = UIManager.GetUIObject("UISettleSuccess", false)) != null && success.InShowing(), 10));
-        UICamera.Click(((UISettleSuccess)success).btnContinue.gameObject);
+        WinLevel13();
 
         CarPromotePopup popup = null;
         Assert.True(GameRun.Until(() => (popup = UIManager.GetUI<CarPromotePopup>(false)) != null && popup.InShowing(), 40));
