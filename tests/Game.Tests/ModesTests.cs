@@ -86,9 +86,7 @@ public class ModesTests
 
     static void ContestWon()
     {
-        GameRun.BootToMainMenu();
-        EnterContest(j => j.diamond);
-        Assert.True(GameRun.Until(() => UIManager.GetUI<UIGame>(false) != null && UIManager.GetUI<UIGame>(false).InShowing() && UIManager.GetUI<UIGame>(false).goal.timing.isPlaying, 40));
+        RaceAContest();
         PackData pack = Save.GetPackData();
         int coins = pack.CoinCount;
         int honour = pack.honorCoin;
@@ -113,9 +111,7 @@ public class ModesTests
 
     static void ContestLost()
     {
-        GameRun.BootToMainMenu();
-        EnterContest(j => j.diamond);
-        Assert.True(GameRun.Until(() => UIManager.GetUI<UIGame>(false) != null && UIManager.GetUI<UIGame>(false).InShowing() && UIManager.GetUI<UIGame>(false).goal.timing.isPlaying, 40));
+        RaceAContest();
         PackData pack = Save.GetPackData();
         int coins = pack.CoinCount;
         int honour = pack.honorCoin;
@@ -141,6 +137,14 @@ public class ModesTests
         // The first read of the day hands out the day's free entries.
         Save.GetContestSave().GetFreeCount(type);
         Save.GetContestSave().MinusFreeCount(type);
+    }
+
+    // A returning player's contest race through the diamond entry, run until the race clock starts.
+    static void RaceAContest()
+    {
+        GameRun.BootToMainMenu();
+        EnterContest(j => j.diamond);
+        Assert.True(GameRun.Until(() => UIManager.GetUI<UIGame>(false) != null && UIManager.GetUI<UIGame>(false).InShowing() && UIManager.GetUI<UIGame>(false).goal.timing.isPlaying, 40));
     }
 
     static void EnterContest(Func<UIJinJi, JinJiEntry> entry)
