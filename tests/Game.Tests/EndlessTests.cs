@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 [Collection("game")]
 public class EndlessTests
@@ -146,10 +147,4 @@ public class EndlessTests
         return UIManager.GetUI<T>(false) != null && UIManager.GetUI<T>(false).gameObject.activeInHierarchy;
     }
 
-    static bool Shown<T>() where T : UIBase
-    {
-        bool shown = GameRun.Until(() => UIManager.GetUI<T>(false) != null && UIManager.GetUI<T>(false).InShowing(), 5);
-        GameRun.Until(() => false, 0.5f);
-        return shown;
-    }
 }

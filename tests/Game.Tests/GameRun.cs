@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Runtime.Loader;
 using UnityEngine;
+using Xunit;
 
 // Boots the game as the start does, in a fresh save folder, and runs its frames.
 public static class GameRun
@@ -74,5 +75,50 @@ public static class GameRun
             System.Threading.Thread.Sleep(1);
         }
         return condition();
+    }
+
+    // Runs frames for the given game seconds.
+    public static void Wait(float seconds)
+    {
+        Until(() => false, seconds);
+    }
+
+    public static bool Showing<T>() where T : UIBase
+    {
+        return UIManager.GetUI<T>(false) != null && UIManager.GetUI<T>(false).InShowing();
+    }
+
+    // The screen of that name is up.
+    public static bool Showing(string ui)
+    {
+        UIBase b;
+        return UIManager.Instance.m_UIDict.TryGetValue(ui, out b) && b.InShowing();
+    }
+
+    // The screen is up and its fade-in is over (a switch asked for during a fade is dropped).
+    public static bool Shown<T>() where T : UIBase
+    {
+        bool shown = Until(() => Showing<T>(), 5);
+        Wait(0.5f);
+        return shown;
+    }
+
+    // Opens the car shop and pages right to the given car.
+    public static CarShop OpenCarShopAt(int carID)
+    {
+        UIChange.instance.ChangeTo("CarShop");
+        Assert.True(Until(() => UIManager.GetUI<CarShop>(false) != null && UIManager.GetUI<CarShop>(false).car != null && UIManager.GetUI<CarShop>(false).InShowing()));
+        CarShop shop = UIManager.GetUI<CarShop>(false);
+        for (int i = 0; i < 6 && shop.car.ID != carID; i++)
+        {
+            int before = shop.car.ID;
+            UICamera.Click(CarSwitch.instance.btnLayout.right.gameObject);
+            Until(() => shop.car.ID != before, 3f);
+            // A tap counts only once the slide (CarSwitch.duration, 5 s) has ended.
+            Wait(5.5f);
+        }
+        Assert.Equal(carID, shop.car.ID);
+        Wait(1f);
+        return shop;
     }
 }

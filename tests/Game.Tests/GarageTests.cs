@@ -1,38 +1,11 @@
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 // The garage: buying, enhancing, promoting and modifying cars, the parts bag and its fusion, weapons.
 [Collection("game")]
 public class GarageTests
 {
-    // Opens the car shop from the main menu and pages right to the given car.
-    static CarShop OpenCarShopAt(int carID)
-    {
-        UIManager.GetUI<UIMain>(false).NaviToCarShop();
-        Assert.True(GameRun.Until(() => UIManager.GetUI<CarShop>(false) != null && UIManager.GetUI<CarShop>(false).car != null));
-        CarShop shop = UIManager.GetUI<CarShop>(false);
-        for (int i = 0; i < 5 && shop.car.ID != carID; i++)
-        {
-            int before = shop.car.ID;
-            UICamera.Click(CarSwitch.instance.btnLayout.right.gameObject);
-            GameRun.Until(() => shop.car.ID != before, 3f);
-        }
-        Assert.Equal(carID, shop.car.ID);
-        // The screen has faded in.
-        Wait(1f);
-        return shop;
-    }
-
-    static void Wait(float seconds)
-    {
-        GameRun.Until(() => false, seconds);
-    }
-
-    static bool Showing<T>() where T : UIBase
-    {
-        return UIManager.GetUI<T>(false) != null && UIManager.GetUI<T>(false).InShowing();
-    }
-
     // ---- job 4: buy a car ----
 
     [Fact]

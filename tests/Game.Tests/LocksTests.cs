@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 // Job 25: cars and drivers locked behind a level (Car.Unlock / TechGirl.Unlock "2:1,3": the map's
 // level 1-3, 4019, passed). Car 11 and driver 1003 are the locked rows.
@@ -23,35 +24,6 @@ public class LocksTests
         Assert.True(GameRun.Until(() => (success = UIManager.GetUIObject("UISettleSuccess", false)) != null && success.InShowing(), 10));
         UICamera.Click(((UISettleSuccess)success).btnContinue.gameObject);
         return map;
-    }
-
-    static void Wait(float seconds)
-    {
-        GameRun.Until(() => false, seconds);
-    }
-
-    static bool Showing<T>() where T : UIBase
-    {
-        return UIManager.GetUI<T>(false) != null && UIManager.GetUI<T>(false).InShowing();
-    }
-
-    // Opens the car shop and pages right to the given car.
-    static CarShop OpenCarShopAt(int carID)
-    {
-        UIChange.instance.ChangeTo("CarShop");
-        Assert.True(GameRun.Until(() => UIManager.GetUI<CarShop>(false) != null && UIManager.GetUI<CarShop>(false).car != null && UIManager.GetUI<CarShop>(false).InShowing()));
-        CarShop shop = UIManager.GetUI<CarShop>(false);
-        for (int i = 0; i < 6 && shop.car.ID != carID; i++)
-        {
-            int before = shop.car.ID;
-            UICamera.Click(CarSwitch.instance.btnLayout.right.gameObject);
-            GameRun.Until(() => shop.car.ID != before, 3f);
-            // A tap counts only once the slide (CarSwitch.duration, 5 s) has ended.
-            Wait(5.5f);
-        }
-        Assert.Equal(carID, shop.car.ID);
-        Wait(1f);
-        return shop;
     }
 
     static GirlGrid OpenDriversAt(int id)

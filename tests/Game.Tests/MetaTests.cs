@@ -13,7 +13,7 @@ public class MetaTests
     static void ShowScreen(string name)
     {
         Assert.True(GameRun.Until(() => UIChange.instance.Cur.name == name && UIChange.loading == null, 10f), "screen " + name + " did not show");
-        GameRun.Until(() => false, 0.5f);
+        GameRun.Wait(0.5f);
     }
 
     [Fact]
@@ -49,7 +49,7 @@ public class MetaTests
             foreach (TaskUIItem row in rows)
             {
                 UICamera.Click(row.gameObject);
-                GameRun.Until(() => false, 0.2f);
+                GameRun.Wait(0.2f);
             }
 
         Assert.True(Save.GetMissionSave().mapMissionStatus[daily.Key]);
@@ -65,14 +65,14 @@ public class MetaTests
         int coins = Save.GetPackData().CoinCount;
 
         UIManager.GetUI<UIMain>().NaviToQianDao();
-        GameRun.Until(() => false, 0.5f);
+        GameRun.Wait(0.5f);
         UILogin login = UIManager.GetUI<UILogin>(false);
         Assert.True(login.InShowing());
         UISignReward sign = login.GetComponentInChildren<UISignReward>();
         Assert.True(sign.isGetEnable);
         // Day 1's cell is today's.
         UICamera.Click(sign.GetComponentsInChildren<UISignGrid>()[0].gameObject);
-        GameRun.Until(() => false, 0.5f);
+        GameRun.Wait(0.5f);
 
         Assert.False(sign.isGetEnable);
         Assert.Equal(1, Save.GetLoginData().curDay);
@@ -80,9 +80,9 @@ public class MetaTests
 
         // Opened again the same day: today's reward is taken.
         login.OnPopOut();
-        GameRun.Until(() => false, 0.5f);
+        GameRun.Wait(0.5f);
         UIManager.GetUI<UIMain>().NaviToQianDao();
-        GameRun.Until(() => false, 0.5f);
+        GameRun.Wait(0.5f);
         Assert.True(login.InShowing());
         Assert.False(sign.isGetEnable);
     }
@@ -102,7 +102,7 @@ public class MetaTests
         ShowScreen("Mail");
         UIMail ui = UIManager.GetUI<UIMail>();
         UICamera.Click(ui.accept_all_btn.gameObject);
-        GameRun.Until(() => false, 0.2f);
+        GameRun.Wait(0.2f);
         UICamera.Click(ui.accept_all_btn.gameObject);
 
         Assert.Empty(Save.GetNetData().Get_mail_list());
@@ -145,7 +145,7 @@ public class MetaTests
         ShowScreen("Billboard");
         UIFriendAndWorldBillBoard board = UIManager.GetUI<UIFriendAndWorldBillBoard>();
         UICamera.Click(board.btnList[1]);
-        GameRun.Until(() => false, 0.2f);
+        GameRun.Wait(0.2f);
 
         BillboardButton login = board.fwBillboard.billboardBtn;
         Assert.True(login.gameObject.activeSelf);
@@ -180,7 +180,7 @@ public class MetaTests
         ShowScreen("PlayerInfo");
         PlayerInfoUI info = UIManager.GetUI<UIPlayerInfo>().GetComponentInChildren<PlayerInfoUI>();
         info.Edit();
-        GameRun.Until(() => false, 0.2f);
+        GameRun.Wait(0.2f);
         UIReNamePop pop = UIManager.GetUI<UIReNamePop>();
         Assert.True(pop.InShowing());
 
@@ -197,7 +197,7 @@ public class MetaTests
 
         pop.input.value = "Racer";
         UICamera.Click(pop.btnConfirm);
-        GameRun.Until(() => false, 0.2f);
+        GameRun.Wait(0.2f);
         Assert.Equal("Racer", Save.GetPlayerData().name);
         Assert.Equal("Racer", info.Name.text);
     }
@@ -209,7 +209,7 @@ public class MetaTests
     {
         GameRun.BootToMainMenu();
         UIManager.GetUI<UITop>().OpenSettingsMenu();
-        GameRun.Until(() => false, 0.2f);
+        GameRun.Wait(0.2f);
         UISettings settings = UIManager.GetUI<UISettings>();
         Assert.True(settings.InShowing());
 
@@ -228,7 +228,7 @@ public class MetaTests
         GameRun.BootToMainMenu();
         int coins = Save.GetPackData().CoinCount;
         UIManager.GetUI<UITop>().OpenSettingsMenu();
-        GameRun.Until(() => false, 0.2f);
+        GameRun.Wait(0.2f);
         UIManager.GetUI<UISettings>().OnOpenCDKey_Exchange();
         // UIKeFuPopup is internal to the game.
         UIBase popup = UIManager.GetUIObject("UIKeFuPopup");
@@ -236,7 +236,7 @@ public class MetaTests
 
         ((UIInput)popup.GetType().GetField("input").GetValue(popup)).value = "0A12-3456-789B-CD0A";
         UICamera.Click(((UIButton)popup.GetType().GetField("ConformBtn").GetValue(popup)).gameObject);
-        GameRun.Until(() => false, 1f);
+        GameRun.Wait(1f);
 
         Assert.Empty(Save.GetGiftBagData().giftBagList);
         Assert.Equal(coins, Save.GetPackData().CoinCount);
@@ -272,7 +272,7 @@ public class MetaTests
         MonoSingleton<UpdateManager>.instance.m_CdnUrl = "file://" + cdn;
 
         MonoSingleton<UpdateManager>.instance.CheckVersionUpdate();
-        GameRun.Until(() => false, 1f);
+        GameRun.Wait(1f);
 
         Assert.Null(UIManager.GetUI<UIUpdateVersion>(false));
         Assert.False(MonoSingleton<UpdateManager>.instance.m_isForceUpdate);
@@ -290,7 +290,7 @@ public class MetaTests
         // The phone's exit dialog answers "confirmed" to the exit that the game asked for.
         UIChange.instance.LoseFocus();
         GameObject.Find("AndroidObject").SendMessage("ExitGameCallBack", "3000");
-        GameRun.Until(() => false, 0.1f);
+        GameRun.Wait(0.1f);
 
         Assert.True(FrameLoop.QuitRequested);
         string prefs = File.ReadAllText(Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"));

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 [Collection("game")]
 public class ModesTests
@@ -19,7 +20,7 @@ public class ModesTests
         Assert.True(GameRun.Until(() => UIManager.GetUI<UIGame>(false) != null && UIManager.GetUI<UIGame>(false).InShowing(), 30));
         Assert.Equal(3001, GKManager.CurGKObject().gkId);
 
-        GameRun.Until(() => false, 10);  // past the start countdown, which clears the score
+        GameRun.Wait(10);  // past the start countdown, which clears the score
         // The stand-in's car covers no road by itself: the distance it drives is credited as the game does.
         GKInfo.AddMoveLen(1500f);
         // The oil burns down, the revive offer runs out, and the settle screen shows.
@@ -75,7 +76,7 @@ public class ModesTests
         UIManager.GetUI<UIMain>(false).NaviToJinJi();
         Assert.True(Shown<UIJinJi>());
         UICamera.Click(UIManager.GetUI<UIJinJi>(false).diamond.btnPlay.gameObject);
-        GameRun.Until(() => false, 1);
+        GameRun.Wait(1);
 
         Assert.Equal("JinJi", UIChange.instance.Cur.name);
         Assert.Equal(5, Save.GetPackData().DiamondCount);
@@ -122,14 +123,6 @@ public class ModesTests
         Assert.Equal(honour + 2, pack.honorCoin);
         Assert.Equal(coins + 100, pack.CoinCount);
         Assert.Equal(0, Save.GetContestSave().GetWinCount());
-    }
-
-    // The screen is up and its fade-in is over (a switch asked for during a fade is dropped).
-    static bool Shown<T>() where T : UIBase
-    {
-        bool shown = GameRun.Until(() => UIManager.GetUI<T>(false) != null && UIManager.GetUI<T>(false).InShowing(), 5);
-        GameRun.Until(() => false, 0.5f);
-        return shown;
     }
 
     static void UseTodaysFreeEntry(MoneyType type)

@@ -19,7 +19,7 @@ public class RaceTests
         UIMap map = UIManager.GetUI<UIMap>(true);
         Assert.True(GameRun.Until(() => map.InShowing() && map.chapterDetail[id] != null, 10));
         // The screen change fades in before the map takes a touch.
-        GameRun.Until(() => false, 1);
+        GameRun.Wait(1);
         UICamera.Click(map.chapterDetail[id].gameObject);
         Assert.True(GameRun.Until(() => UIManager.GetUI<UIReady>(false) != null && UIManager.GetUI<UIReady>(false).InShowing(), 10));
         Assert.Equal(id, RaceLevel.Need.id);
@@ -112,7 +112,7 @@ public class RaceTests
         UIMap map = UIManager.GetUI<UIMap>(true);
         Assert.True(GameRun.Until(() => UIChange.instance.Cur != null && UIChange.instance.Cur.name == "Chapters" && map.InShowing() && map.chapterDetail[4020] != null, 20));
         Assert.Null(GKManager.CurGKObject());
-        GameRun.Until(() => false, 1);
+        GameRun.Wait(1);
         UICamera.Click(map.chapterDetail[4020].gameObject);
         Assert.True(GameRun.Until(() => UIManager.GetUI<UIReady>(false) != null && UIManager.GetUI<UIReady>(false).InShowing(), 10));
         Assert.Equal(4020, RaceLevel.Need.id);
@@ -142,7 +142,7 @@ public class RaceTests
         float left = GKTime.CurTime();
         Assert.InRange(left, 8f, 10f);
         Assert.NotNull(GKManager.CurGKObject());
-        GameRun.Until(() => false, 3);
+        GameRun.Wait(3);
         Assert.True(GKTime.CurTime() < left);
         Assert.False(UIManager.GetUIObject("UISettleFail", false) != null && UIManager.GetUIObject("UISettleFail", false).InShowing());
     }
@@ -156,11 +156,11 @@ public class RaceTests
         UIManager.GetUI<UIMain>(false).NaviToMap();
         UIMap map = UIManager.GetUI<UIMap>(true);
         Assert.True(GameRun.Until(() => map.InShowing() && map.chapterDetail[4020] != null, 10));
-        GameRun.Until(() => false, 1);
+        GameRun.Wait(1);
         Assert.False(GKManager.GetGKObject(4020).active);
 
         UICamera.Click(map.chapterDetail[4020].gameObject);
-        GameRun.Until(() => false, 2);
+        GameRun.Wait(2);
 
         Assert.Equal("Chapters", UIChange.instance.Cur.name);
         Assert.NotEqual(4020, Save.GetMapData().playingLevel);

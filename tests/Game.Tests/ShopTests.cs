@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 [Collection("game")]
 public class ShopTests
@@ -7,19 +8,13 @@ public class ShopTests
     // UISellHub is internal to the game: its Store accessor through reflection.
     static UIStore Store { get { return (UIStore)typeof(UIMain).Assembly.GetType("UISellHub").GetProperty("Store").GetValue(null); } }
 
-    static bool Shown(string ui)
-    {
-        UIBase b;
-        return UIManager.Instance.m_UIDict.TryGetValue(ui, out b) && b.InShowing();
-    }
-
     static UIExchange Exchange { get { return (UIExchange)typeof(UIMain).Assembly.GetType("UISellHub").GetProperty("Exchange").GetValue(null); } }
 
     static void OpenStore()
     {
         GameRun.BootToMainMenu();
         UIManager.GetUI<UIMain>(false).NaviToStore();
-        Assert.True(GameRun.Until(() => Shown("UISellHub"), 10f));
+        Assert.True(GameRun.Until(() => Showing("UISellHub"), 10f));
     }
 
     // The detail popup's confirm button (its closeBtn) starts the purchase.
@@ -28,7 +23,7 @@ public class ShopTests
         UISinglePopupDetail detail = UIManager.GetUI<UISinglePopupDetail>(false);
         Assert.True(detail.InShowing());
         UICamera.Click(detail.closeBtn.gameObject);
-        GameRun.Until(() => false, 1f);
+        GameRun.Wait(1f);
     }
 
     // The player clicks a store entry, then confirms in the detail popup.
@@ -80,7 +75,7 @@ public class ShopTests
     {
         GameRun.BootToMainMenu();
         UIChange.top.OpenCoin();
-        Assert.True(GameRun.Until(() => Shown("UISellHub"), 10f));
+        Assert.True(GameRun.Until(() => Showing("UISellHub"), 10f));
         PackData pack = Save.GetPackData();
         pack.DiamondCount = 100;
         int coins = pack.CoinCount;
@@ -124,7 +119,7 @@ public class ShopTests
         GameRun.BootToMainMenu();
         AndroidJavaObject.PayResult = "2000";
         UIChange.top.OpenDiamond();
-        Assert.True(GameRun.Until(() => Shown("UISellHub"), 10f));
+        Assert.True(GameRun.Until(() => Showing("UISellHub"), 10f));
         PackData pack = Save.GetPackData();
         int diamonds = pack.DiamondCount;
 
@@ -146,7 +141,7 @@ public class ShopTests
         GameRun.BootToMainMenu();
         UIManager.GetUI<UIMain>(false).NaviToGirls();
         UITechGirl screen = null;
-        Assert.True(GameRun.Until(() => Shown("UITechGirl") && (screen = UIManager.GetUI<UITechGirl>(false)).grid.transform.Find("1001") != null, 10f));
+        Assert.True(GameRun.Until(() => Showing("UITechGirl") && (screen = UIManager.GetUI<UITechGirl>(false)).grid.transform.Find("1001") != null, 10f));
         GirlGrid girl = screen.grid.transform.Find("1001").GetComponent<GirlGrid>();
         PackData pack = Save.GetPackData();
         pack.CoinCount = 5000;
@@ -175,7 +170,7 @@ public class ShopTests
     {
         GameRun.BootToMainMenu();
         UIManager.GetUI<UIMain>(false).NaviToLottery();
-        Assert.True(GameRun.Until(() => Shown("UILottery"), 10f));
+        Assert.True(GameRun.Until(() => Showing("UILottery"), 10f));
         UILottery lottery = UIManager.GetUI<UILottery>(false);
         PackData pack = Save.GetPackData();
         pack.CoinCount = 1000;
@@ -239,7 +234,7 @@ public class ShopTests
         Assert.Equal("不足，是否花6元购买?", quick.tailLb.text);
 
         UICamera.Click(quick.transform.Find("Ok").gameObject);
-        GameRun.Until(() => false, 1f);
+        GameRun.Wait(1f);
 
         Assert.Equal(5, pack.DiamondCount);
         Assert.False(UIStoreBase.inPurchase);
@@ -256,13 +251,13 @@ public class ShopTests
         PlayerPrefs.SetString("curDateTime", System.DateTime.Now.ToShortDateString());
         PlayerPrefs.SetInt("RemianLotteryCount", 5);
         UIManager.GetUI<UIMain>(false).NaviToLottery();
-        Assert.True(GameRun.Until(() => Shown("UILottery"), 10f));
+        Assert.True(GameRun.Until(() => Showing("UILottery"), 10f));
         UILottery lottery = UIManager.GetUI<UILottery>(false);
         PackData pack = Save.GetPackData();
         pack.CoinCount = 5000;
 
         UICamera.Click(lottery.btnTen.btn.gameObject);
-        GameRun.Until(() => false, 3f);
+        GameRun.Wait(3f);
 
         Assert.Equal(5000, pack.CoinCount);
         Assert.Equal(0, Save.GetLotterySaveData().totalTimes);
