@@ -10,14 +10,12 @@ public class ActionBase
     public int storyId { get; private set; }
     public int actionIndex { get; private set; }
     public StoryAction m_StoryAction { get; private set; }
-    public ActionType actionType { get; private set; }
 
     protected void Init(int pStoryId, int pIndex, StoryAction pStoryAction, ActionType pActionType)
     {
         storyId = pStoryId;
         actionIndex = pIndex;
         m_StoryAction = pStoryAction;
-        actionType = pActionType;
     }
 
     public virtual void EntryAction()

@@ -6,7 +6,6 @@ public class BossEventNotificationCenter : INotificationCenter
 {
     private static BossEventNotificationCenter singleton;
     private bool m_HasListener;
-    private BossListenerType m_ListenerType;
 
     private BossEventNotificationCenter()
     {
@@ -38,7 +37,6 @@ public class BossEventNotificationCenter : INotificationCenter
     /// </summary>
     public void AddEventNotificationCenter(BossListenerType pListenerType)
     {
-        m_ListenerType = pListenerType;
         m_HasListener = true;
     }
 

@@ -165,14 +165,7 @@ public static class Extensions
     /// </summary>
     public static void GetFuzzyChilds(this Transform trans, string sign, ref List<Transform> childs)
     {
-        foreach (Transform child in trans)
-        {
-            if (child.name.Contains(sign))
-            {
-                childs.Add(child);
-            }
-            child.GetFuzzyChilds(sign, ref childs);
-        }
+        ToolDispose.GetFuzzyChilds(trans, sign, ref childs);
     }
 	#endregion
 }

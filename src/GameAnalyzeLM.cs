@@ -1,28 +1,19 @@
-using System.Collections.Generic;
-using UnityEngine;
-
 /// <summary>
-/// The game's own counters for analysis: how often each pay point is shown and paid, and which
-/// cars, drivers and weapons the player has, levels up and uses. Kept in memory and logged.
+/// The game's own counts for analysis: each pay point shown and paid, and the cars, drivers and
+/// weapons the player has, levels up and uses, sent as DataEye events.
 /// </summary>
 public class GameAnalyzeLM
 {
     public static readonly GameAnalyzeLM Instance = new GameAnalyzeLM();
 
-    private Dictionary<string, int> m_Counts = new Dictionary<string, int>();
-
     private void AddCount(string pKey)
     {
-        int count;
-        m_Counts.TryGetValue(pKey, out count);
-        m_Counts[pKey] = count + 1;
-        Debug.Log("GameAnalyzeLM " + pKey + " = " + m_Counts[pKey]);
+        DCEvent.onEvent(pKey);
     }
 
     private void SetCount(string pKey, int pValue)
     {
-        m_Counts[pKey] = pValue;
-        Debug.Log("GameAnalyzeLM " + pKey + " = " + pValue);
+        DCEvent.onEvent(pKey + "_" + pValue);
     }
 
     public void PayPointUIPOPCount(int pId)

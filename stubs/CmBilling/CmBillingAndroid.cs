@@ -5,9 +5,6 @@ public class CmBillingAndroid
 {
 	public static readonly CmBillingAndroid Instance = new CmBillingAndroid();
 
-	// Only a test may set this, to have the billing answer paid.
-	public static bool AnswerPaid;
-
 	// Nothing has been bought, so no billing point is activated.
 	public bool GetActivateFlag(string billingIndex)
 	{
@@ -16,7 +13,7 @@ public class CmBillingAndroid
 
 	public void DoBilling(bool useSms, bool isRepeated, string billingIndex, string cpParam, string gameObjectName, string methodName)
 	{
-		string result = AnswerPaid ? "success" : "failed";
+		string result = "failed";
 		Debug.Log("CmBilling: " + billingIndex + " " + result);
 		GameObject go = GameObject.Find(gameObjectName);
 		if (go != null) go.SendMessage(methodName, result, SendMessageOptions.DontRequireReceiver);

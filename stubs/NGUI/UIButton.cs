@@ -171,7 +171,6 @@ public class UIEventListener : MonoBehaviour
 public class UICamera : MonoBehaviour
 {
 	static List<UICamera> list = new List<UICamera>();
-	static GameObject mPressed;
 
 	public static int currentTouchID = -100;
 	public static Vector2 lastTouchPosition = Vector2.zero;
@@ -195,7 +194,8 @@ public class UICamera : MonoBehaviour
 
 	public static Camera currentCamera { get { return mainCamera; } }
 
-	public static bool IsPressed(GameObject go) { return go != null && mPressed == go; }
+	// A test's tap is a click: no press is held.
+	public static bool IsPressed(GameObject go) { return false; }
 
 	public static void Notify(GameObject go, string funcName, object obj)
 	{
@@ -215,15 +215,6 @@ public class UICamera : MonoBehaviour
 		if (!Hit(go)) return;
 		currentTouchID = -1;
 		Notify(go, "OnClick", null);
-		currentTouchID = -100;
-	}
-
-	public static void Press(GameObject go, bool pressed)
-	{
-		if (!Hit(go)) return;
-		currentTouchID = -1;
-		mPressed = pressed ? go : null;
-		Notify(go, "OnPress", pressed);
 		currentTouchID = -100;
 	}
 }

@@ -5,9 +5,6 @@ using UnityEngine;
 
 public class StoreKitManager : MonoBehaviour
 {
-	// Only a test may set this, to have the store answer paid.
-	public static bool AnswerPaid;
-
 	public static event Action<string> purchaseCancelledEvent;
 	public static event Action<StoreKitTransaction> purchaseSuccessfulEvent;
 	public static event Action<string> purchaseFailedEvent;
@@ -16,19 +13,13 @@ public class StoreKitManager : MonoBehaviour
 	internal static void OnProductList(string[] productIdentifiers)
 	{
 		// Off the device the store knows no products.
-		List<StoreKitProduct> products = new List<StoreKitProduct>();
-		if (AnswerPaid) foreach (string id in productIdentifiers) products.Add(new StoreKitProduct());
-		if (productListReceivedEvent != null) productListReceivedEvent(products);
+		if (productListReceivedEvent != null) productListReceivedEvent(new List<StoreKitProduct>());
 	}
 
 	internal static void OnPurchase(string productIdentifier)
 	{
-		Debug.Log("StoreKit: purchase " + productIdentifier + (AnswerPaid ? " paid" : " cancelled"));
-		if (AnswerPaid)
-		{
-			if (purchaseSuccessfulEvent != null) purchaseSuccessfulEvent(new StoreKitTransaction());
-		}
-		else if (purchaseCancelledEvent != null) purchaseCancelledEvent("cancelled");
+		Debug.Log("StoreKit: purchase " + productIdentifier + " cancelled");
+		if (purchaseCancelledEvent != null) purchaseCancelledEvent("cancelled");
 	}
 }
 

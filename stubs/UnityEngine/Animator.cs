@@ -29,7 +29,6 @@ namespace UnityEngine
 		public void SetInteger(string name, int value) { m_Params[name] = value; }
 		public void SetFloat(string name, float value) { m_Params[name] = value; }
 		public bool GetBool(string name) { object v; return m_Params.TryGetValue(name, out v) && v is bool b && b; }
-		public int GetInteger(string name) { object v; return m_Params.TryGetValue(name, out v) && v is int i ? i : 0; }
 		public float GetFloat(string name) { object v; return m_Params.TryGetValue(name, out v) && v is float f ? f : 0f; }
 
 		// Enters the named state; its normalized time counts the seconds since (a state lasts one second here).

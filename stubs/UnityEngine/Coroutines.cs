@@ -53,8 +53,6 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> s_List = new List<Coroutine>();
 		internal static readonly List<Invocation> s_Invokes = new List<Invocation>();
 
-		internal static void Reset() { s_List.Clear(); s_Invokes.Clear(); }
-
 		// Runs the routine up to its first yield at once, as Unity does.
 		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string name)
 		{

@@ -21,18 +21,6 @@ namespace UnityEngine
 		static readonly MethodInfo s_MemberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
 		const BindingFlags Declared = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-		internal static void Reset()
-		{
-			foreach (GameObject go in s_Objects)
-			{
-				go.m_Destroyed = true;
-				foreach (Component c in go.m_Components) c.m_Destroyed = true;
-			}
-			s_Objects.Clear();
-			s_Behaviours.Clear();
-			s_PendingDestroys.Clear();
-		}
-
 		// ---- messages ----
 
 		internal static MethodInfo FindMethod(Type type, string name)

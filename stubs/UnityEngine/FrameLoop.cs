@@ -54,17 +54,5 @@ namespace UnityEngine
 				if (wait > 0) System.Threading.Thread.Sleep((int)wait);
 			}
 		}
-
-		// Destroys every object and clears the engine's state, so that a test can start again in the same process.
-		public static void Reset()
-		{
-			Engine.Reset();
-			Coroutines.Reset();
-			Resources.Reset();
-			PlayerPrefs.Reset();
-			Time.Reset();
-			QuitRequested = false;
-			s_QuitSent = false;
-		}
 	}
 }

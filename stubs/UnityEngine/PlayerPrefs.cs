@@ -28,8 +28,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void Reset() { s_Store = null; }
-
 		public static void SetInt(string key, int value) { DeleteKey(key); Data.Ints[key] = value; }
 		public static void SetFloat(string key, float value) { DeleteKey(key); Data.Floats[key] = value; }
 		public static void SetString(string key, string value) { DeleteKey(key); Data.Strings[key] = value; }

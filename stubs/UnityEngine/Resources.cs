@@ -25,8 +25,6 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<string, Object> s_Loaded = new Dictionary<string, Object>();
 
-		internal static void Reset() { s_Loaded.Clear(); }
-
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 		public static Object Load(string path, Type systemTypeInstance)

@@ -7,20 +7,12 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float timeScale { get; set; } = 1f;
 		public static float unscaledDeltaTime { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
 
 		internal static void Advance(float step)
 		{
 			unscaledDeltaTime = step;
-			realtimeSinceStartup += step;
 			deltaTime = step * timeScale;
 			time += deltaTime;
-		}
-
-		internal static void Reset()
-		{
-			time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = 0f;
-			timeScale = 1f;
 		}
 	}
 }

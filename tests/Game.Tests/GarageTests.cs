@@ -205,6 +205,8 @@ public class GarageTests
     static void RongHeScenario()
     {
         GameRun.BootToMainMenu();
+        // Grade 1 fuses for 1000 coins; the test sets its rate (MainConfig row 75: 60 %) to 100.
+        Config.RongHeJson = Config.RongHeJson.Replace("\"rate\":60", "\"rate\":100");
         Save.GetPeiJianData().InBag(2001, 5);
         CarShop shop = OpenCarShopAt(7);
         int coins = Save.GetPackData().CoinCount;
@@ -223,11 +225,33 @@ public class GarageTests
         rongHe.OnRongHe();
         Wait(5f);
 
-        // Grade 1 fuses for 1000 coins at 60 %: a grade-2 part, or 500 coins back and a popup.
-        bool success = Save.GetPeiJianData().IsOwn(2002);
-        Assert.Equal(coins - 1000 + (success ? 0 : 500), Save.GetPackData().CoinCount);
-        Assert.Equal(!success, Showing<UISinglePopup>());
+        Assert.True(Save.GetPeiJianData().IsOwn(2002));
+        Assert.Equal(coins - 1000, Save.GetPackData().CoinCount);
+        Assert.False(Showing<UISinglePopup>());
         Assert.False(Save.GetPeiJianData().IsOwn(2001));
+    }
+
+    [Fact]
+    public void FailedFusionRefundsItsBonus() { GameRun.Isolated(RongHeFailsScenario); }
+
+    static void RongHeFailsScenario()
+    {
+        GameRun.BootToMainMenu();
+        Config.RongHeJson = Config.RongHeJson.Replace("\"rate\":60", "\"rate\":0");
+        Save.GetPeiJianData().InBag(2001, 5);
+        CarShop shop = OpenCarShopAt(7);
+        int coins = Save.GetPackData().CoinCount;
+        shop.modify.ShowPeiJianBag();
+        UIPJRongHe rongHe = UIManager.GetUI<UIPJWindow>(false).bag.rongHe;
+        rongHe.OnAutoChoose();
+        rongHe.OnRongHe();
+        Wait(5f);
+
+        // The parts are spent, the fail bonus (500 coins) is paid back and a popup tells.
+        Assert.False(Save.GetPeiJianData().IsOwn(2002));
+        Assert.False(Save.GetPeiJianData().IsOwn(2001));
+        Assert.Equal(coins - 500, Save.GetPackData().CoinCount);
+        Assert.True(Showing<UISinglePopup>());
     }
 
     [Fact]

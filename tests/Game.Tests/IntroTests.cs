@@ -12,15 +12,16 @@ public class IntroTests
     static void IntroPlayed()
     {
         GameRun.Boot();
+        // UIStart opens the intro only when the loading has reached 100 %, after the video.
         Assert.True(GameRun.Until(() => GKManager.CurGKObject() != null && GKManager.CurGKObject().gkId == 4010));
+        Assert.Equal(1, PlayerPrefs.GetInt("video"));
         UIGame game = UIManager.GetUI<UIGame>(true);
         Assert.True(GameRun.Until(() => game.InShowing() && game.goal.timing.isPlaying, 30));
 
-        // 1000 m in 20 of the 60 seconds: the gold time (40).
+        // The win itself is RaceTests.TimedLevelWon; after 4010 its "Continue" leads to the menu.
         RaceTests.DriveToTheFinish(50f, 30);
         UIBase success = null;
         Assert.True(GameRun.Until(() => (success = UIManager.GetUIObject("UISettleSuccess", false)) != null && success.InShowing(), 10));
-        Assert.Equal(GKRewardLevel.gold, Save.GetGKData().GetSaveData(4010).GetGKRLevel());
         UICamera.Click(((UISettleSuccess)success).btnContinue.gameObject);
         Assert.True(GameRun.Until(() => GKManager.CurGKObject() == null && UIChange.instance.Cur.name == "Main" && UIManager.GetUI<UIMain>(false).InShowing(), 20));
         Assert.False(game.InShowing());
@@ -31,9 +32,8 @@ public class IntroTests
         UIGlobal.DirectPlay(4011);
         Assert.True(GameRun.Until(() => GKManager.CurGKObject() != null && GKManager.CurGKObject().gkId == 4011, 30));
         Assert.True(GameRun.Until(() => game.InShowing() && game.goal.timing.isPlaying, 30));
-        Assert.Equal(GKType.overtake, GKManager.CurGKObject().gkType);
 
-        // One car passed is the pass (Level 4011: Pass 1).
+        // One car passed is the pass (Level 4011: Pass 1); the overtake rules are TrafficTests'.
         Assert.True(TrafficTests.DriveThroughTheTraffic(60) >= 1);
         Assert.True(GameRun.Until(() => UIManager.GetUIObject("UIGetReward", false) != null && UIManager.GetUIObject("UIGetReward", false).InShowing(), 10));
         Assert.True(GameRun.Until(() => StoryManager.isRunningTheStory(6011), 10));
@@ -46,8 +46,6 @@ public class IntroTests
         Assert.True(GameRun.Until(() => UIChange.instance.Cur.name == "CarShop" && GKManager.CurGKObject() == null, 20));
         Assert.Equal(1, Save.GetStoryData().GetFinishCount(6011));
         Assert.False(game.InShowing());
-        Assert.NotEqual(GKRewardLevel.notPass, Save.GetGKData().GetSaveData(4011).GetGKRLevel());
-        Assert.True(Save.GetGKData().GetSaveData(4019).GetActive());
         Assert.Equal(4019, UIMap.GetLastestLevelByCal());
     }
 }

@@ -38,7 +38,7 @@ public class LocksTests
     // ---- job 25: a locked car is not sold until its level is won ----
 
     [Fact]
-    public void ALockedCarIsSoldOnlyAfterItsLevelIsWon() { GameRun.Isolated(LockedCar); }
+    public void ALockedCarIsUnlockedOnlyByWinningItsLevel() { GameRun.Isolated(LockedCar); }
 
     static void LockedCar()
     {
@@ -60,12 +60,9 @@ public class LocksTests
         UIMap map = WinLevel13();
         Assert.True(GameRun.Until(() => UIChange.instance.Cur != null && UIChange.instance.Cur.name == "Chapters" && map.InShowing(), 20));
 
+        // Buying an unlocked car is GarageTests.BuyACoinCar.
         shop = OpenCarShopAt(11);
         Assert.False(shop.modify.lockS.isVisible);
-        shop.modify.OnBuy();
-
-        Assert.True(Save.GetCarData().IsOwn(11));
-        Assert.Equal(3000, Save.GetPackData().CoinCount);
     }
 
     // ---- job 25: drivers ----
@@ -89,7 +86,7 @@ public class LocksTests
     }
 
     [Fact]
-    public void ADriverWhoseLevelIsPassedInTheSaveIsRecruited() { GameRun.Isolated(UnlockedDriver); }
+    public void ADriverWhoseLevelIsPassedInTheSaveIsOfferedForRecruiting() { GameRun.Isolated(UnlockedDriver); }
 
     static void UnlockedDriver()
     {
@@ -103,14 +100,8 @@ public class LocksTests
         Assert.True(GameRun.Until(() => UIChange.loading == null && UIChange.instance.Cur != null && UIChange.instance.Cur.name == "Main"));
         GirlGrid girl = OpenDriversAt(1003);
         Assert.False(girl.lockGo.activeSelf);
+        // Recruiting itself is ShopTests.DriverRecruitAndUpgrade.
         Assert.Equal(1, girl.btnRecruitOrUpgrade.state);
-        Save.GetPackData().CoinCount = 5000;
-
-        girl.OnRecruit();
-        UICamera.Click(UIManager.GetUI<UIDialog>(false).btnYes.gameObject);
-
-        Assert.NotNull(Save.GetGirlData().FindOwn(1003));
-        Assert.Equal(4000, Save.GetPackData().CoinCount);
     }
 
     // ---- job 24: the trial car (story 7010, GKEnd: a player owning car 11 who wins 1-3 is offered a

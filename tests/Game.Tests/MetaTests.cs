@@ -240,6 +240,10 @@ public class MetaTests
 
         Assert.Empty(Save.GetGiftBagData().giftBagList);
         Assert.Equal(coins, Save.GetPackData().CoinCount);
+        // The wrong-code popup (MainConfig row 65).
+        UIBulletin wrong = UIManager.GetUI<UIBulletin>(false);
+        Assert.True(wrong.InShowing());
+        Assert.Equal("兑换码错误", wrong.contentLabel.text);
     }
 
     [Fact]

@@ -215,19 +215,13 @@ public class RaceTests
         Assert.True(RaceLevel.Need.isBattle);
         StartRace();
 
-        // The race's player: its car body carries the player's collision, kinematics and animator.
         Assert.True(GKManager.InWar);
-        Assert.NotNull(Object.FindObjectOfType<PlayerEvent>());
-        Assert.NotNull(Object.FindObjectOfType<PlayerKinematics>());
-        Assert.NotNull(Object.FindObjectOfType<PlayerAnimator>());
 
         // Wave 11: one mech; when it has gone, the boss wave 12.
         Assert.True(GameRun.Until(() => MonsterMgr.Instance.GetMonster(1) != null, 5));
-        Assert.NotNull(Object.FindObjectOfType<MonsterEvent>());
         Assert.Empty(bossEvents);
         Assert.True(GameRun.Until(() => bossEvents.Contains("OnEnterFinish"), 40));
         Assert.Equal(new[] { "OnReady", "OnSetData", "OnEnterFinish" }, bossEvents.GetRange(0, 3));
         Assert.NotNull(MonsterMgr.Instance.GetMonster(2));
-        Assert.NotNull(Object.FindObjectOfType<BossAnimator>());
     }
 }

@@ -169,6 +169,8 @@ public class ShopTests
     static void SingleLotteryDraw()
     {
         GameRun.BootToMainMenu();
+        // Each draw picks one of groups 1-3 (Rule "1*1-3"); the test makes it group 3 (one prop 1001).
+        CsvTable<Lottery>.GetRow(10001).Rule[0] = "1*3-3";
         UIManager.GetUI<UIMain>(false).NaviToLottery();
         Assert.True(GameRun.Until(() => Showing("UILottery"), 10f));
         UILottery lottery = UIManager.GetUI<UILottery>(false);
@@ -182,8 +184,9 @@ public class ShopTests
         Assert.True(GameRun.Until(() => UIManager.GetUI<LotteryResult>(false) != null && UIManager.GetUI<LotteryResult>(false).InShowing(), 20f));
 
         Assert.Equal(1, Save.GetLotterySaveData().totalTimes);
-        int gained = (pack.CoinCount - 900) / 100 + (pack.DiamondCount - diamonds) / 10 + (pack.GetProp(1001).count - nitro);
-        Assert.Equal(1, gained);
+        Assert.Equal(nitro + 1, pack.GetProp(1001).count);
+        Assert.Equal(900, pack.CoinCount);
+        Assert.Equal(diamonds, pack.DiamondCount);
     }
 
     // Sales pop-up: the Java side hands over the rules (type 13: offers on the drivers screen on); opening
