@@ -2,12 +2,13 @@ using UnityEngine;
 using Xunit;
 
 // The first run: a new player's start plays the intro level 4010; the overtake level 4011 follows,
-// whose reward popup runs the first tutorial talk (story 6011) and moves the player on.
+// whose reward popup runs the first tutorial talk (story 6011) and moves the player on to car 1,
+// the car the game selects after 4011; the next start shows it.
 [Collection("game")]
 public class IntroTests
 {
     [Fact]
-    public void NewPlayerWinsBothIntroLevelsAndIsTakenOnToTheCarShop() { GameRun.Isolated(IntroPlayed); }
+    public void NewPlayerWinsBothIntroLevelsAndIsTakenOnToTheCarShop() { GameRun.Isolated(IntroPlayed); GameRun.Isolated(StartedAgain); }
 
     static void IntroPlayed()
     {
@@ -49,5 +50,22 @@ public class IntroTests
         Assert.NotEqual(GKRewardLevel.notPass, Save.GetGKData().GetSaveData(4011).GetGKRLevel());
         Assert.True(Save.GetGKData().GetSaveData(4019).GetActive());
         Assert.Equal(4019, UIMap.GetLastestLevelByCal());
+
+        // The shop shows car 1, which the player's coins buy; then the player quits.
+        CarShop shop = UIManager.GetUI<CarShop>(false);
+        Assert.Equal(1, shop.car.ID);
+        shop.modify.OnBuy();
+        Assert.True(Save.GetCarData().IsOwn(1));
+        Application.Quit();
+        GameRun.Wait(0.1f);
+    }
+
+    // The same save folder: the game starts again into the main menu with car 1 shown.
+    static void StartedAgain()
+    {
+        Program.MakeBootScene();
+        Assert.True(GameRun.Until(() => UIChange.loading == null && UIChange.instance.Cur != null && UIChange.instance.Cur.name == "Main"));
+        Assert.Equal("追风", UIManager.GetUI<UIMain>(false).intro.lbName.text);
+        Assert.True(GameRun.Until(() => CarSwitch.instance.loadedCars.ContainsKey(1) && CarSwitch.instance.curModel == CarSwitch.instance.loadedCars[1], 5));
     }
 }
