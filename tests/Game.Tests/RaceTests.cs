@@ -104,6 +104,7 @@ public class RaceTests
         UIBase success = null;
         Assert.True(GameRun.Until(() => (success = UIManager.GetUIObject("UISettleSuccess", false)) != null && success.InShowing(), 10));
         Assert.Equal(GKRewardLevel.gold, Save.GetGKData().GetSaveData(4019).GetGKRLevel());
+        Assert.Equal("20秒", ((UISettleSuccess)success).lbResult.text);
         Assert.True(Save.GetGKData().GetSaveData(4020).GetActive());
         Assert.Equal(0, Save.GetGKData().GetGKFailCount());
 
