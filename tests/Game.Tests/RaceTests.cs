@@ -50,9 +50,13 @@ public class RaceTests
         UIRevive revive = UIManager.GetUI<UIRevive>(true);
         Assert.True(GameRun.Until(() => revive.InShowing(), 70));
         Assert.True(car.position.z > startZ + 100);
+        // The reason: the metres still to go (GKMsg 4, the level's GKType).
+        Assert.Matches("^距离终点还差[1-9][0-9]*米$", revive.lbReason.text);
         revive.OnNo();
 
         Assert.True(GameRun.Until(() => UIManager.GetUIObject("UISettleFail", false) != null && UIManager.GetUIObject("UISettleFail", false).InShowing(), 10));
+        UIBase fail = UIManager.GetUIObject("UISettleFail", false);
+        Assert.Equal(revive.lbReason.text, ((UILabel)fail.GetType().GetField("lbReason").GetValue(fail)).text);
         Assert.Equal(1, Save.GetGKData().GetGKFailCount());
         Assert.Equal(GKRewardLevel.notPass, GKManager.GetGKObject(4019).MaxRLevel);
         Assert.False(GKManager.GetGKObject(4020).active);
