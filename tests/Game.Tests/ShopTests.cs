@@ -43,6 +43,7 @@ public class ShopTests
         PackData pack = Save.GetPackData();
         pack.DiamondCount = 100;
         int coins = pack.CoinCount;
+        Assert.Equal("金币", Store.grid.transform.Find("102").GetComponent<UIStoreItem>().nameLabel.text);
 
         BuyInStore(102);
 
@@ -80,6 +81,7 @@ public class ShopTests
         pack.DiamondCount = 100;
         int coins = pack.CoinCount;
         Assert.True(Save.GetPlayerData().isFirstExchange);
+        Assert.Equal("金币", Exchange.coin.items[0].lbCount.text);
 
         UICamera.Click(Exchange.coin.items[0].btnBuy.gameObject);
         Confirm();
@@ -98,6 +100,7 @@ public class ShopTests
         OpenStore();
         Save.GetPackData().DiamondCount = 100;
         Assert.Equal(0, Save.GetPlayerData().vipLevel);
+        Assert.Equal("VIP礼包", UIManager.GetUI<UIMain>(false).transform.Find("vipBuy/Name").GetComponent<UILabel>().text);
 
         BuyInStore(102);
         BuyInStore(102);
@@ -203,6 +206,7 @@ public class ShopTests
         UIManager.GetUI<UIMain>(false).NaviToGirls();
         UIBagPopupDetail offer = null;
         Assert.True(GameRun.Until(() => (offer = UIManager.GetUI<UIBagPopupDetail>(false)) != null && offer.InShowing(), 10f));
+        Assert.Equal("车手礼包", offer.m_Title.text);
         UICamera.Click(offer.closeBtn.gameObject);
 
         Assert.Equal(80, pack.DiamondCount);
