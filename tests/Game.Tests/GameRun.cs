@@ -103,6 +103,15 @@ public static class GameRun
         return shown;
     }
 
+    // The top bar's back button, until the screen it goes back to is up.
+    public static void Back(string to)
+    {
+        Assert.True(UIChange.top.InShowing());
+        UICamera.Click(UIChange.top.btnBack.gameObject);
+        Assert.True(Until(() => UIChange.instance.Cur.name == to, 5));
+        Wait(0.5f);
+    }
+
     // Opens the car shop and pages right to the given car.
     public static CarShop OpenCarShopAt(int carID)
     {

@@ -286,6 +286,10 @@ public class GarageTests
         UICamera.Click(ui.m_WeaponDescrpition.UpgradeButton);
         Assert.Equal(2, Save.GetWeaponSaveData().GetWeaponLev(1001));
         Assert.Equal(4900, Save.GetPackData().CoinCount);
+
+        Back("CarShop");
+        Back("Main");
+        Assert.True(Showing<UIMain>());
     }
 
     [Fact]

@@ -208,7 +208,9 @@ public class MetaTests
     static void SettingsSwitches()
     {
         GameRun.BootToMainMenu();
-        UIManager.GetUI<UITop>().OpenSettingsMenu();
+        // The top bar's settings button.
+        Assert.True(UIChange.top.InShowing());
+        UIChange.top.OpenSettingsMenu();
         GameRun.Wait(0.2f);
         UISettings settings = UIManager.GetUI<UISettings>();
         Assert.True(settings.InShowing());
@@ -227,7 +229,8 @@ public class MetaTests
     {
         GameRun.BootToMainMenu();
         int coins = Save.GetPackData().CoinCount;
-        UIManager.GetUI<UITop>().OpenSettingsMenu();
+        Assert.True(UIChange.top.InShowing());
+        UIChange.top.OpenSettingsMenu();
         GameRun.Wait(0.2f);
         UIManager.GetUI<UISettings>().OnOpenCDKey_Exchange();
         // UIKeFuPopup is internal to the game.

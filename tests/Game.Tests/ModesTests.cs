@@ -173,5 +173,10 @@ public class ModesTests
         item.ClickBuy();
         Assert.Equal(5, Save.GetPackData().honorCoin);
         Assert.Equal(props + 1, Save.GetPackData().GetProp(1001).count);
+        Assert.Equal("兑换的荣誉币不够!", GameObject.Find("UI Root/UIControl(Clone)/Notify/Content").GetComponent<UILabel>().text);
+
+        Back("JinJi");
+        Back("Main");
+        Assert.True(Showing<UIMain>());
     }
 }

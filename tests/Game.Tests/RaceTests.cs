@@ -164,6 +164,8 @@ public class RaceTests
 
         Assert.Equal("Chapters", UIChange.instance.Cur.name);
         Assert.NotEqual(4020, Save.GetMapData().playingLevel);
+        GameRun.Back("Main");
+        Assert.False(map.InShowing());
     }
 
     [Fact]
