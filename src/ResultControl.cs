@@ -53,6 +53,9 @@ public class ResultControl : MonoBehaviour
         info.PropDict = (System.Collections.Generic.Dictionary<int, int>)pArgs[2];
         info.result = (string)pArgs[3];
         info.CoinGather = PackManager.Coin;
+        foreach (var kv in info.PropDict)
+            UIGlobal.OwnSingleProp(kv.Key, kv.Value, "关卡奖励");
+        UIGlobal.OwnSingleProp(RewardPresent.CoinProp, info.CoinBase + info.CoinGather, "关卡奖励");
         EventManager.TriggerEvent(EventKey.AccountInfo, false, info);
     }
 

@@ -16,11 +16,16 @@ public class IntroTests
         UIGame game = UIManager.GetUI<UIGame>(true);
         Assert.True(GameRun.Until(() => game.InShowing() && game.goal.timing.isPlaying, 30));
 
+        PackData pack = Save.GetPackData();
+        int coins = pack.CoinCount, props = pack.GetProp(1001).count;
         // 1000 m in 20 of the 60 seconds: the gold time (40).
         RaceTests.DriveToTheFinish(50f, 30);
         UIBase success = null;
         Assert.True(GameRun.Until(() => (success = UIManager.GetUIObject("UISettleSuccess", false)) != null && success.InShowing(), 10));
         Assert.Equal(GKRewardLevel.gold, Save.GetGKData().GetSaveData(4010).GetGKRLevel());
+        // Level 4010 pays its coins (RewardCoin 100) and its first-clear prop (1001:1).
+        Assert.Equal(coins + 100, pack.CoinCount);
+        Assert.Equal(props + 1, pack.GetProp(1001).count);
         UICamera.Click(((UISettleSuccess)success).btnContinue.gameObject);
         Assert.True(GameRun.Until(() => GKManager.CurGKObject() == null && UIChange.instance.Cur.name == "Main" && UIManager.GetUI<UIMain>(false).InShowing(), 20));
         Assert.False(game.InShowing());
@@ -36,6 +41,7 @@ public class IntroTests
         // One car passed is the pass (Level 4011: Pass 1).
         Assert.True(TrafficTests.DriveThroughTheTraffic(60) >= 1);
         Assert.True(GameRun.Until(() => UIManager.GetUIObject("UIGetReward", false) != null && UIManager.GetUIObject("UIGetReward", false).InShowing(), 10));
+        Assert.Equal(coins + 200, pack.CoinCount);
         Assert.True(GameRun.Until(() => StoryManager.isRunningTheStory(6011), 10));
         UILabel content = DialogueManager.Instance.GetDialogueObject().GetComponentInChildren<DialogueUI>().transform.FindChild("Content").GetComponent<UILabel>();
         Assert.Equal("超车成功！新的赛车在等你。", content.text);
