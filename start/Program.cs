@@ -8,12 +8,24 @@ public static class Program
     public static int Main(string[] args)
     {
         float seconds = args.Length > 0 ? float.Parse(args[0], CultureInfo.InvariantCulture) : 0f;
-        // The game's notice server is not here: its stand-in answers on this machine.
-        if (Environment.GetEnvironmentVariable("GAME_NOTICE_URL") == null)
-            Environment.SetEnvironmentVariable("GAME_NOTICE_URL", new NoticeServer().url + "?g=Home&m=Notice/Index&a=index");
+        PointAtStandIns();
         MakeBootScene();
         FrameLoop.Run(seconds);
         return 0;
+    }
+
+    static string s_StandIn;
+
+    // The game's servers are not here: each setting not set points at the stand-in on this machine.
+    public static void PointAtStandIns()
+    {
+        StandIn("GAME_NOTICE_URL", "notices.json?g=Home&m=Notice/Index&a=index");
+    }
+
+    static void StandIn(string setting, string path)
+    {
+        if (Environment.GetEnvironmentVariable(setting) == null)
+            Environment.SetEnvironmentVariable(setting, (s_StandIn ??= new NoticeServer().url) + path);
     }
 
     /// <summary>

@@ -44,8 +44,7 @@ public static class GameRun
     public static void Boot(Action save = null)
     {
         Environment.SetEnvironmentVariable("GAME_PERSISTENT_PATH", Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N")));
-        if (Environment.GetEnvironmentVariable("GAME_NOTICE_URL") == null)
-            Environment.SetEnvironmentVariable("GAME_NOTICE_URL", new NoticeServer().url + "?g=Home&m=Notice/Index&a=index");
+        Program.PointAtStandIns();
         if (save != null) save();
         Program.MakeBootScene();
     }

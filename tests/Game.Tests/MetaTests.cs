@@ -114,25 +114,16 @@ public class MetaTests
 
     static void NoticeBoard()
     {
-        string old = Environment.GetEnvironmentVariable("GAME_NOTICE_URL");
-        NoticeServer server = new NoticeServer();
-        server.notices = "[{\"id\":1,\"title\":\"Update\",\"type\":1,\"content\":\"New cars\",\"picture\":\"\",\"url\":\"\"}]";
-        Environment.SetEnvironmentVariable("GAME_NOTICE_URL", server.url + "?g=Home&m=Notice/Index&a=index");
-        try
-        {
-            GameRun.BootToMainMenu();
-            UIManager.GetUI<UIMain>().NaviToNotice();
-            ShowScreen("Notice");
+        GameRun.BootToMainMenu();
+        UIManager.GetUI<UIMain>().NaviToNotice();
+        ShowScreen("Notice");
 
-            UILabel[] labels = UIManager.GetUI<UINotice>().grid.GetComponentsInChildren<UILabel>();
-            Assert.Contains(labels, l => l.text == "Update");
-            Assert.Contains(labels, l => l.text == "New cars");
-        }
-        finally
-        {
-            Environment.SetEnvironmentVariable("GAME_NOTICE_URL", old);
-            server.Stop();
-        }
+        // The notices of the stand-in's data (stubs/NoticeServer/notices.json): a text one and one with its picture.
+        UINotice notice = UIManager.GetUI<UINotice>();
+        UILabel[] labels = notice.grid.GetComponentsInChildren<UILabel>();
+        Assert.Contains(labels, l => l.text == "新车上线");
+        Assert.Contains(labels, l => l.text == "周末比赛金币翻倍。");
+        Assert.True(GameRun.Until(() => notice.grid.GetComponentsInChildren<UITexture>().Count(t => t.enabled && t.mainTexture.width == 4) == 1, 5f));
     }
 
     [Fact]
