@@ -133,7 +133,8 @@ public class BulletinLoader : MonoBehaviour
             // Offline content is loaded first so something is shown even if the request fails, and
             // so offlineID is ready for comparison.
             LoadOffline();
-            url = Config.GongGaoUrl;
+            // GAME_BULLETIN_URL points the announcement at another server (the stand-in on this machine).
+            url = System.Environment.GetEnvironmentVariable("GAME_BULLETIN_URL") ?? Config.GongGaoUrl;
 
             if (MulLan.now != Language.SimpleChinese)
             {

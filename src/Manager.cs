@@ -40,6 +40,8 @@ public class Manager
         PropBirthMgr.Instance.Initialize();
         CamerFollow.Init();
         Main.FinishManagerInit();
+        // The announcement, once its screen is known: the saved copy now, the server's when it answers.
+        BulletinLoader.Instance.Begin();
     }
 
     /// <summary>

@@ -20,6 +20,7 @@ public static class Program
     public static void PointAtStandIns()
     {
         StandIn("GAME_NOTICE_URL", "notices.json?g=Home&m=Notice/Index&a=index");
+        StandIn("GAME_BULLETIN_URL", "GongGao.xml");
     }
 
     static void StandIn(string setting, string path)
@@ -30,8 +31,8 @@ public static class Program
 
     /// <summary>
     /// A "UI Root" with NGUI's UIRoot and a child "Camera", a main camera tagged MainCamera, the
-    /// weapon screen's display camera tagged Ammunition, and the "Main" object whose Main component
-    /// starts the game.
+    /// weapon screen's display camera tagged Ammunition, the announcement's "BulletinLoader", and the
+    /// "Main" object whose Main component starts the game.
     /// </summary>
     public static void MakeBootScene()
     {
@@ -50,6 +51,7 @@ public static class Program
         ammunition.tag = "Ammunition";
         ammunition.AddComponent<Camera>();
 
+        new GameObject("BulletinLoader").AddComponent<BulletinLoader>();
         new GameObject("Main").AddComponent<Main>();
     }
 }

@@ -78,6 +78,12 @@ public class MetaTests
         Assert.Equal(1, Save.GetLoginData().curDay);
         Assert.Equal(coins + CsvTable<SignReward>.GetRow(1).Count, Save.GetPackData().CoinCount);
 
+        // Closing the reward shows the server's announcement (stubs/NoticeServer/GongGao.xml), newer than the saved one.
+        UICamera.Click(UIManager.GetUI<UISinglePopup>().closeBtn.gameObject);
+        GameRun.Wait(0.5f);
+        Assert.True(UIManager.GetUI<UIBulletin>().InShowing());
+        Assert.Equal("新赛季开启，赢下比赛领双倍金币。", UIManager.GetUI<UIBulletin>().contentLabel.text);
+
         // Opened again the same day: today's reward is taken.
         login.OnPopOut();
         GameRun.Wait(0.5f);
