@@ -6,12 +6,13 @@ using UnityEngine;
 /// 版本更新检查. versionInfo.txt under m_CdnUrl holds the newest version on its first line
 /// ("1.1", or "1.1 force" when the old version may no longer be played), then the text that
 /// UIUpdateVersion shows. Another version than CurrentBundleVersion.version opens UIUpdateVersion;
-/// the same one, or no file (no CDN set, off line), lets start-up go on.
+/// the same one, or no file (no CDN set, off line), lets start-up go on. The settings GAME_CDN_URL
+/// and GAME_APP_URL give the CDN and the app's page (the stand-in on this machine).
 /// </summary>
 public class UpdateManager : MonoSingleton<UpdateManager>
 {
-    public string m_CdnUrl = string.Empty;
-    public string m_AppUrl = string.Empty;
+    public string m_CdnUrl = Environment.GetEnvironmentVariable("GAME_CDN_URL") ?? string.Empty;
+    public string m_AppUrl = Environment.GetEnvironmentVariable("GAME_APP_URL") ?? string.Empty;
     public bool m_isForceUpdate;
 
     public void CheckVersionUpdate()

@@ -21,6 +21,8 @@ public static class Program
     {
         StandIn("GAME_NOTICE_URL", "notices.json?g=Home&m=Notice/Index&a=index");
         StandIn("GAME_BULLETIN_URL", "GongGao.xml");
+        StandIn("GAME_CDN_URL", "cdn");
+        StandIn("GAME_APP_URL", "app");
     }
 
     static void StandIn(string setting, string path)

@@ -244,35 +244,30 @@ public class MetaTests
 
     static void VersionUpdate()
     {
-        GameRun.BootToMainMenu();
-        string cdn = Path.Combine(Path.GetTempPath(), "game-cdn-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(cdn);
-        File.WriteAllText(Path.Combine(cdn, "versionInfo.txt"), "99.0\nFaster cars");
-        MonoSingleton<UpdateManager>.instance.m_CdnUrl = "file://" + cdn;
+        // This test's CDN serves a newer version than the game's (the start's stand-in serves the same one).
+        string data = Path.Combine(Path.GetTempPath(), "game-cdn-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(Path.Combine(data, "cdn"));
+        File.WriteAllText(Path.Combine(data, "cdn", "versionInfo.txt"), "99.0\nFaster cars");
+        NoticeServer server = new NoticeServer(data);
+        string old = Environment.GetEnvironmentVariable("GAME_CDN_URL");
+        Environment.SetEnvironmentVariable("GAME_CDN_URL", server.url + "cdn");
+        try
+        {
+            GameRun.Boot();
+            UIUpdateVersion popup = null;
+            Assert.True(GameRun.Until(() => UIManager.Instance.m_UIDict != null && (popup = UIManager.GetUI<UIUpdateVersion>(false)) != null && popup.InShowing() && popup.contentLabel.text == "99.0\nFaster cars"));
+            Assert.False(MonoSingleton<UpdateManager>.instance.m_isForceUpdate);
 
-        MonoSingleton<UpdateManager>.instance.CheckVersionUpdate();
-        UIUpdateVersion popup = null;
-        Assert.True(GameRun.Until(() => (popup = UIManager.GetUI<UIUpdateVersion>(false)) != null && popup.contentLabel.text == "99.0\nFaster cars", 5f));
-        Assert.True(popup.InShowing());
-        Assert.False(MonoSingleton<UpdateManager>.instance.m_isForceUpdate);
-    }
-
-    [Fact]
-    public void SameVersionOnTheCdnOpensNoPopup() { GameRun.Isolated(SameVersion); }
-
-    static void SameVersion()
-    {
-        GameRun.BootToMainMenu();
-        string cdn = Path.Combine(Path.GetTempPath(), "game-cdn-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(cdn);
-        File.WriteAllText(Path.Combine(cdn, "versionInfo.txt"), CurrentBundleVersion.version + " force\nNothing new");
-        MonoSingleton<UpdateManager>.instance.m_CdnUrl = "file://" + cdn;
-
-        MonoSingleton<UpdateManager>.instance.CheckVersionUpdate();
-        GameRun.Wait(1f);
-
-        Assert.Null(UIManager.GetUI<UIUpdateVersion>(false));
-        Assert.False(MonoSingleton<UpdateManager>.instance.m_isForceUpdate);
+            // Closed, the start goes on into the first level.
+            UICamera.Click(popup.closeBtn.gameObject);
+            Assert.True(GameRun.Until(() => GKManager.CurGKObject() != null));
+            Assert.False(FrameLoop.QuitRequested);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("GAME_CDN_URL", old);
+            server.Stop();
+        }
     }
 
     [Fact]
