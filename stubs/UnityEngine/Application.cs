@@ -1,4 +1,4 @@
-// Stand-in for Unity's Application (UnityEngine), written for this game: quitting, the platform, and the data folders
+// Stand-in for Unity's Application (UnityEngine), written for this game: quitting, the platform (the phone's), and the data folders
 // (GAME_PERSISTENT_PATH, GAME_STREAMING_ASSETS_PATH, GAME_RESOURCES_PATH, GAME_DATA_PATH override them).
 using System;
 using System.IO;
@@ -10,7 +10,7 @@ namespace UnityEngine
 		static string s_Repo;
 
 		public static void Quit() { FrameLoop.QuitRequested = true; }
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static bool isEditor { get { return false; } }
 		public static int targetFrameRate { get; set; } = -1;
 		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }

@@ -279,12 +279,16 @@ public class MetaTests
         Save.GetPackData().Earn(MoneyType.Coin, 1234);
         int coins = Save.GetPackData().CoinCount;
 
-        // The phone's exit dialog answers "confirmed" to the exit that the game asked for.
-        UIChange.instance.LoseFocus();
-        GameObject.Find("AndroidObject").SendMessage("ExitGameCallBack", "3000");
-        GameRun.Wait(0.1f);
-
-        Assert.True(FrameLoop.QuitRequested);
+        // Back asks the phone's exit dialog: answered "stay" (3002) the game goes on, answered "quit" (3000) it quits.
+        foreach (string answer in new[] { "3002", "3000" })
+        {
+            AndroidJavaObject.ExitResult = answer;
+            Input.Hold(KeyCode.Escape);
+            GameRun.Wait(0.1f);
+            Input.LetGo(KeyCode.Escape);
+            GameRun.Wait(0.1f);
+            Assert.Equal(answer == "3000", FrameLoop.QuitRequested);
+        }
         string prefs = File.ReadAllText(Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"));
         Assert.Contains("\\u0022CoinCount\\u0022:" + coins, prefs);
     }
@@ -305,5 +309,11 @@ public class MetaTests
         Assert.True(GameRun.Until(() => GKManager.CurGKObject() != null));
         Assert.Equal(4010, GKManager.CurGKObject().gkId);
         Assert.Equal(3, PlayerPrefs.GetInt("SaveVersion"));
+
+        // Holding F1 (a tester's key) wipes the save and the saved announcement.
+        Input.Hold(KeyCode.F1);
+        GameRun.Wait(0.1f);
+        Assert.Equal(0, PlayerPrefs.GetInt("SaveVersion"));
+        Assert.False(File.Exists(Path.Combine(Application.persistentDataPath, "GongGao.xml")));
     }
 }
