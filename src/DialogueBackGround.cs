@@ -4,7 +4,9 @@ using UnityEngine;
 /// The box of one dialogue: built from the prefab of its kind (UI/Plot/AsideUI for an aside,
 /// UI/Plot/Ask for options, UI/Plot/DialogueUI otherwise) under the dialogue root. Each Show puts
 /// the next page of Content in its "Content" label (options go to the Ask buttons); after the
-/// last page a Show moves the dialogue on. Clear removes the box.
+/// last page a Show moves the dialogue on. Clear removes the box. An Auto dialogue turns its own
+/// pages, each once the line's SleepTime has passed; CanScale pops the box in, IsFinger shows its
+/// "Finger", ModelId puts that model in it at ModelScale.
 /// </summary>
 public class DialogueBackGround
 {
@@ -12,6 +14,7 @@ public class DialogueBackGround
     private GameObject m_Root;
     private GameObject m_Box;
     private int m_Page;
+    private float m_PageTime;
 
     public DialogueBackGround(BackGroundSpec pSpec)
     {
@@ -29,6 +32,8 @@ public class DialogueBackGround
         {
             Load();
             m_Page = 0;
+            if (m_Spec.PlayType == EndDialogueType.Auto)
+                TimeManager.AddTimeBack(AutoShow, 0, 0, -1);
         }
 
         if (m_Spec.DialogueType == Dialogue.Options)
@@ -46,11 +51,19 @@ public class DialogueBackGround
         SetLabel("Name", m_Spec.CharacterName);
         SetLabel("Content", m_Spec.Content[m_Page]);
         m_Page++;
+        m_PageTime = Time.time;
         m_Box.SetActive(true);
+    }
+
+    private void AutoShow(object[] pParams)
+    {
+        if (m_Box != null && Time.time - m_PageTime >= DialogueManager.Instance.CurSleepTime)
+            Show();
     }
 
     public void Clear()
     {
+        TimeManager.RemoveTimeBack(AutoShow);
         if (m_Box != null)
         {
             GameObject.Destroy(m_Box);
@@ -75,6 +88,19 @@ public class DialogueBackGround
         }
         m_Box.transform.localPosition = Vector3.zero;
         m_Box.transform.localScale = Vector3.one;
+        if (m_Spec.CanScale)
+        {
+            TweenScale zoom = m_Box.AddComponent<TweenScale>();
+            zoom.from = Vector3.zero;
+            zoom.duration = TalkChara.duration;
+        }
+        m_Box.transform.Find("Finger").gameObject.SetActive(m_Spec.IsFinger);
+        if (m_Spec.ModelId > 0)
+        {
+            GameObject model = GameObject.Instantiate(Resources.Load(CsvTable<Model>.GetRow(m_Spec.ModelId).AssetPath)) as GameObject;
+            model.transform.parent = m_Box.transform;
+            model.transform.localScale = Vector3.one * m_Spec.ModelScale;
+        }
     }
 
     private void SetLabel(string pChild, string pText)

@@ -2,7 +2,8 @@ using UnityEngine;
 using Xunit;
 
 // Stories, dialogue and the tutorial: story 7001 (Story.csv) starts when the main menu shows to a
-// player who owns car 9; it talks (StoryAction 7001), then points at the map entry (7002, StoryUI 2001).
+// player who owns car 9; it talks (StoryAction 7001, then 7003 that ends by itself), then points at the map
+// entry (7002, StoryUI 2001).
 [Collection("game")]
 public class StoryTests
 {
@@ -26,7 +27,11 @@ public class StoryTests
         Tap();
         Assert.Equal("开上它去闯关吧。", content.text);
         Tap();
-        Assert.Null(TalkBox());
+        // The next line is Auto: it ends by itself after its SleepTime (1 s).
+        Assert.Equal("闯关入口就在这里。", TalkBox().transform.FindChild("Content").GetComponent<UILabel>().text);
+        GameRun.Wait(0.5f);
+        Assert.NotNull(TalkBox());
+        Assert.True(GameRun.Until(() => TalkBox() == null, 2f));
 
         // The tip points at the map entry; the player taps it, and after its SleepTime the story ends.
         GameObject map = UIManager.GetUI<UIMain>(false).transform.FindChild("Entrys/Map").gameObject;
