@@ -9,7 +9,7 @@ namespace UnityEngine
 			return false;
 		}
 
-		public static void Vibrate() { }
+		public static void Vibrate() { Debug.Log("Handheld.Vibrate (no vibrator here)"); }
 	}
 
 	public static class iPhoneUtils
