@@ -78,6 +78,12 @@ public class MetaTests
         Assert.Equal(1, Save.GetLoginData().curDay);
         Assert.Equal(coins + CsvTable<SignReward>.GetRow(1).Count, Save.GetPackData().CoinCount);
 
+        // Closing the reward shows the server's announcement (stubs/NoticeServer/GongGao.xml), newer than the saved one.
+        UICamera.Click(UIManager.GetUI<UISinglePopup>().closeBtn.gameObject);
+        GameRun.Wait(0.5f);
+        Assert.True(UIManager.GetUI<UIBulletin>().InShowing());
+        Assert.Equal("新赛季开启，赢下比赛领双倍金币。", UIManager.GetUI<UIBulletin>().contentLabel.text);
+
         // Opened again the same day: today's reward is taken.
         login.OnPopOut();
         GameRun.Wait(0.5f);
@@ -245,35 +251,30 @@ public class MetaTests
 
     static void VersionUpdate()
     {
-        GameRun.BootToMainMenu();
-        string cdn = Path.Combine(Path.GetTempPath(), "game-cdn-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(cdn);
-        File.WriteAllText(Path.Combine(cdn, "versionInfo.txt"), "99.0\nFaster cars");
-        MonoSingleton<UpdateManager>.instance.m_CdnUrl = "file://" + cdn;
+        // This test's CDN serves a newer version than the game's (the start's stand-in serves the same one).
+        string data = Path.Combine(Path.GetTempPath(), "game-cdn-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(Path.Combine(data, "cdn"));
+        File.WriteAllText(Path.Combine(data, "cdn", "versionInfo.txt"), "99.0\nFaster cars");
+        NoticeServer server = new NoticeServer(data);
+        string old = Environment.GetEnvironmentVariable("GAME_CDN_URL");
+        Environment.SetEnvironmentVariable("GAME_CDN_URL", server.url + "cdn");
+        try
+        {
+            GameRun.Boot();
+            UIUpdateVersion popup = null;
+            Assert.True(GameRun.Until(() => UIManager.Instance.m_UIDict != null && (popup = UIManager.GetUI<UIUpdateVersion>(false)) != null && popup.InShowing() && popup.contentLabel.text == "99.0\nFaster cars"));
+            Assert.False(MonoSingleton<UpdateManager>.instance.m_isForceUpdate);
 
-        MonoSingleton<UpdateManager>.instance.CheckVersionUpdate();
-        UIUpdateVersion popup = null;
-        Assert.True(GameRun.Until(() => (popup = UIManager.GetUI<UIUpdateVersion>(false)) != null && popup.contentLabel.text == "99.0\nFaster cars", 5f));
-        Assert.True(popup.InShowing());
-        Assert.False(MonoSingleton<UpdateManager>.instance.m_isForceUpdate);
-    }
-
-    [Fact]
-    public void SameVersionOnTheCdnOpensNoPopup() { GameRun.Isolated(SameVersion); }
-
-    static void SameVersion()
-    {
-        GameRun.BootToMainMenu();
-        string cdn = Path.Combine(Path.GetTempPath(), "game-cdn-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(cdn);
-        File.WriteAllText(Path.Combine(cdn, "versionInfo.txt"), CurrentBundleVersion.version + " force\nNothing new");
-        MonoSingleton<UpdateManager>.instance.m_CdnUrl = "file://" + cdn;
-
-        MonoSingleton<UpdateManager>.instance.CheckVersionUpdate();
-        GameRun.Wait(1f);
-
-        Assert.Null(UIManager.GetUI<UIUpdateVersion>(false));
-        Assert.False(MonoSingleton<UpdateManager>.instance.m_isForceUpdate);
+            // Closed, the start goes on into the first level.
+            UICamera.Click(popup.closeBtn.gameObject);
+            Assert.True(GameRun.Until(() => GKManager.CurGKObject() != null));
+            Assert.False(FrameLoop.QuitRequested);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("GAME_CDN_URL", old);
+            server.Stop();
+        }
     }
 
     [Fact]
@@ -285,12 +286,16 @@ public class MetaTests
         Save.GetPackData().Earn(MoneyType.Coin, 1234);
         int coins = Save.GetPackData().CoinCount;
 
-        // The phone's exit dialog answers "confirmed" to the exit that the game asked for.
-        UIChange.instance.LoseFocus();
-        GameObject.Find("AndroidObject").SendMessage("ExitGameCallBack", "3000");
-        GameRun.Wait(0.1f);
-
-        Assert.True(FrameLoop.QuitRequested);
+        // Back asks the phone's exit dialog: answered "stay" (3002) the game goes on, answered "quit" (3000) it quits.
+        foreach (string answer in new[] { "3002", "3000" })
+        {
+            AndroidJavaObject.ExitResult = answer;
+            Input.Hold(KeyCode.Escape);
+            GameRun.Wait(0.1f);
+            Input.LetGo(KeyCode.Escape);
+            GameRun.Wait(0.1f);
+            Assert.Equal(answer == "3000", FrameLoop.QuitRequested);
+        }
         string prefs = File.ReadAllText(Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"));
         Assert.Contains("\\u0022CoinCount\\u0022:" + coins, prefs);
     }
@@ -311,5 +316,11 @@ public class MetaTests
         Assert.True(GameRun.Until(() => GKManager.CurGKObject() != null));
         Assert.Equal(4010, GKManager.CurGKObject().gkId);
         Assert.Equal(3, PlayerPrefs.GetInt("SaveVersion"));
+
+        // Holding F1 (a tester's key) wipes the save and the saved announcement.
+        Input.Hold(KeyCode.F1);
+        GameRun.Wait(0.1f);
+        Assert.Equal(0, PlayerPrefs.GetInt("SaveVersion"));
+        Assert.False(File.Exists(Path.Combine(Application.persistentDataPath, "GongGao.xml")));
     }
 }
