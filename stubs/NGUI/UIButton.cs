@@ -1,4 +1,4 @@
-// Stand-in for NGUI's interaction classes (UIButtonColor, UIButton, UIToggle, UIProgressBar, UIInput, UIEventListener, UICamera, UITooltip), written for this game: state, callbacks and the click/press messages; no input is read.
+// Stand-in for NGUI's interaction classes (UIButtonColor, UIButton, UIToggle, UIToggledObjects, UIProgressBar, UIInput, UIEventListener, UICamera, UITooltip), written for this game: state, callbacks and the click/press messages; no input is read.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -109,6 +109,18 @@ public class UIToggle : MonoBehaviour
 	void OnClick()
 	{
 		if (isEnabled) value = !value;
+	}
+}
+
+// A toggle's part in a prefab: the objects it shows while the toggle is on.
+public class UIToggledObjects : MonoBehaviour
+{
+	public List<GameObject> activate = new List<GameObject>();
+
+	void Awake()
+	{
+		UIToggle toggle = GetComponent<UIToggle>();
+		EventDelegate.Add(toggle.onChange, () => { foreach (GameObject go in activate) go.SetActive(toggle.value); });
 	}
 }
 

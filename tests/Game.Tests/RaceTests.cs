@@ -213,8 +213,16 @@ public class RaceTests
             string posted = name;
             BossEventNotificationCenter.GetInstance().AddEventHandler(posted, (sender, e) => bossEvents.Add(posted));
         }
+        Assert.True(WeaponManager.Instance.UnlockWeapon(CarLevel.B));
         PickOnMap(4101);
         Assert.True(RaceLevel.Need.isBattle);
+        // The ready screen's weapon tab opens by its toggle; the weapon picked there is equipped.
+        EquipTabWindow tabs = UIManager.GetUI<UIReady>(false).tabs;
+        UICamera.Click(tabs.weapon.tab.gameObject);
+        Assert.True(tabs.weapon.gameObject.activeInHierarchy);
+        Assert.False(tabs.car.gameObject.activeSelf);
+        UICamera.Click(System.Array.Find(tabs.weapon.GetComponentsInChildren<ReadyWeaponGrid>(), g => g.id == 1003).gameObject);
+        Assert.Equal(1003, Save.GetWeaponSaveData().CurrentId);
         StartRace();
 
         // The race's player: its car body carries the player's collision, kinematics and animator.
