@@ -51,7 +51,8 @@ namespace UnityEngine
 		// {"[child/path/]ComponentType": {"field": value, ...}, ...}, set on the placeholder's components. A value
 		// for an engine object is the path of a part under the prefab's root, "child/path[:ComponentType]";
 		// for an asset, a name (a blank asset). A component type set to null is one the prefab doesn't hold
-		// (a script the game adds at run time): asking the placeholder for it finds none.
+		// (a script the game adds at run time): asking the placeholder for it finds none. "GameObject" in place
+		// of a component type holds the part's state: {"activeSelf": false} is a part saved inactive.
 		static GameObject MakePrefab(string path, string name)
 		{
 			GameObject go = Engine.MakePlaceholder(name);
@@ -62,9 +63,14 @@ namespace UnityEngine
 			{
 				int slash = values.Key.LastIndexOf('/');
 				string reference = (slash < 0 ? "" : values.Key.Substring(0, slash)) + ":" + values.Key.Substring(slash + 1);
+				GameObject part = slash < 0 ? go : go.transform.Find(values.Key.Substring(0, slash)).gameObject;
+				if (values.Key.Substring(slash + 1) == "GameObject")
+				{
+					part.m_ActiveSelf = (bool)values.Value["activeSelf"];
+					continue;
+				}
 				if (values.Value.Type == JTokenType.Null)
 				{
-					GameObject part = slash < 0 ? go : go.transform.Find(values.Key.Substring(0, slash)).gameObject;
 					(part.m_Lacks = part.m_Lacks ?? new List<Type>()).Add(Engine.ComponentType(values.Key.Substring(slash + 1)));
 					continue;
 				}

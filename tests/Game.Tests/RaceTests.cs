@@ -120,6 +120,10 @@ public class RaceTests
         GKData saved = JsonManager.StringToObject<GKData>(PlayerPrefs.GetString("GKData"));
         Assert.Equal(GKRewardLevel.gold, saved.g["4019"].g);
         Assert.Equal(1, saved.g["4020"].a);
+
+        GameRun.Wait(1);
+        UIManager.GetUI<UIReady>(false).ShowCarShop();
+        Assert.True(GameRun.Until(() => UIChange.instance.Cur.name == "CarShop" && UIManager.GetUI<CarShop>(false) != null && UIManager.GetUI<CarShop>(false).InShowing(), 5));
     }
 
     [Fact]
