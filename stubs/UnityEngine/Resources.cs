@@ -50,7 +50,7 @@ namespace UnityEngine
 		// The values a prefab holds, where a job needs them, ship beside the resources as <path>.prefab.json:
 		// {"[child/path/]ComponentType": {"field": value, ...}, ...}, set on the placeholder's components. A value
 		// for an engine object is the path of a part under the prefab's root, "child/path[:ComponentType]";
-		// for an asset, a name (a blank asset). A component type set to null is one the prefab doesn't hold
+		// for an asset, a name (a blank asset); null, none. A component type set to null is one the prefab doesn't hold
 		// (a script the game adds at run time): asking the placeholder for it finds none. "GameObject" in place
 		// of a component type holds the part's state: {"activeSelf": false} is a part saved inactive.
 		static GameObject MakePrefab(string path, string name)
@@ -94,7 +94,7 @@ namespace UnityEngine
 			public override bool CanConvert(Type objectType) { return typeof(Object).IsAssignableFrom(objectType); }
 			public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
 			{
-				return Part(m_Root, (string)reader.Value, objectType);
+				return reader.Value == null ? null : Part(m_Root, (string)reader.Value, objectType);
 			}
 			public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer) { throw new NotSupportedException(); }
 

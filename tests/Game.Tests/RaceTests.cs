@@ -96,7 +96,14 @@ public class RaceTests
     static void TimedLevelWon()
     {
         PickLevel(4019);
+        // Driver 1001, picked on the ready screen's driver tab, rides along: her skill button shows.
+        Save.GetGirlData().Own(1001);
+        EquipTabWindow tabs = UIManager.GetUI<UIReady>(false).tabs;
+        UICamera.Click(tabs.girl.tab.gameObject);
+        UICamera.Click(System.Array.Find(tabs.girl.GetComponentsInChildren<ReadyGirlGrid>(), g => g.id == 1001).gameObject);
+        Assert.Equal(1001, Save.GetGirlData().selected);
         StartRace();
+        Assert.True(UIManager.GetUI<UIGame>(false).operateM.techBtn.gameObject.activeInHierarchy);
 
         // 1000 m at 50 m/s: the finish in 20 of the 60 seconds, within the gold time (40).
         DriveToTheFinish(50f, 30);
