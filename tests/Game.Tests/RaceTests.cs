@@ -112,6 +112,8 @@ public class RaceTests
         Assert.True(GameRun.Until(() => (success = UIManager.GetUIObject("UISettleSuccess", false)) != null && success.InShowing(), 10));
         Assert.Equal(GKRewardLevel.gold, Save.GetGKData().GetSaveData(4019).GetGKRLevel());
         Assert.True(Save.GetGKData().GetSaveData(4020).GetActive());
+        // The gold cup lights all 3 stars.
+        Assert.Equal(3, System.Array.FindAll(((UISettleSuccess)success).cup.GetComponentsInChildren<UISprite>(true), s => s.color == Color.white).Length);
         Assert.Equal(0, Save.GetGKData().GetGKFailCount());
 
         // "Continue" goes to the map, where the next level now opens "Ready".
