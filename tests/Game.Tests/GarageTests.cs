@@ -16,10 +16,14 @@ public class GarageTests
         GameRun.BootToMainMenu();
         Save.GetPackData().CoinCount = 12000;
         CarShop shop = OpenCarShopAt(8);
+        Assert.True(shop.modify.buyS.isVisible);
+        Assert.False(shop.modify.ownS.isVisible || shop.modify.lockS.isVisible);
 
         shop.modify.OnBuy();
 
         Assert.True(Save.GetCarData().IsOwn(8));
+        Assert.True(shop.modify.ownS.isVisible);
+        Assert.False(shop.modify.buyS.isVisible);
         Assert.Equal(2000, Save.GetPackData().CoinCount);
         // A B-class car unlocks the B-class weapons.
         Assert.True(Save.GetWeaponSaveData().WeaponUserDataDict["1003"].Unlock);
