@@ -159,18 +159,22 @@ public class ModesTests
         int props = Save.GetPackData().GetProp(1001).count;
         UIManager.GetUI<UIMain>(false).NaviToJinJi();
         Assert.True(Shown<UIJinJi>());
+        // The local rank: a new player's is 200.
+        ContestBillboard board = UIManager.GetUI<UIJinJi>(false).GetComponentInChildren<ContestBillboard>();
+        Assert.Equal("200", board.myRank.text);
         UICamera.Click(UIManager.GetUI<UIJinJi>(false).enterShop.gameObject);
         Assert.True(Shown<JinJiShop>());
         JinJiShop shop = UIManager.GetUI<JinJiShop>(false);
-        UIStoreItem item = shop.store.grid.transform.Find("104").GetComponent<UIStoreItem>();
+        // A tap on an item buys it with honour coins.
+        UIStoreItem item = shop.store.grid.transform.Find("104").GetComponent<JinJiCosum>();
 
-        item.ClickBuy();
+        UICamera.Click(item.button.gameObject);
         Assert.Equal(5, Save.GetPackData().honorCoin);
         Assert.Equal(props + 1, Save.GetPackData().GetProp(1001).count);
         Assert.Equal("5", shop.scoreLabel.text);
 
         // Not enough honour coins left for a second one.
-        item.ClickBuy();
+        UICamera.Click(item.button.gameObject);
         Assert.Equal(5, Save.GetPackData().honorCoin);
         Assert.Equal(props + 1, Save.GetPackData().GetProp(1001).count);
         Assert.Equal("兑换的荣誉币不够!", GameObject.Find("UI Root/UIControl(Clone)/Notify/Content").GetComponent<UILabel>().text);
