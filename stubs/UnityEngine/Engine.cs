@@ -371,7 +371,7 @@ namespace UnityEngine
 			GameObject go = new GameObject(name, false) { m_Placeholder = true };
 			Type t = ComponentType(name);
 			if (t != null) FillFields(AddComponent(go, t), 0);
-			// The game's screens are saved inactive: its UIManager wakes them through UIBase.Show, after OnShow.
+			// The game's screens are saved inactive (unless their values say otherwise): its UIManager wakes them through UIBase.Show, after OnShow.
 			for (Type b = t; b != null; b = b.BaseType)
 				if (b.Name == "UIBase") go.m_ActiveSelf = false;
 			return go;

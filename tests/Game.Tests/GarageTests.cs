@@ -280,7 +280,15 @@ public class GarageTests
     static void WeaponScenario()
     {
         GameRun.BootToMainMenu();
+        // The Java side's rules switch the weapon screen's one-tap max offer on (type 16).
+        GameObject.Find("AndroidObject").SendMessage("PayControlCallBack",
+            "{\"giftsType\":0,\"specialGiftsMap\":{\"1\":{\"popLocation\":\"UIWeapon\",\"popRule\":1,\"pid\":0,\"id\":1,\"type\":16}}}");
         UIWeapon ui = OpenWeapons();
+        UISinglePopupDetail offer = UIManager.GetUI<UISinglePopupDetail>(false);
+        Assert.True(offer.InShowing());
+        Assert.Equal("花费6元，即可轻松让武器满级哦", offer.lbDetailDesc.text);
+        Assert.True(ui.m_WeaponDescrpition.transform.Find("OneKeyMax").gameObject.activeSelf);
+        UICamera.Click(offer.CancleBtn.gameObject);
 
         UICamera.Click(ui.m_WeaponDescrpition.UpgradeButton);
 
