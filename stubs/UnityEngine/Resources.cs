@@ -50,9 +50,10 @@ namespace UnityEngine
 		// The values a prefab holds, where a job needs them, ship beside the resources as <path>.prefab.json:
 		// {"[child/path/]ComponentType": {"field": value, ...}, ...}, set on the placeholder's components. A value
 		// for an engine object is the path of a part under the prefab's root, "child/path[:ComponentType]";
-		// for an asset, a name (a blank asset); null, none. A component type set to null is one the prefab doesn't hold
-		// (a script the game adds at run time): asking the placeholder for it finds none. "GameObject" in place
-		// of a component type holds the part's state: {"activeSelf": false} is a part saved inactive.
+		// for an asset, a name (a blank asset); null, none. A component type set to null is one the prefab
+		// doesn't hold (a script the game adds at run time): asking the placeholder for it finds none.
+		// "GameObject" in place of a component type holds the part's state: {"activeSelf": false} is a part
+		// saved inactive.
 		static GameObject MakePrefab(string path, string name)
 		{
 			GameObject go = Engine.MakePlaceholder(name);
