@@ -16,10 +16,14 @@ public class GarageTests
         GameRun.BootToMainMenu();
         Save.GetPackData().CoinCount = 12000;
         CarShop shop = OpenCarShopAt(8);
+        Assert.True(shop.modify.buyS.isVisible);
+        Assert.False(shop.modify.ownS.isVisible || shop.modify.lockS.isVisible);
 
         shop.modify.OnBuy();
 
         Assert.True(Save.GetCarData().IsOwn(8));
+        Assert.True(shop.modify.ownS.isVisible);
+        Assert.False(shop.modify.buyS.isVisible);
         Assert.Equal(2000, Save.GetPackData().CoinCount);
         // A B-class car unlocks the B-class weapons.
         Assert.True(Save.GetWeaponSaveData().WeaponUserDataDict["1003"].Unlock);
@@ -300,7 +304,15 @@ public class GarageTests
     static void WeaponScenario()
     {
         GameRun.BootToMainMenu();
+        // The Java side's rules switch the weapon screen's one-tap max offer on (type 16).
+        GameObject.Find("AndroidObject").SendMessage("PayControlCallBack",
+            "{\"giftsType\":0,\"specialGiftsMap\":{\"1\":{\"popLocation\":\"UIWeapon\",\"popRule\":1,\"pid\":0,\"id\":1,\"type\":16}}}");
         UIWeapon ui = OpenWeapons();
+        UISinglePopupDetail offer = UIManager.GetUI<UISinglePopupDetail>(false);
+        Assert.True(offer.InShowing());
+        Assert.Equal("花费6元，即可轻松让武器满级哦", offer.lbDetailDesc.text);
+        Assert.True(ui.m_WeaponDescrpition.transform.Find("OneKeyMax").gameObject.activeSelf);
+        UICamera.Click(offer.CancleBtn.gameObject);
 
         UICamera.Click(ui.m_WeaponDescrpition.UpgradeButton);
 

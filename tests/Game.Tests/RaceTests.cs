@@ -100,7 +100,14 @@ public class RaceTests
     static void TimedLevelWon()
     {
         PickLevel(4019);
+        // Driver 1001, picked on the ready screen's driver tab, rides along: her skill button shows.
+        Save.GetGirlData().Own(1001);
+        EquipTabWindow tabs = UIManager.GetUI<UIReady>(false).tabs;
+        UICamera.Click(tabs.girl.tab.gameObject);
+        UICamera.Click(System.Array.Find(tabs.girl.GetComponentsInChildren<ReadyGirlGrid>(), g => g.id == 1001).gameObject);
+        Assert.Equal(1001, Save.GetGirlData().selected);
         StartRace();
+        Assert.True(UIManager.GetUI<UIGame>(false).operateM.techBtn.gameObject.activeInHierarchy);
 
         // 1000 m at 50 m/s: the finish in 20 of the 60 seconds, within the gold time (40).
         DriveToTheFinish(50f, 30);
@@ -110,6 +117,8 @@ public class RaceTests
         Assert.Equal(GKRewardLevel.gold, Save.GetGKData().GetSaveData(4019).GetGKRLevel());
         Assert.Equal("20秒", ((UISettleSuccess)success).lbResult.text);
         Assert.True(Save.GetGKData().GetSaveData(4020).GetActive());
+        // The gold cup lights all 3 stars.
+        Assert.Equal(3, System.Array.FindAll(((UISettleSuccess)success).cup.GetComponentsInChildren<UISprite>(true), s => s.color == Color.white).Length);
         Assert.Equal(0, Save.GetGKData().GetGKFailCount());
 
         // "Continue" goes to the map, where the next level now opens "Ready".
@@ -125,6 +134,10 @@ public class RaceTests
         GKData saved = JsonManager.StringToObject<GKData>(PlayerPrefs.GetString("GKData"));
         Assert.Equal(GKRewardLevel.gold, saved.g["4019"].g);
         Assert.Equal(1, saved.g["4020"].a);
+
+        GameRun.Wait(1);
+        UIManager.GetUI<UIReady>(false).ShowCarShop();
+        Assert.True(GameRun.Until(() => UIChange.instance.Cur.name == "CarShop" && UIManager.GetUI<CarShop>(false) != null && UIManager.GetUI<CarShop>(false).InShowing(), 5));
     }
 
     [Fact]
@@ -218,8 +231,16 @@ public class RaceTests
             string posted = name;
             BossEventNotificationCenter.GetInstance().AddEventHandler(posted, (sender, e) => bossEvents.Add(posted));
         }
+        Assert.True(WeaponManager.Instance.UnlockWeapon(CarLevel.B));
         PickOnMap(4101);
         Assert.True(RaceLevel.Need.isBattle);
+        // The ready screen's weapon tab opens by its toggle; the weapon picked there is equipped.
+        EquipTabWindow tabs = UIManager.GetUI<UIReady>(false).tabs;
+        UICamera.Click(tabs.weapon.tab.gameObject);
+        Assert.True(tabs.weapon.gameObject.activeInHierarchy);
+        Assert.False(tabs.car.gameObject.activeSelf);
+        UICamera.Click(System.Array.Find(tabs.weapon.GetComponentsInChildren<ReadyWeaponGrid>(), g => g.id == 1003).gameObject);
+        Assert.Equal(1003, Save.GetWeaponSaveData().CurrentId);
         StartRace();
 
         Assert.True(GKManager.InWar);
