@@ -64,6 +64,25 @@ public class EndlessTests
         StartRun();
         LifeBar oil = UIManager.GetUI<UIGame>(false).hpManager.bar;
 
+        // The car is carried past the road marks to the first gas station (Endless row 1: 1000 m) and
+        // runs into it: the oil is refilled, the station scores (Score.xml: 50).
+        GameObject body = PlayerManager.GetPlayer().CarBody;
+        float passed = -1;
+        PropObject station = null;
+        Assert.True(GameRun.Until(() =>
+        {
+            foreach (ScenePoint mark in GameObject.Find("SceneRoot").GetComponentsInChildren<ScenePoint>())
+                if (mark.RoadLen > passed && mark.RoadLen <= body.transform.position.z) { body.SendMessage("OnTriggerEnter", mark.collider); passed = mark.RoadLen; }
+            foreach (PropObject prop in GameObject.Find("PropBirthMgr").GetComponentsInChildren<PropObject>())
+                if (prop.Type == PickUpHandleType.Gas && prop.transform.position.z <= body.transform.position.z) station = prop;
+            return station != null;
+        }, 60));
+        float low = oil.cur;
+        int score = UnlimitScore.instance.raceScore;
+        body.SendMessage("OnCollisionEnter", new Collision(station.gameObject));
+        Assert.True(low < 0.9f && GameRun.Until(() => oil.cur > 0.99f, 5));
+        Assert.Equal(score + 50, UnlimitScore.instance.raceScore);
+
         Assert.True(GameRun.Until(() => Up<UIRevive>(), 300));
         Assert.Equal(0f, oil.cur);
         UIManager.GetUI<UIRevive>(false).OnYes();
