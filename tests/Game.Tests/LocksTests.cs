@@ -9,7 +9,8 @@ public class LocksTests
 {
     const string LockTip = "完成闯关模式1-3后解锁";
 
-    // Level 1-3 (4019) won from the map: driven to the finish, then "Continue".
+    // Level 1-3 (4019) won from the map: driven to the finish, then "Continue"; the level-end offer of
+    // the default sale rules (type 11: GiftPopData PopType 2, store item 19) pops and is declined.
     static UIMap WinLevel13()
     {
         UIChange.instance.ChangeTo("Chapters");
@@ -23,6 +24,10 @@ public class LocksTests
         UIBase success = null;
         Assert.True(GameRun.Until(() => (success = UIManager.GetUIObject("UISettleSuccess", false)) != null && success.InShowing(), 10));
         UICamera.Click(((UISettleSuccess)success).btnContinue.gameObject);
+        UIBagPopupDetail offer = null;
+        Assert.True(GameRun.Until(() => (offer = UIManager.GetUI<UIBagPopupDetail>(false)) != null && offer.InShowing(), 10));
+        Assert.Equal("闯关礼包", offer.m_Title.text);
+        UICamera.Click(offer.CancleBtn.gameObject);
         return map;
     }
 

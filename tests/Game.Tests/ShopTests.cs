@@ -189,16 +189,15 @@ public class ShopTests
         Assert.Equal(1, gained);
     }
 
-    // Sales pop-up: the Java side hands over the rules (type 13: offers on the drivers screen on); opening
-    // the drivers screen pops the GiftPopData offer (store item 107), and confirming buys it for diamonds.
+    // Sales pop-ups by the default rules (type 13: offers on the drivers screen on): opening the drivers
+    // screen pops the GiftPopData offer (store item 107), and confirming buys it for diamonds; leaving the
+    // screen pops its closing offer (store item 101).
     [Fact]
     public void DriversScreenPopsTheGiftBagOffer() { GameRun.Isolated(DriversScreenGiftBag); }
 
     static void DriversScreenGiftBag()
     {
         GameRun.BootToMainMenu();
-        GameObject.Find("AndroidObject").SendMessage("PayControlCallBack",
-            "{\"giftsType\":1,\"specialGiftsMap\":{\"1\":{\"popLocation\":\"UITechGirl\",\"popRule\":1,\"pid\":0,\"id\":1,\"type\":13}}}");
         PackData pack = Save.GetPackData();
         pack.DiamondCount = 100;
         int coins = pack.CoinCount;
@@ -212,6 +211,10 @@ public class ShopTests
         Assert.Equal(80, pack.DiamondCount);
         Assert.Equal(coins + 1000, pack.CoinCount);
         Assert.True(Save.GetStoreData().purchasedNonCosums.ContainsKey("107"));
+
+        Wait(3f);
+        UIChange.instance.ChangeTo("Main");
+        Assert.True(GameRun.Until(() => offer.InShowing() && offer.m_Title.text == "VIP礼包", 10f));
     }
 
     // Rules and error paths the jobs rest on.
