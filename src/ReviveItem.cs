@@ -16,7 +16,7 @@ public class ReviveItem : ItemBase
 
     public override void Apply()
     {
-        base.Apply();
+        // The revive is paid on UIRevive: it spends no prop (its id 1001 is the sprint's).
         // Parsed on each Apply, so a change in tank size between runs is picked up.
         this.SetValue();
         PlayerInfo.UseRunup(UnlimitGlobal.instance.selfRunup.data);

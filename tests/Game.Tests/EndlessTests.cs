@@ -85,9 +85,12 @@ public class EndlessTests
 
         Assert.True(GameRun.Until(() => Up<UIRevive>(), 300));
         Assert.Equal(0f, oil.cur);
+        pack.GetProp(1001).count = 2;
         UIManager.GetUI<UIRevive>(false).OnYes();
 
+        // Paid in diamonds; the sprint props (1001) are left alone.
         Assert.Equal(diamonds - 10, pack.DiamondCount);
+        Assert.Equal(2, pack.GetProp(1001).count);
         Assert.True(GameRun.Until(() => oil.cur > 0.3f, 10));
         Assert.False(Up<UIRevive>());
         Assert.NotNull(GKManager.CurGKObject());
