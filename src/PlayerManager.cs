@@ -32,6 +32,7 @@ public class PlayerManager
             EventManager.RegisterEvent(EventKey.BuffStart, ChangeMoveBuff);
         }
         m_Player.ResetPlayer(null);
+        PlayerRun.StartRun();
     }
 
     private static void ChangeMoveBuff(object[] pArgs)
@@ -49,6 +50,7 @@ public class PlayerManager
             return;
         }
         EventManager.RemoveEvent(EventKey.BuffStart, ChangeMoveBuff);
+        PlayerRun.StopRun();
         m_Player.Release();
         m_Player = null;
         playerSpeed = 0f;

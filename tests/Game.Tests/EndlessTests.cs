@@ -80,8 +80,8 @@ public class EndlessTests
         float low = oil.cur;
         int score = UnlimitScore.instance.raceScore;
         body.SendMessage("OnCollisionEnter", new Collision(station.gameObject));
-        Assert.True(low < 0.9f && GameRun.Until(() => oil.cur > 0.99f, 5));
         Assert.Equal(score + 50, UnlimitScore.instance.raceScore);
+        Assert.True(low < 0.9f && GameRun.Until(() => oil.cur > 0.99f, 5));
 
         Assert.True(GameRun.Until(() => Up<UIRevive>(), 300));
         Assert.Equal(0f, oil.cur);

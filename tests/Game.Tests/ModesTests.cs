@@ -21,8 +21,7 @@ public class ModesTests
         Assert.Equal(3001, GKManager.CurGKObject().gkId);
 
         GameRun.Wait(10);  // past the start countdown, which clears the score
-        // The stand-in's car covers no road by itself: the distance it drives is credited as the game does.
-        GKInfo.AddMoveLen(1500f);
+        RaceTests.DriveToTheFinish(50f, 60, 1500);
         // The oil burns down, the revive offer runs out, and the settle screen shows.
         Assert.True(GameRun.Until(() => UIManager.GetUI<UnlimitSettle>(false) != null && UIManager.GetUI<UnlimitSettle>(false).gameObject.activeInHierarchy, 300));
         int score = UnlimitScore.instance.raceScore;

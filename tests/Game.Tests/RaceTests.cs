@@ -64,11 +64,11 @@ public class RaceTests
 
     // The stand-in has no physics: the test sends what the car's collider would meet as it drives on
     // at the given speed: each road mark it passes (a trigger), then the finish line's prop at the
-    // level's end (a collision).
-    internal static void DriveToTheFinish(float speed, float seconds)
+    // level's end (a collision), or up to the given distance on a road with no end.
+    internal static void DriveToTheFinish(float speed, float seconds, float to = 0)
     {
         GameObject body = PlayerManager.GetPlayer().CarBody;
-        int end = GKManager.CurGKObject().sceneEnd;
+        float end = to > 0 ? to : GKManager.CurGKObject().sceneEnd;
         float driven = 0, passed = -1;
         Assert.True(GameRun.Until(() =>
         {
@@ -84,6 +84,7 @@ public class RaceTests
                 }
             }
             if (driven < end) return false;
+            if (to > 0) return true;
             foreach (PropObject prop in GameObject.Find("PropBirthMgr").GetComponentsInChildren<PropObject>())
             {
                 if (prop.Type != PickUpHandleType.FinishLine) continue;
