@@ -36,13 +36,14 @@ public class UILoadingGK : UIBarLoading {
         GKObject gk = nd.gk;
         int backupLv = nd.lvSeq;
         // In chapter 1 the shown stage number is two lower, floored at 0 (stage 5 shows 03, stage
-        // 2 shows 00); the stage number is changed on the shared need object itself.
+        // 2 shows 00); the need's own stage number is put back once shown.
         if (nd.chapterSeq == 1) {
             if (nd.lvSeq <= 2) {
                 nd.lvSeq = 0; }
             else nd.lvSeq -= 2;
         }
         this.lbSeq.text = string.Format("{0:D2}", nd.lvSeq);
+        nd.lvSeq = backupLv;
         this.lbRace.text = GKDispose.GetGKTypeName(gk.gkType);
         this.lbBaseGoal.text = string.Format("本关目标:{0}", gk.GetGKDescribe());
         // Cups are filled in order gold, silver, copper, so the cups array needs at least three

@@ -194,14 +194,24 @@ public class RaceTests
     {
         PickLevel(4019);
         StartRace();
-
-        UIManager.GetUI<UIGame>(true).ShowPauseMenu();
+        // Chapter 1 shows level 3 as stage 01, again after a restart from the pause menu.
+        Assert.Equal("01", ((UILoadingGK)UIChange.loading).lbSeq.text);
         PauseMenu pause = UIManager.GetUI<PauseMenu>(true);
-        Assert.True(GameRun.Until(() => pause.InShowing(), 5));
-        Assert.Equal(0f, Time.timeScale);
-        UICamera.Click(pause.btnQuit.gameObject);
+        {
+            UIManager.GetUI<UIGame>(true).ShowPauseMenu();
+            Assert.True(GameRun.Until(() => pause.InShowing(), 5));
+            UICamera.Click(pause.btnRestart.gameObject);
+            Assert.True(GameRun.Until(() => UIChange.loading is UILoadingGK && UIChange.loading.InShowing(), 5));
+            Assert.Equal("01", ((UILoadingGK)UIChange.loading).lbSeq.text);
+            Assert.True(GameRun.Until(() => !UIChange.loading.InShowing() && UIManager.GetUI<UIGame>(true).goal.timing.isPlaying, 40));
 
-        Assert.True(GameRun.Until(() => UIChange.instance.Cur != null && UIChange.instance.Cur.name == "Chapters" && UIManager.GetUI<UIMap>(true).InShowing(), 20));
+            UIManager.GetUI<UIGame>(true).ShowPauseMenu();
+            pause = UIManager.GetUI<PauseMenu>(true);
+            Assert.True(GameRun.Until(() => pause.InShowing(), 5));
+            Assert.Equal(0f, Time.timeScale);
+            UICamera.Click(pause.btnQuit.gameObject);
+            Assert.True(GameRun.Until(() => UIChange.instance.Cur != null && UIChange.instance.Cur.name == "Chapters" && UIManager.GetUI<UIMap>(true).InShowing(), 20));
+        }
         Assert.False(UIManager.GetUI<UIGame>(true).InShowing());
         Assert.Null(GKManager.CurGKObject());
         Assert.Equal(GKRewardLevel.notPass, GKManager.GetGKObject(4019).MaxRLevel);
