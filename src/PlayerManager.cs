@@ -6,6 +6,10 @@ using UnityEngine;
 public class PlayerManager
 {
     private static PlayerObject m_Player = null;
+    /// <summary>
+    /// The player last cleared: its car's parts still run until the car's Destroy is done.
+    /// </summary>
+    private static PlayerObject m_Cleared = null;
 
     /// <summary>
     /// 当前速度 (米/s), written by the car's mover.
@@ -13,10 +17,13 @@ public class PlayerManager
     public static float playerSpeed;
 
     /// <summary>
-    /// The player of the current race; null before ResetPlayer and after ClearPlayer.
+    /// The player of the current race; null before ResetPlayer and once the cleared player's car is
+    /// destroyed.
     /// </summary>
     public static PlayerObject GetPlayer()
     {
+        if (m_Player == null && m_Cleared != null && m_Cleared.CarModel != null)
+            return m_Cleared;
         return m_Player;
     }
 
@@ -52,6 +59,7 @@ public class PlayerManager
         EventManager.RemoveEvent(EventKey.BuffStart, ChangeMoveBuff);
         PlayerRun.StopRun();
         m_Player.Release();
+        m_Cleared = m_Player;
         m_Player = null;
         playerSpeed = 0f;
     }

@@ -82,6 +82,17 @@ public static class GameRun
         Until(() => false, seconds);
     }
 
+    // What the game logs while the action runs.
+    public static string Logged(Action action)
+    {
+        TextWriter console = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        try { action(); }
+        finally { Console.SetOut(console); console.Write(log.ToString()); }
+        return log.ToString();
+    }
+
     public static bool Showing<T>() where T : UIBase
     {
         return UIManager.GetUI<T>(false) != null && UIManager.GetUI<T>(false).InShowing();

@@ -27,8 +27,11 @@ public class ModesTests
         int score = UnlimitScore.instance.raceScore;
         Assert.True(score >= 1500);
 
-        UIManager.GetUI<UnlimitSettle>(false).OnOk();
-        Assert.True(GameRun.Until(() => UIChange.instance.Cur.name == "Unlimit" && UIManager.GetUI<UIUnlimit>(false).InShowing(), 30));
+        Assert.DoesNotContain("Exception:", GameRun.Logged(() =>
+        {
+            UIManager.GetUI<UnlimitSettle>(false).OnOk();
+            Assert.True(GameRun.Until(() => UIChange.instance.Cur.name == "Unlimit" && UIManager.GetUI<UIUnlimit>(false).InShowing(), 30));
+        }));
         Assert.Equal(score, Save.GetNetData().GetMyScoreInfo().score);
         Assert.Equal(score, Save.GetUnlimitRankSave().myUnlimitRankInfo.score);
         Assert.Null(GKManager.CurGKObject());

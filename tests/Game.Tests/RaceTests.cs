@@ -197,6 +197,7 @@ public class RaceTests
         // Chapter 1 shows level 3 as stage 01, again after a restart from the pause menu.
         Assert.Equal("01", ((UILoadingGK)UIChange.loading).lbSeq.text);
         PauseMenu pause = UIManager.GetUI<PauseMenu>(true);
+        Assert.DoesNotContain("Exception:", GameRun.Logged(() =>
         {
             UIManager.GetUI<UIGame>(true).ShowPauseMenu();
             Assert.True(GameRun.Until(() => pause.InShowing(), 5));
@@ -211,7 +212,7 @@ public class RaceTests
             Assert.Equal(0f, Time.timeScale);
             UICamera.Click(pause.btnQuit.gameObject);
             Assert.True(GameRun.Until(() => UIChange.instance.Cur != null && UIChange.instance.Cur.name == "Chapters" && UIManager.GetUI<UIMap>(true).InShowing(), 20));
-        }
+        }));
         Assert.False(UIManager.GetUI<UIGame>(true).InShowing());
         Assert.Null(GKManager.CurGKObject());
         Assert.Equal(GKRewardLevel.notPass, GKManager.GetGKObject(4019).MaxRLevel);
