@@ -240,7 +240,8 @@ public class GKManager : ManagerBase
             Debug.LogError("in special can not stop gk");
             return;
         }
-        if (Instance.m_CurGKObject == null)
+        // A race already left (LeaveGK) is not stopped again.
+        if (Instance.m_CurGKObject == null || !Instance.m_IsInGK)
         {
             return;
         }

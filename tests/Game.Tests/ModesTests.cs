@@ -119,9 +119,16 @@ public class ModesTests
         int coins = pack.CoinCount;
         int honour = pack.honorCoin;
 
-        // The player stays at the start: the rival's own finish check ends the race when it reaches the end.
-        Assert.True(GameRun.Until(() => UIManager.GetUI<JinJiSettle>(false) != null && UIManager.GetUI<JinJiSettle>(false).InShowing(), 150));
-        Assert.True(PlayerManager.GetPlayer() == null || PlayerManager.GetPlayer().GetPosition() < 1000);
+        // A close loss: the player waits short of the line for the rival to pass the end, then reaches
+        // the line as the rival's once-a-second finish check comes round: the race is settled once.
+        RaceTests.DriveToTheFinish(100f, 30, 990);
+        NPCActorEvent rival = UnityEngine.Object.FindObjectOfType<NPCActorEvent>();
+        Assert.True(GameRun.Until(() => rival.npcObject.GetPosition() >= 1000, 150));
+        foreach (PropObject prop in GameObject.Find("PropBirthMgr").GetComponentsInChildren<PropObject>())
+            if (prop.Type == PickUpHandleType.FinishLine) PlayerManager.GetPlayer().CarBody.SendMessage("OnCollisionEnter", new Collision(prop.gameObject));
+        rival.CheckDistance();
+        Assert.True(GameRun.Until(() => UIManager.GetUI<JinJiSettle>(false) != null && UIManager.GetUI<JinJiSettle>(false).InShowing(), 10));
+        GameRun.Wait(5);
         Assert.Equal(honour + 2, pack.honorCoin);
         Assert.Equal(coins + 100, pack.CoinCount);
         Assert.Equal(0, Save.GetContestSave().GetWinCount());
