@@ -216,7 +216,7 @@ public class ShopTests
         Assert.True(Save.GetStoreData().purchasedNonCosums.ContainsKey("107"));
 
         Wait(3f);
-        UIChange.instance.ChangeTo("Main");
+        Back("Main");
         Assert.True(GameRun.Until(() => offer.InShowing() && offer.m_Title.text == "VIP礼包", 10f));
     }
 
