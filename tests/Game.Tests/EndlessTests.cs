@@ -71,8 +71,7 @@ public class EndlessTests
         PropObject station = null;
         Assert.True(GameRun.Until(() =>
         {
-            foreach (ScenePoint mark in GameObject.Find("SceneRoot").GetComponentsInChildren<ScenePoint>())
-                if (mark.RoadLen > passed && mark.RoadLen <= body.transform.position.z) { body.SendMessage("OnTriggerEnter", mark.collider); passed = mark.RoadLen; }
+            passed = TrafficTests.PassRoadMarks(body, passed);
             foreach (PropObject prop in GameObject.Find("PropBirthMgr").GetComponentsInChildren<PropObject>())
                 if (prop.Type == PickUpHandleType.Gas && prop.transform.position.z <= body.transform.position.z) station = prop;
             return station != null;

@@ -206,16 +206,22 @@ public class GarageTests
     [Fact]
     public void FuseFivePartsFromTheBag() { GameRun.Isolated(RongHeScenario); }
 
-    static void RongHeScenario()
+    // Five grade-1 parts in the bag, whose fusion costs 1000 coins at the rate the test sets (MainConfig
+    // row 75: 60 %), and the bag opened from the car shop; returns the coins before the fusion.
+    static int OpenTheBagToFuse(int rate)
     {
         GameRun.BootToMainMenu();
-        // Grade 1 fuses for 1000 coins; the test sets its rate (MainConfig row 75: 60 %) to 100.
-        Config.RongHeJson = Config.RongHeJson.Replace("\"rate\":60", "\"rate\":100");
+        Config.RongHeJson = Config.RongHeJson.Replace("\"rate\":60", "\"rate\":" + rate);
         Save.GetPeiJianData().InBag(2001, 5);
         CarShop shop = OpenCarShopAt(7);
         int coins = Save.GetPackData().CoinCount;
-
         shop.modify.ShowPeiJianBag();
+        return coins;
+    }
+
+    static void RongHeScenario()
+    {
+        int coins = OpenTheBagToFuse(100);
         UIPJWindow window = UIManager.GetUI<UIPJWindow>(false);
         Assert.True(window.InShowing());
         window.OnNext();
@@ -240,12 +246,7 @@ public class GarageTests
 
     static void RongHeFailsScenario()
     {
-        GameRun.BootToMainMenu();
-        Config.RongHeJson = Config.RongHeJson.Replace("\"rate\":60", "\"rate\":0");
-        Save.GetPeiJianData().InBag(2001, 5);
-        CarShop shop = OpenCarShopAt(7);
-        int coins = Save.GetPackData().CoinCount;
-        shop.modify.ShowPeiJianBag();
+        int coins = OpenTheBagToFuse(0);
         UIPJRongHe rongHe = UIManager.GetUI<UIPJWindow>(false).bag.rongHe;
         rongHe.OnAutoChoose();
         rongHe.OnRongHe();

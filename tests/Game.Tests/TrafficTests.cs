@@ -30,7 +30,7 @@ public class TrafficTests
     static float topSpeed;
 
     // The road marks the car has reached since the last one passed; returns the last one's length.
-    static float PassRoadMarks(GameObject body, float passed)
+    internal static float PassRoadMarks(GameObject body, float passed)
     {
         List<ScenePoint> marks = new List<ScenePoint>(GameObject.Find("SceneRoot").GetComponentsInChildren<ScenePoint>());
         marks.Sort((a, b) => a.RoadLen.CompareTo(b.RoadLen));
