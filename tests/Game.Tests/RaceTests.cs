@@ -110,9 +110,16 @@ public class RaceTests
         StartRace();
         Assert.True(UIManager.GetUI<UIGame>(false).operateM.techBtn.gameObject.activeInHierarchy);
 
-        // 1000 m at 50 m/s: the finish in 20 of the 60 seconds, within the gold time (40).
-        DriveToTheFinish(50f, 30);
+        // The level's opening CG (story 7020) plays, then the chase camera follows the car to the
+        // finish: 1000 m at 50 m/s, the finish in 20 of the 60 seconds, within the gold time (40).
+        // Nothing in the race logs an exception, coins included.
+        Assert.DoesNotContain("Exception:", GameRun.Logged(() =>
+        {
+            Assert.True(GameRun.Until(() => Save.GetStoryData().GetFinishCount(7020) == 1, 10f));
+            DriveToTheFinish(50f, 30);
+        }));
         Assert.True(PlayerManager.GetPlayer().GetPosition() >= 1000);
+        Assert.InRange(Camera.main.transform.position.z, PlayerManager.GetPlayer().CarBody.transform.position.z - 20, PlayerManager.GetPlayer().CarBody.transform.position.z);
         UIBase success = null;
         Assert.True(GameRun.Until(() => (success = UIManager.GetUIObject("UISettleSuccess", false)) != null && success.InShowing(), 10));
         Assert.Equal(GKRewardLevel.gold, Save.GetGKData().GetSaveData(4019).GetGKRLevel());

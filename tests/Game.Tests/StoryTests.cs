@@ -43,13 +43,11 @@ public class StoryTests
         Assert.False(Tutorial.instance.isEnable);
 
         // On to 1-3 (4019): CGManager places its StoryCg car at the first road section's point
-        // CGBirth; after the count the level's opening story (7020) moves it to CGPath1 and the camera
-        // to CGCamera1.
+        // CGBirth; after the count the level's opening story (7020) moves it to CGPath1.
         RaceTests.PickOnMap(4019);
         RaceTests.StartRace();
         Assert.True(GameRun.Until(() => Save.GetStoryData().GetFinishCount(7020) == 1, 10f));
         Assert.Equal(CgPoint.GetPoint("CGPath1").position, CGManager.GetCGTransform("cg1").position);
-        Assert.Equal(CgPoint.GetPoint("CGCamera1").position, Camera.main.transform.position);
     }
 
     [Fact]
