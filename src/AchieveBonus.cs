@@ -37,5 +37,6 @@ public class AchieveBonus
     {
         img.spriteName = type;
         countLabel.text = count.ToString();
+        this.count = count;
     }
 }
