@@ -19,10 +19,10 @@ public class ActCamerShake : ActionBase
     {
         base.EntryAction();
 
-        // Finish is wrapped here but never handed to the shake call, so this step reaches
-        // FinishAction only if something else triggers it.
+        // Finish is wrapped here and handed to the shake call, so this step reaches
+        // FinishAction when the shake ends.
         TimerEndHandle endHandle = new TimerEndHandle(Finish);
-        CameraEffectMgr.Instance.ShowCameraShake(UICamera.mainCamera.gameObject, m_Intensity, m_Decay);
+        CameraEffectMgr.Instance.ShowCameraShake(UICamera.mainCamera.gameObject, m_Intensity, m_Decay, endHandle);
     }
 
     private void Finish(params object[] pArgs)

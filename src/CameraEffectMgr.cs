@@ -69,7 +69,7 @@ public class CameraEffectMgr
     }
 
     //震动
-    public void ShowCameraShake(GameObject camera, float intensity = 0.24F, float decay = 0.01F) //设定震动系数 0.24f, 0.01f
+    public void ShowCameraShake(GameObject camera, float intensity = 0.24F, float decay = 0.01F, TimerEndHandle endHandle = null) //设定震动系数 0.24f, 0.01f
     {
         // Reuses a CameraShake already on the camera so repeated calls restart one shake instead
         // of stacking components.
@@ -78,7 +78,7 @@ public class CameraEffectMgr
         {
             m_CameraShake = camera.AddComponent<CameraShake>();
         }
-        m_CameraShake.Shake(intensity, decay);
+        m_CameraShake.Shake(intensity, decay, endHandle);
     }
 
     public void ShowCameraAnimation(int id = 1, bool isFitNow = false)

@@ -10,6 +10,7 @@ public class CameraShake : MonoBehaviour
     private Quaternion originRotation;
     private float shake_decay;
     private float shake_intensity;
+    private TimerEndHandle shake_end;
     void Update()
     {
         if (shake_intensity > 0)
@@ -25,8 +26,15 @@ public class CameraShake : MonoBehaviour
             // frames.
             shake_intensity -= shake_decay;
         }
+        else if (shake_end != null)
+        {
+            // The shake is over: its end handle runs once.
+            TimerEndHandle end = shake_end;
+            shake_end = null;
+            end();
+        }
     }
-    public void Shake(float intensity, float decay)
+    public void Shake(float intensity, float decay, TimerEndHandle end = null)
     {
         // The current pose becomes the rest pose; calling Shake mid-shake captures an already
         // shaken pose.
@@ -34,5 +42,6 @@ public class CameraShake : MonoBehaviour
         originRotation = transform.rotation;
         shake_intensity = intensity;
         shake_decay = decay;
+        shake_end = end;
     }
 }
