@@ -48,7 +48,7 @@ public class AniFlash : MonoBehaviour
         {
             DoUpScale();
         }
-        // The duration is measured from Start and not from StartFlash. When it runs out the scale
+        // The duration is measured from the latest StartFlash call. When it runs out the scale
         // is restored and the component disables itself, but m_InFlash stays true.
         if (Time.time - m_StartTime >= m_FlashTime)
         {
@@ -66,6 +66,7 @@ public class AniFlash : MonoBehaviour
     public void StartFlash(float pFlashTime, float pMaxLen, float pSpeed)
     {
         m_FlashTime = pFlashTime;
+        m_StartTime = Time.time;
         m_MaxLen = pMaxLen;
         m_Speed = pSpeed;
         m_InFlash = true;
