@@ -44,8 +44,8 @@ public class ArrowCtrl : MonoBehaviour {
 
 	void AlphaChange(Transform pTrans,float pStartAlpha,float pEndAlpha,float pAnimTime)
 	{
-		// Only one tween is tracked, so starting a new arrow stops the previous arrow's tween.
-		if(m_Tweener_Color != null)
+		// Only one tween is tracked; it is stopped only if it still runs on this same arrow.
+		if(m_Tweener_Color != null && m_Tweener_Color.target == (object)pTrans.GetComponent<UISprite>())
 		{
 			m_Tweener_Color.Kill();
 		}

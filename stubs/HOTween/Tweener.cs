@@ -21,6 +21,8 @@ namespace Holoville.HOTween
 		readonly object[] m_To;
 		bool m_Started;
 
+		public object target { get { return m_Target; } }
+
 		internal Tweener(object p_target, float p_duration, TweenParms p_parms, bool p_isFrom)
 		{
 			m_Target = p_target;
