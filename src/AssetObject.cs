@@ -117,7 +117,7 @@ public class AssetObject
 		// together with its loaded objects, and the users are dropped without a callback.
 		if(!AssetManager.AssetInWaiting(mAssetPath))
 		{
-			if(mAssetWWW != null)
+			if(AssetCanUse())
 			{
 				if(mAssetType == AssetType.UNITY3D)
 				{
@@ -135,7 +135,10 @@ public class AssetObject
 			AssetCache.GetInstance().AddAssetObject(mAssetPath, mAssetWWW.texture, mAssetGroup);
 		}else if(mAssetType == AssetType.AUDIO)
 		{
-			AssetCache.GetInstance().AddAssetObject(mAssetPath, mAssetWWW.assetBundle.mainAsset, mAssetGroup);
+			if(AssetCanUse())
+			{
+				AssetCache.GetInstance().AddAssetObject(mAssetPath, mAssetWWW.assetBundle.mainAsset, mAssetGroup);
+			}
 		}else
 		if(mAssetType == AssetType.TEXT)
 		{
@@ -150,7 +153,10 @@ public class AssetObject
 			AssetCache.GetInstance().AddAssetText(mAssetPath, assetContext, mAssetGroup);
 		}else if(mAssetType == AssetType.MAT)
 		{
-			AssetCache.GetInstance().AddAssetObject(mAssetPath, mAssetWWW.assetBundle.mainAsset as Material, mAssetGroup); 
+			if(AssetCanUse())
+			{
+				AssetCache.GetInstance().AddAssetObject(mAssetPath, mAssetWWW.assetBundle.mainAsset as Material, mAssetGroup); 
+			}
 		}else
 		{
 			if(mAssetBundleRequest != null)
@@ -178,7 +184,7 @@ public class AssetObject
 	public void Release()
 	{
 		try{
-			if(mAssetWWW != null)
+			if(AssetCanUse())
 			{
 				if(mAssetType == AssetType.UNITY3D || mAssetType == AssetType.MAT)
 				{
