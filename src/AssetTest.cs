@@ -46,7 +46,11 @@ public class AssetTest : MonoBehaviour
 			GameObject.DestroyObject(gameObject);
 		}
 		mCubeObject.renderer.material.mainTexture = null;
-		mCubeObject.GetComponent<AudioSource>().clip = null;
+		AudioSource audioSource = mCubeObject.GetComponent<AudioSource>();
+		if(audioSource != null)
+		{
+			audioSource.clip = null;
+		}
 	}
 	
 	private void UnloadAllAssetPath()
@@ -204,6 +208,10 @@ public class AssetTest : MonoBehaviour
 	private void FinishLoadAudio( AssetResOut pAssetResout, params object[] pArgs)
 	{
 		AudioSource audioSource =  mCubeObject.GetComponent<AudioSource>();
+		if(audioSource == null)
+		{
+			audioSource = mCubeObject.AddComponent<AudioSource>();
+		}
 		audioSource.clip = pAssetResout.GetAudioClip();
 		audioSource.Play();
 	}
