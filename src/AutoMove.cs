@@ -45,8 +45,7 @@ public class AutoMove : MonoBehaviour
     }
 
     /// <summary>
-    /// Needs at least two points to move: MoveNextPoint returns early when the index reaches the
-    /// last entry.
+    /// Visits every point in order and stops once the last entry is reached.
     /// </summary>
     public void StartMove(Vector3[] pPoints)
     {
@@ -74,10 +73,10 @@ public class AutoMove : MonoBehaviour
 
     void MoveNextPoint()
     {
-        // The last point in the array is never targeted; after the second-last one the object
-        // keeps going in the same direction.
-        if (this.m_Index >= this.m_Points.Length - 1)
+        // After the last point in the array has been reached the object stops moving.
+        if (this.m_Index >= this.m_Points.Length)
         {
+            m_InMove = false;
             return;
         }
 
@@ -92,8 +91,12 @@ public class AutoMove : MonoBehaviour
         float angle = Vector3.Dot(this.transform.forward, this.m_MoveDirection);
 
         // Both vectors are unit length, so this equals Acos of the dot product. It only gives the
-        // angle size, so every turn adds to Y.
+        // angle size, so the cross product supplies the turn direction around Y.
         float tarAngle = Mathf.Acos(angle / (this.transform.forward.sqrMagnitude * this.m_MoveDirection.sqrMagnitude)) * 180 / Mathf.PI;
+        if (Vector3.Cross(this.transform.forward, this.m_MoveDirection).y < 0)
+        {
+            tarAngle = -tarAngle;
+        }
 
         this.m_TaragetAngle = this.transform.rotation.eulerAngles.y + tarAngle;
 
