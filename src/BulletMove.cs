@@ -74,7 +74,7 @@ public class BulletMove : MonoBehaviour
 
     public void Move()
     {
-        m_transform.Translate(m_transform.forward * speed * Time.deltaTime);
+        m_transform.Translate(m_transform.forward * speed * Time.deltaTime, Space.World);
     }
 
     public void ResetParent()
