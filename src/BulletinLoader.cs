@@ -57,10 +57,12 @@ public class BulletinLoader : MonoBehaviour
                 int onlineID = XMLManager.GetInt(root, "id", 0);
                 // Network content is applied and saved only when its id differs from the one on
                 // disk.
-                isNeedReflesh = onlineID != offlineID;
+                bool isNewOnline = onlineID != offlineID;
+                isNeedReflesh |= isNewOnline;
 
-                if (isNeedReflesh)
+                if (isNewOnline)
                 {
+                    Save.GetLoginData().gongGaoVer = onlineID;
                     AnalysisXml(root);
                     SaveToBendi(xml);
                 }
