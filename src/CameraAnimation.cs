@@ -18,7 +18,7 @@ public class CameraAnimation
 
     /// <summary>
     /// Returns false when there is no player model to attach to; the instance made from the
-    /// resource is then left unparented.
+    /// resource is then destroyed.
     /// </summary>
     public bool Load()
     {
@@ -32,6 +32,8 @@ public class CameraAnimation
         }
         else
         {
+            Object.Destroy(m_AnimatorObj);
+            m_AnimatorObj = null;
             return false;
         }
 
