@@ -595,6 +595,7 @@ public class PlayCarStatus
             int swapID = race.id;
             race.Choose(jieLi.id);
             jieLi.Choose(swapID);
+            save.jieLi = jieLi.id;
         }
         else
         {
@@ -602,8 +603,8 @@ public class PlayCarStatus
             race.Choose(carID);
         }
 
-        // The race choice is written to the save in every branch. In the swap branch, though, the
-        // relay id held in the save is not updated here.
+        // The race choice is written to the save in every branch. In the swap branch, the
+        // relay id held in the save is updated as well.
         save.selected = race.id;
 
         if (raceCarUpdate != null)
