@@ -90,6 +90,10 @@ public class BuyStatus : StatusGroup
         price.Show(type, car.Cost);
         bool hasDis = car.Discount > 0;
         discount.gameObject.SetActive(hasDis);
+        if (hasDis)
+        {
+            discount.Show(type, car.Discount);
+        }
         price.transform.localPosition = hasDis ? poses[0] : center;
         priceOrigin.SetActive(!hasDis);
         priceDis.SetActive(hasDis);
