@@ -546,11 +546,10 @@ public class CarSwitch : MonoBehaviour
     {
         this.btnLayout.leftTrans.localPosition = layout[0];
         this.btnLayout.rightTrans.localPosition = layout[1];
-        // These y values are copied from the center before center is replaced, so they take the
-        // previous layout's center height.
+        this.center = layout[2];
+        // These y values are copied from the new center, so they take this layout's center height.
         this.sideL.y = this.center.y;
         this.sideR.y = this.center.y;
-        this.center = layout[2];
         this.UpdateNaviCenter(layout);
         UI3D.instance.center = Vector3.Lerp(layout[0], layout[1], 0.5f);
     }
@@ -632,8 +631,8 @@ public class CarSwitch : MonoBehaviour
         }
         this.loadedCars.Remove(curID);
         this.isDirectReplace = true;
-        this.LoadCar(nextID);
         this.btnLayout.isVisible = false;
+        this.LoadCar(nextID);
     }
 
     /// <summary>
@@ -711,9 +710,14 @@ public class CarSwitch : MonoBehaviour
             // The new car starts on the side opposite the swipe direction so it slides toward the
             // center.
             Vector3 pos = (this.side != CarSwitch.Side.Left) ? this.sideL : this.sideR;
-            bool flag2 = this.isFirst;
+            bool flag2 = this.isFirst || this.isDirectReplace;
             if (flag2)
             {
+                if (this.isDirectReplace)
+                {
+                    this.btnLayout.isVisible = true;
+                    this.isDirectReplace = false;
+                }
                 this.isFirst = false;
                 pos = this.center;
             }
@@ -787,9 +791,8 @@ public class CarSwitch : MonoBehaviour
         bool flag = transform != null;
         if (flag)
         {
-            // Add throws if the ID is already present, for example when two loads of one car
-            // finish.
-            this.loadedCars.Add(arg, transform);
+            // A stale entry (a destroyed model, or an earlier load of the same car) is replaced.
+            this.loadedCars[arg] = transform;
             this.cur = transform;
             Vector3 pos;
             bool flag2 = this.isFirst || this.isDirectReplace;
@@ -934,9 +937,11 @@ public class CarSwitch : MonoBehaviour
                     {
                         this.delta = 0f;
                         this.state = CarSwitch.Op.Finished;
-                        // This assumes last is set; after a first show or a direct replace it may
-                        // be null.
-                        this.last.gameObject.SetActive(false);
+                        // After a first show or a direct replace last may be null.
+                        if (this.last != null)
+                        {
+                            this.last.gameObject.SetActive(false);
+                        }
                         bool flag2 = this.robots.ContainsKey(this.curID);
                         if (flag2)
                         {
