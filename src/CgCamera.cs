@@ -52,14 +52,19 @@ public class CgCamera
     private void SetCameraAnim(Transform pCameraPath)
     {
         m_CameraPathAnimator = pCameraPath.GetComponentInChildren<CameraPathAnimator>();
-        // Without an animator one is added to the first child. If no child exists, the lines below
-        // dereference null.
+        // Without an animator one is added to the first child. If no child exists, the camera is
+        // placed statically instead.
         if (!m_CameraPathAnimator)
         {
-            GameObject obj = ToolDispose.FirstChildLevel(pCameraPath.gameObject, 1);
+            GameObject obj = pCameraPath.childCount > 0 ? ToolDispose.FirstChildLevel(pCameraPath.gameObject, 1) : null;
             if (obj != null)
             {
                 m_CameraPathAnimator = obj.AddComponent<CameraPathAnimator>();
+            }
+            else
+            {
+                SetCameraDirection(pCameraPath);
+                return;
             }
         }
 
@@ -80,9 +85,8 @@ public class CgCamera
 
         if (m_Follow)
         {
-            // Follow re-parents the path's grandparent under the LookAt target, not under the
-            // Follow transform.
-            m_CameraPathAnimator.transform.parent.parent = m_LookAt;
+            // Follow re-parents the path's grandparent under the Follow transform.
+            m_CameraPathAnimator.transform.parent.parent = m_Follow;
             m_CameraPathAnimator.orientationMode = CameraPathAnimator.orientationModes.target;
             m_CameraPathAnimator.orientationTarget = m_LookAt;
             m_CameraPathAnimator.playOnStart = true;
