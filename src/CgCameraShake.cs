@@ -23,8 +23,10 @@ public class CgCameraShake
             ScreenShake shake = m_Camera.AddComponent<ScreenShake>();
             shake.cam = Camera.main.camera;
             shake.shakeTime = pAnimTime;
+            m_ScreenShake = shake;
         }
         ScreenShake.isshakeCamera = true;
+        m_ScreenShake.StartCoroutine(ResetCameraPos(pAnimTime));
     }
 
     private static IEnumerator ResetCameraPos(float pAnimTime)
