@@ -101,7 +101,7 @@ public class CgObject
     {
         // A zero rotation means "leave as is", so an explicit reset to identity cannot be
         // expressed through this call.
-        if (Vector3.zero.Equals(pRotation))
+        if (m_CgOjbMod == null || Vector3.zero.Equals(pRotation))
         {
             return;
         }
@@ -121,12 +121,12 @@ public class CgObject
     /// <param name="pTransform">The p transform.</param>
     public void SetPoint(Transform pTransform, bool pNotice = true)
     {
-        if (!m_CgOjbMod)
+        if (!m_CgOjbMod || !pTransform)
         {
             return;
         }
 
-		// pTransform must not be null; only the model is checked.
+		// Both the model and pTransform are checked above.
 		m_CgOjbMod.transform.position = pTransform.position;
         m_CgOjbMod.transform.rotation = pTransform.rotation;
         
@@ -151,17 +151,22 @@ public class CgObject
 
         // With no CameraPath under the move transform, the actor jumps straight to that transform
         // and the action is finished at once.
-        if (pCameraPath)
+        if (pCameraPath && m_CgOjbMod)
         {
             m_CameraPathAnimator = pMoveTransform.GetComponentInChildren<CameraPathAnimator>();
             if (m_CameraPathAnimator == null)
             {
 				// If no animator exists, one is added to the first-level child; if that child is
-				// missing, m_CameraPathAnimator stays null and the next line throws.
-				GameObject pCameraObj = ToolDispose.FirstChildLevel(pMoveTransform.gameObject, 1);
+				// missing, the actor jumps to the transform as it does without a path.
+				GameObject pCameraObj = pMoveTransform.childCount > 0 ? ToolDispose.FirstChildLevel(pMoveTransform.gameObject, 1) : null;
                 if (pCameraObj != null)
                 {
                     m_CameraPathAnimator = pCameraObj.AddComponent<CameraPathAnimator>();
+                }
+                else
+                {
+                    SetPoint(pMoveTransform, true);
+                    return;
                 }
             }
             m_CameraPathAnimator.animationObject = m_CgOjbMod.transform;
