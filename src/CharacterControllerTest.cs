@@ -44,7 +44,7 @@ public class CharacterControllerTest : MonoBehaviour {
         float tNextMoveSpeed = m_ChangeSpeed;
 
         float tHeight = tTargetPos.y - tOriPos.y;
-        float tDistance = tTargetPos.z - tOriPos.z;
+        float tDistance = new Vector3 (tTargetPos.x - tOriPos.x, 0, tTargetPos.z - tOriPos.z).magnitude;
 
         float tClimbAngle = 0;
         if (tHeight > 0.001f) {
@@ -72,7 +72,7 @@ public class CharacterControllerTest : MonoBehaviour {
             Vector3 tPos = transform.position;
             if (isClimb)
             {
-                float tForwardDistance = m_CharacterController.velocity.z * Time.deltaTime;
+                float tForwardDistance = new Vector3(m_CharacterController.velocity.x, 0, m_CharacterController.velocity.z).magnitude * Time.deltaTime;
 
                 float tHeightIncrease = Mathf.Tan(tClimbAngle * Mathf.Deg2Rad) * tForwardDistance;
 
