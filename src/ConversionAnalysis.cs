@@ -53,7 +53,7 @@ public class ConversionAnalysis
         // The script must exist under Resources or txt is null.
         TextAsset txt = Resources.Load(fileInResources, typeof(TextAsset)) as TextAsset;
         string text = txt.text;
-        sentenses = text.Split('\n');
+        sentenses = text.TrimEnd('\r', '\n').Split('\n');
 
     }
 }
