@@ -327,8 +327,8 @@ public class CsvDispose
 	{
 		Dictionary<int, int> retValue = new Dictionary<int, int>();
 		string[] values = value.Split(p2);
-		// With no ';' the whole text is a key with value 100, e.g. "7" gives {7:100}.
-		if (values.Length == 1)
+		// With no ';' and no p1 the whole text is a key with value 100, e.g. "7" gives {7:100}.
+		if (values.Length == 1 && values[0].IndexOf(p1) < 0)
 		{
 			retValue.Add(StringToInt(values[0]), 100);
 		}
