@@ -43,7 +43,7 @@ public class CsvReader
 		{
 			return false;
 		}
-		bool Result = ReadFileStream<T>(string.Empty, out pRow, pCsvPath);
+		bool Result = ReadFileStream<T>(new StreamReader(Stream).ReadToEnd(), out pRow, pCsvPath);
 		Stream.Close();
 		return Result;
 	}
