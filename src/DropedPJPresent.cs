@@ -78,6 +78,7 @@ public class DropedPJPresent : MonoBehaviour
 				j = go.GetComponent<DropedPJ>();
 				pjs.Add(j);
 			}
+			j.gameObject.SetActive(true);
 			j.Reflesh(index);
 			localPos.x = start;
 			// start is passed by ref so the caller can keep placing items after the parts; two
