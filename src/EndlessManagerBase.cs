@@ -92,7 +92,7 @@ public class EndlessManagerBase : MonoBehaviour
 
         SetTableLayout();
 
-        UpdateTable(true);
+        UpdateTable(replace);
     }
 
     public void Clean_data()
