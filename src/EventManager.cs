@@ -55,8 +55,8 @@ public class EventData
             this.args = null;
         }
         // Handlers are run in registration order. Adding or removing a handler for this key from
-        // inside a handler changes the list mid-loop and throws.
-        foreach (EventHandle hEventHandle in this.eventHandleList)
+        // inside a handler takes effect from the next trigger.
+        foreach (EventHandle hEventHandle in this.eventHandleList.ToArray())
         {
             //如果事件回调函数不存在，则继续
             if (hEventHandle == null)
