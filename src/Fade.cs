@@ -28,9 +28,9 @@ public class Fade : MonoBehaviour {
 	//开始渐隐消失
 	private void OnFadeOut(){
 		
-		// Alpha is computed from this frame's delta only and does not accumulate, so it settles at
-		// a value near 1 instead of reaching 0.
-		m_Color_A = Mathf.Lerp (1f,0f, Time.deltaTime*20);
+		// Alpha moves from its current value toward 0 each frame, so the sprite fades out over
+		// several frames.
+		m_Color_A = Mathf.Lerp (m_UISprite.color.a,0f, Time.deltaTime*20);
 		
 		m_UISprite.color = new Color (m_UISprite.color.r,m_UISprite.color.g,m_UISprite.color.b,m_Color_A);
 		
