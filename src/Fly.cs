@@ -297,6 +297,8 @@ public class Fly : BuffEffect
         if (sacleTween == null)
         {
            Debug.LogError("Have been cleared!");
+            TimeManager.RemoveTimeBack(new TimeBackHandle(BeginFlying));
+            isInFly = false;
             return;
         }
 
@@ -306,6 +308,11 @@ public class Fly : BuffEffect
         {
             EndOnFinish();
             isEndFinished = false;
+            PlayerObject endPlayer = PlayerManager.GetPlayer();
+            if (endPlayer != null)
+            {
+                endPlayer.SetCarSpeedTemp(1f);
+            }
             return;
         }
         
