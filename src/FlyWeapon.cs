@@ -69,13 +69,13 @@ public class FlyWeapon
                 // With flyDistance 100, t = 0.5 lifts the weapon 50 units above its hook.
                 offset.y = t * flyDistance;
                 trans.localPosition = offset;
-                if (anim.endVal >= 1) state = WeaponState.Stable;
+                if (t >= 1) state = WeaponState.Stable;
                 break;
             case WeaponState.FlyIn:
                 t = anim.Update(-Time.deltaTime, true);
                 // This eases from the current position toward the hook, so t must fall toward 0.
                 trans.localPosition = Vector3.Lerp(Vector3.zero, trans.localPosition, t);
-                if (anim.startVal <= 0) state = WeaponState.Stable;
+                if (t <= 0) state = WeaponState.Stable;
                 break;
         }
     }
