@@ -31,9 +31,13 @@ public class GirlTalk : MonoBehaviour
     /// <param name="pStartTime">对话前停顿时间</param>
     public void StartTalk(float pStartTime = 0)
     {
-        // This invokes "Talk" by name every 3 seconds. The only Talk here takes a GameObject
-        // parameter.
-        InvokeRepeating("Talk", pStartTime, 3);
+        // This invokes "AutoTalk" by name every 3 seconds, which calls Talk without a tapped object.
+        InvokeRepeating("AutoTalk", pStartTime, 3);
+    }
+
+    private void AutoTalk()
+    {
+        Talk(null);
     }
 
     private void Talk(GameObject obj)
@@ -80,6 +84,6 @@ public class GirlTalk : MonoBehaviour
     public void StopTalk()
     {
         m_State = 1;
-        CancelInvoke("Talk");
+        CancelInvoke("AutoTalk");
     }
 }
