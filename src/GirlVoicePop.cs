@@ -192,9 +192,9 @@ public class GirlVoicePop : MonoBehaviour
         {
             Texture oldTexture = headTexture.mainTexture;    //获取旧的Texture2D
             headTexture.mainTexture = null;              //清除Image中Sprite的对Texture2D的引用
-            // The old head texture is destroyed right away, so it must not be shared with any
+            // The old head texture is unloaded right away, so it must not be shared with any
             // other widget.
-            DestroyImmediate(oldTexture, true);    //销毁旧的Texture2D
+            Resources.UnloadAsset(oldTexture);    //卸载旧的Texture2D
         }
         //替换头像 
         UnlockGirl head = CsvTable<UnlockGirl>.GetRow(id);
