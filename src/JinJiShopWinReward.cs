@@ -106,7 +106,7 @@ public class JinJiShopWinReward : MonoBehaviour {
             canAccept = false;
             conditionGo.SetActive(true);
             acceptGo.gameObject.SetActive(false);
-            Tips.gameObject.SetActive(true);
+            Tips.gameObject.SetActive(false);
         }
         UIGlobal.SetPropFace(itemSprite, condition.rewardItemId, null);
         rewardCountLabel.text = CsvTable<Prop>.GetRow(condition.rewardItemId).Name + "x" + condition.rewardItemCount;
