@@ -10,7 +10,7 @@ public class CarLight
     public GameObject[] tails;
     //开启关闭的动画时间
     public float animTime;
-    vp_Timer.Handle handle;
+    vp_Timer.Handle handle = new vp_Timer.Handle();
 
     public CarLight()
     {
