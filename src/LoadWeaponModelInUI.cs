@@ -100,14 +100,14 @@ public class LoadWeaponModelInUI
         // The asset path comes from the Model table row for m_ModelId, so m_ModelId must be set
         // before loading.
         string path = CsvTable<Model>.GetRow(m_ModelId).AssetPath;
-        AssetManager.LoadAsync(this, path, new LoadCallBack(FinishLoadModel), 2, parent, index);
+        AssetManager.LoadAsync(this, path, new LoadCallBack(FinishLoadModel), 2, parent, index, m_CurWeaponId);
     }
 
     void FinishLoadModel(AssetResOut pAssetResout, params object[] pArgs)
     {
-        // The result is stored under m_CurWeaponId at callback time, so switching weapons before
-        // the load finishes files it under the new id.
+        // The result is stored under the weapon id that was current when the load was started.
         int index = (int)pArgs[1];
+        int weaponId = (int)pArgs[2];
         GameObject obj = pAssetResout.CreateGameObject();
 
         obj.transform.parent = (Transform)pArgs[0];
@@ -126,15 +126,15 @@ public class LoadWeaponModelInUI
             obj.transform.localScale = Vector3.one;
         }
 
-        m_mapWeapons[m_CurWeaponId][index] = obj;
-        m_mapAnimators[m_CurWeaponId][index] = obj.GetComponentInChildren<Animator>();
+        m_mapWeapons[weaponId][index] = obj;
+        m_mapAnimators[weaponId][index] = obj.GetComponentInChildren<Animator>();
 
-        if (m_mapAnimators[m_CurWeaponId][index])
+        if (m_mapAnimators[weaponId][index])
         {
             // The animator gets the "weapon" controller from Resources so every model shares the
             // same "play" trigger.
-            m_mapAnimators[m_CurWeaponId][index].runtimeAnimatorController = Resources.Load("weapon") as RuntimeAnimatorController;
-            m_mapAnimators[m_CurWeaponId][index].SetTrigger("play");
+            m_mapAnimators[weaponId][index].runtimeAnimatorController = Resources.Load("weapon") as RuntimeAnimatorController;
+            m_mapAnimators[weaponId][index].SetTrigger("play");
         }
 
     }
@@ -226,8 +226,8 @@ public class LoadWeaponModelInUI
     {
         if (m_mapAnimators.ContainsKey(weaponId))
         {
-            m_mapAnimators[weaponId][0].SetTrigger("play");
-            m_mapAnimators[weaponId][1].SetTrigger("play");
+            if (m_mapAnimators[weaponId][0]) m_mapAnimators[weaponId][0].SetTrigger("play");
+            if (m_mapAnimators[weaponId][1]) m_mapAnimators[weaponId][1].SetTrigger("play");
         }
     }
 
@@ -248,7 +248,7 @@ public class LoadWeaponModelInUI
         }
         else
         {
-            CloseCurWeapon();
+            if (m_mapWeapons.ContainsKey(m_CurWeaponId)) CloseCurWeapon();
             LoadWeapon(m_CurCar, weaponId);
         }
     }
