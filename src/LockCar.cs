@@ -66,7 +66,7 @@ public class LockCar : MonoBehaviour {
     /// gap (1/60 * 6 = 0.1).
     /// </summary>
     void UpdateMove(){
-        if (m_CurX >= m_TargetX && m_CurZ >= m_TargetZ)
+        if (Mathf.Approximately(m_CurX, m_TargetX) && Mathf.Approximately(m_CurZ, m_TargetZ))
             return;
 
         m_CurX = Mathf.Lerp(m_CurX, m_TargetX, Time.deltaTime * 6);

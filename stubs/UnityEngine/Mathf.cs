@@ -29,6 +29,7 @@ namespace UnityEngine
 		public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
 
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
+		public static bool Approximately(float a, float b) { return Math.Abs(a - b) < 1E-06f * Math.Max(1f, Math.Max(Math.Abs(a), Math.Abs(b))); }
 
 		public static float LerpAngle(float a, float b, float t)
 		{
