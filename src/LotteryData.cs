@@ -161,6 +161,7 @@ public class LotteryDraw
 		//计算区间
 		for(i = 0; i < contents.size; i++)
 		{
+			contents[i].realP = contents[i].bonus.p;
 			if(i>0)
 			{
 				contents[i].realP += contents[i-1].realP;
@@ -338,9 +339,14 @@ public class LotteryManager
 			result = g.GetRand()[0];
 
 			//保证唯一性
-			g.justPresents.Remove(result);
+			BetterList<PBonus> others = new BetterList<PBonus>();
+			for(int i = 0; i < g.justPresents.size; i++)
+			{
+				others.Add(g.justPresents[i]);
+			}
+			others.Remove(result);
 
-			AddInPresentsUnique(lastPre, g.justPresents, showCount - 1);
+			AddInPresentsUnique(lastPre, others, showCount - 1);
 			
 			int rand = UnityEngine.Random.Range(0,lastPre.size);
 			lastPre.Insert(rand,result);

@@ -190,6 +190,8 @@ public class ShopTests
         Assert.Equal(nitro + 1, pack.GetProp(1001).count);
         Assert.Equal(900, pack.CoinCount);
         Assert.Equal(diamonds, pack.DiamondCount);
+        // The group's prize list, which the detail view shows, keeps the prize drawn.
+        Assert.Equal(1, lottery.manager[3].justPresents.size);
     }
 
     // Sales pop-ups by the default rules (type 13: offers on the drivers screen on): opening the drivers
