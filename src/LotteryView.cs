@@ -28,14 +28,14 @@ public class LotteryView: LotteryViewBase
 	}
 
 	/// <summary>
-	/// The coroutine is started only when no scroller exists; once the scroller exists it is
-	/// resumed instead, so autoScroll must be set whenever scroll is.
+	/// The coroutine is started only when no autoScroll task exists; once the task exists it is
+	/// resumed instead.
 	/// </summary>
 	public override void OnEnable ()
 	{
 		base.OnEnable ();
 
-		if(scroll ==null)
+		if(autoScroll ==null)
 		{
 			if(!isFit)
 			{
