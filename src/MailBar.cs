@@ -130,7 +130,7 @@ public class MailBar : MonoBehaviour {
 
 		}
 		// Strips the trailing comma left by the list.
-		if( detail_label.text.Length > 1)
+		if( detail_label.text.EndsWith(","))
 		{
 			detail_label.text = detail_label.text.Substring(0, detail_label.text.Length - 1);
 		}
