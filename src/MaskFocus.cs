@@ -41,7 +41,7 @@ public class MaskFocus : MonoBehaviour
                 slicesGroup = mask.gameObject;
             }
 
-            corners = slicesGroup.GetComponentsInChildren<UIBasicSprite>(true);
+            corners = System.Array.FindAll(slicesGroup.GetComponentsInChildren<UIBasicSprite>(true), c => c != mask);
 
             if (corners.Length != 4)
             {
