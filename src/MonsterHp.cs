@@ -57,6 +57,8 @@ public class MonsterHp : MonoBehaviour {
 			
 			//设置血量减少显示
 			m_isHurt = true;
+			StopCoroutine("DoHideHpProgessBar");
+			StartCoroutine("DoHideHpProgessBar");
 		}
 	}
 	
