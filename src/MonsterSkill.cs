@@ -15,6 +15,7 @@ public class MonsterSkill : MonoBehaviour
     private bool m_InActive;
     private bool m_Attacking;
     private bool m_InRun = true;
+    private bool m_InStopTime;
 
     public void Init(MonsterObject pMonsterObject, SkillCtl pSkillCtl, int pSkillId)
     {
@@ -27,6 +28,11 @@ public class MonsterSkill : MonoBehaviour
     {
         m_InRun = false;
         StopCoroutine("TryAttack");
+        StopAttack();
+        if (m_InStopTime)
+        {
+            RemoveStopTime();
+        }
     }
 
     /// <summary>
@@ -90,7 +96,7 @@ public class MonsterSkill : MonoBehaviour
         // An AtkCount of 0 or less means no limit on the number of attacks.
         if (m_Skill.AtkCount > 0 && m_CurCount >= m_Skill.AtkCount)
         {
-            CloseSkill();
+            m_InRun = false;
         }
         if (m_Skill.Onlyself)
         {
@@ -104,11 +110,13 @@ public class MonsterSkill : MonoBehaviour
 
     private void AddStopTime()
     {
+        m_InStopTime = true;
         m_SkillCtl.AddStopTime(1);
     }
 
     private void RemoveStopTime()
     {
+        m_InStopTime = false;
         m_SkillCtl.AddStopTime(-1);
     }
 
