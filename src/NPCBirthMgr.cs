@@ -215,6 +215,7 @@ public class NPCBirthMgr: ManagerBase
 		{
 			if(pNpc.NpcModel == null || pNpc.IsActor)
 				continue;
+			moveSection = null;
 			// New NPCs are placed beyond the farthest NPC so they spread out ahead rather than
 			// stacking.
 			if(NPCManager.GetNormalNpcCount() > 0)
