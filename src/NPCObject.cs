@@ -119,9 +119,9 @@ public class NPCObject
         if (IsActor && GKManager.CurGKObject().gkType == GKType.Race)
         {
             m_NpcRace = NABase.CreateNpcAi(NAType.Race, this) as NpcRace;
-            // This adds naBase, which is still null here, so the list holds a null entry. Every
-            // loop over m_NpcAiList skips nulls for this reason.
-            m_NpcAiList.Add(naBase);
+            // The race AI also goes in the list, so it updates, resets and releases with the
+            // others. Every loop over m_NpcAiList still skips nulls.
+            m_NpcAiList.Add(m_NpcRace);
         }
         else
         {
