@@ -225,7 +225,7 @@ public class NitrogenMgr: MonoBehaviour
     /// </summary>
     public void Pause()
     {
-        // Resuming does not add ExpendNitrous back; only flipping the pause flag is done here.
+        // Continue adds ExpendNitrous back while a boost is active.
         TimeManager.RemoveTimeBack(ExpendNitrous);
 
         m_isPuase = true;
@@ -236,6 +236,11 @@ public class NitrogenMgr: MonoBehaviour
     /// </summary>
     public void Continue()
     {
+        if (m_isPuase && m_isInNitrogen)
+        {
+            TimeManager.AddTimeBack(ExpendNitrous, 0f, 0.02f, 0);
+        }
+
         m_isPuase = false;
     }
 

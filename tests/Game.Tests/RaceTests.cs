@@ -225,6 +225,28 @@ public class RaceTests
         Assert.Equal(GKRewardLevel.notPass, GKManager.GetGKObject(4019).MaxRLevel);
     }
 
+    // A nitro boost paused and resumed, as a story's pause step does (ActPause), drains its meter again.
+    [Fact]
+    public void NitroBoostPausedAndResumedDrainsItsMeter() { GameRun.Isolated(NitroAcrossPause); }
+
+    static void NitroAcrossPause()
+    {
+        PickLevel(4019);
+        StartRace();
+        NitrogenMgr nitro = NitrogenMgr.Instance;
+        nitro.AddNitrous(nitro.GetMaxNitrous());
+        // The nitro button's tap with a usable meter (DanQiBtn.UseBuff).
+        nitro.Apply();
+        Assert.True(nitro.GetIsNitrogen());
+
+        GKManager.GKPause(true);
+        GameRun.Wait(1);
+        GKManager.GKPause(false);
+        float left = nitro.GetCurNitrous();
+        GameRun.Wait(2);
+        Assert.True(nitro.GetCurNitrous() < left);
+    }
+
     // A player who has passed chapter 1 and reached the battle level 4101 (chapter 2).
     static void BootInChapterTwo()
     {
