@@ -116,6 +116,8 @@ public class NpcReverse : ManagerBase
             this._AddReverseNpc();
             if (m_NpcObject == null)
                 continue;
+            if (m_NpcObject.NpcModel == null)
+                break;
             MoveSection tTmSection = PlayerManager.GetPlayer().moveSection.Copy();
             m_NpcObject.NpcModel.transform.position = tTmSection.LinkTm.parent.position;
             m_NpcObject.SetMoveSection(tTmSection);
