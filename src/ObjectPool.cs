@@ -53,9 +53,9 @@ public class ObjectPool
         }
         else
         {
-            // Grows the capacity by the number already stored, e.g. 4 becomes 8, then the store is
-            // retried.
-            m_initialCapacity = m_initialCapacity + m_startCapacityIndex;
+            // Grows the capacity by the number already stored (at least one), e.g. 4 becomes 8, then
+            // the store is retried.
+            m_initialCapacity = m_initialCapacity + Mathf.Max(m_startCapacityIndex, 1);
             StoreObj(o);
         }
     }
