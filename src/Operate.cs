@@ -199,4 +199,9 @@ public class Operate : MonoBehaviour
         tech.OnDisable();
         EventManager.RemoveEvent(EventKey.PropInJinJi, GetPropInJinJi);
     }
+
+    void OnDestroy()
+    {
+        EventManager.RemoveEvent(EventKey.Special, EnterSpecial);
+    }
 }
