@@ -331,6 +331,8 @@ public class PeiJianPromote : MonoBehaviour
 		string[] ss = s [0].Split (sp);
 		if (s.Length > 1) {
 			extraPromote = s [1];
+		} else {
+			extraPromote = null;
 		}
 
 		int len = ss.Length;
