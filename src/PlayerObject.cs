@@ -501,6 +501,7 @@ public class PlayerObject
     /// </summary>
     public void UpLeftRight(MoveType pMoveType)
     {
+        TimeManager.RemoveTimeBack(EnterDrift);
         MoveType tMoveType = MoveType.None;
         if (pMoveType == MoveType.Left)
         {
@@ -859,6 +860,7 @@ public class PlayerObject
         m_CarRotation = null;
         m_NormalModel = null;
         m_TransormModel = null;
+        m_InTransorm = false;
         GameObject.DestroyObject(m_CarModel);
         m_CheckForwardList.Clear();
         if (m_AudioObj != null)
@@ -1028,7 +1030,10 @@ public class PlayerObject
         {
             return;
         }
-        tRightModel.SetActive(false);
+        if (tRightModel != null)
+        {
+            tRightModel.SetActive(false);
+        }
         tLeftModel.SetActive(true);
     }
 
@@ -1116,13 +1121,16 @@ public class PlayerObject
                         KillFxLoader = new FxLoder();
                         KillFxLoader.LoadFx(2020, MeshModel.transform, true);
                         
-                        isDie = false;
-
                         ShootManager.Instance.StopPlayerShoot(Save.GetWeaponSaveData().CurrentId);
                         ReduceCurSpeed(0.1f);
                     }
                     TimeManager.AddTimeBack(PlayerDie, 0, 2f);
                 }
+            }
+            else
+            {
+                // Healed (a revive), so a later death is handled again.
+                isDie = false;
             }
 
             // Every HP assignment, including healing, is reported as a monster hit.
