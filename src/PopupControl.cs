@@ -114,6 +114,11 @@ public class PopupControl : MonoBehaviour {
     /// </summary>
     void Play(PopupBase popup, float scaleFactor = 0.8f, float duration = 0.3f)
     {
+        if (isPlaying && trans != null)
+        {
+            trans.localScale = des * Vector3.one;
+        }
+        time = 0.0f;
         trans = popup.transform;
         des = trans.localScale.x;
 
