@@ -45,9 +45,8 @@ public class ProbabilityTool
         int sameNum = 0;//调试用代码
         while (h.Count < sum) //如果hashtable中键值对个数不到指定个数
         {
-            // Zero is rejected, so results fall in 1 to max-1, and the loop never ends if sum >
-            // max-1.
-            int strindex = rnd.Next(max);
+            // Results fall in 1 to max, and the loop never ends if sum > max.
+            int strindex = rnd.Next(1, max + 1);
             if (!h.ContainsValue(strindex) && strindex != 0)//如果hashtable中不存在该值且不为0
             {
                 h.Add(strindex, strindex);//加入到hashtable
@@ -81,9 +80,8 @@ public class ProbabilityTool
         {
             max += kv.Value;
         }
-        // Draws from 1 to max-1, so the first entry effectively loses one point of weight and a
-        // total weight ≤ 1 never ends the loop.
-        int rand = getRandoms(1, max)[0];
+        // Draws from 0 to max-1, so each entry is picked in proportion to its weight.
+        int rand = UnityEngine.Random.Range(0, max);
         int result = 0;
         foreach (KeyValuePair<int, int> kv in pDict)
         {
