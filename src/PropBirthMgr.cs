@@ -238,15 +238,21 @@ public class PropBirthMgr : MonoBehaviour
 
     private List<SceneSection> m_RoadList;
 
+    private bool m_bAutoReleaseStarted = false;
+
     /// <summary>
     /// Handles LoadRoad: Args[0] is the loaded SceneSection. A group is created before any birth
     /// module runs, because they parent items to the current group.
     /// </summary>
     public void Birth(object[] Args)
     {
-        // Every LoadRoad call starts another AutoRelease loop, each releasing the pools every 20
+        // The first LoadRoad call starts a single AutoRelease loop, releasing the pools every 20
         // seconds.
-        StartCoroutine("AutoRelease");
+        if (!m_bAutoReleaseStarted)
+        {
+            m_bAutoReleaseStarted = true;
+            StartCoroutine("AutoRelease");
+        }
         SceneSection sceneSection = (SceneSection)Args[0];
 
         if (sceneSection == null)
