@@ -35,7 +35,7 @@ public class RaceGap : MonoBehaviour
         //playerRank>=1；
         int rank = playerRank - 1 - 1;
         //当rank==0时，按索引算就是-1,超出范围了，应该修改为玩家领先下最近的目标;
-        if (rank <= 0)
+        if (rank < 0)
         {
             rank = count - 1;
             //rank==0时表示玩家比最后一个NPC还要领先，rank==-1;
