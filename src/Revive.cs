@@ -86,8 +86,8 @@ public class Revive
                 curHp = 0;
             }
             // hp is a fraction of MaxHP, with 1 meaning full. The amount is capped at the missing
-            // HP: MaxHP 200, hp 0.5, current HP 50 gives min(150, 150), which is 150.
-            int addHp = (int)(pPlayer.MaxHP * hp) + curHp;
+            // HP: MaxHP 200, hp 0.5, current HP 50 gives min(150, 100), which is 100.
+            int addHp = (int)(pPlayer.MaxHP * hp);
             int diffHp = pPlayer.MaxHP - curHp;
             addHp = (diffHp < addHp) ? diffHp : addHp;
             pPlayer.HP += addHp;
