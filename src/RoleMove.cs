@@ -74,6 +74,7 @@ public class RoleMove : MonoBehaviour
     private bool mForwordSpeedIsZ = true;
     private float m_BackRotation = 0f; //方向键作用下的旋转
     private bool m_LimitSpeed; //是否在速度限制中
+    private float m_LimitSpeedValue; //限制速度值
     private float m_ChangeSpeed; //变化后的速度
     public bool IsClimbing
     {
@@ -485,6 +486,10 @@ public class RoleMove : MonoBehaviour
         // The reachable speed is target × edge factor × drift factor, for example 50 × 0.6 × 1 =
         // 30 m/s.
         m_ReadSpeed = m_CurTargetSpeed * m_TargetBL * m_DriftSpeedBL;
+        if (m_LimitSpeed && m_ReadSpeed > m_LimitSpeedValue)
+        {
+            m_ReadSpeed = m_LimitSpeedValue;
+        }
         if (m_MoveForce == m_ReadSpeed)
         {
             return;
@@ -662,8 +667,8 @@ public class RoleMove : MonoBehaviour
         m_ShowTargetSpeed = (int)(m_CurTargetSpeed * 3.6f);
         float tAccelerateBuff = m_BaseAccelerated * pBuffInfo.PerAccelerate;
         m_CurAccelerate = m_BaseAccelerated + tAccelerateBuff + pBuffInfo.Accelerate / 3.6f;
-        float tMoveSpeedBuff = m_CurMoveSpeed * pBuffInfo.PerMoveSpeed;
-        m_CurMoveSpeed += tMoveSpeedBuff + pBuffInfo.MoveSpeed / 3.6f;
+        float tMoveSpeedBuff = m_MoveForce * pBuffInfo.PerMoveSpeed;
+        m_MoveForce += tMoveSpeedBuff + pBuffInfo.MoveSpeed / 3.6f;
         // The move-speed parts are one-shot and are cleared so that a later call does not apply
         // them again.
         m_BuffInfo.PerMoveSpeed = 0;
@@ -916,6 +921,8 @@ public class RoleMove : MonoBehaviour
         {
             m_MoveForce = pSpeedVer;
         }
+        m_LimitSpeedValue = pSpeedVer;
+        m_ChangeSpeed = CarSpeedChange.ChangeSpeed(m_MoveForce);
         m_LimitSpeed = true;
     }
 
