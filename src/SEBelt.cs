@@ -40,6 +40,11 @@ public class SEBelt
         am.SetVolume(bgID, 0.1f);
         var clip = am.PlayAudio(seID);
         time = Mathf.Max(clip.length, recoverTime);
+        if (handle == null)
+        {
+            handle = new vp_Timer.Handle();
+        }
+        handle.Cancel();
         vp_Timer.In(time, Recover, handle);  
     }
 
