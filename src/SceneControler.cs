@@ -236,7 +236,8 @@ public class SceneManager : ManagerBase
         Instance.m_ActiveScene.FinishLoadPlayer();
         GKObject gkObj = GKManager.CurGKObject();
 
-        // Actors stay paused while a story is playing and are resumed otherwise.
+        // Actors are paused unless a story is playing; the end of the count-down
+        // (GKManager.EndCountDown) resumes them.
         bool pause = !StoryManager.InStory;
 
         NPCManager.ActorNpcPuase(pause);
@@ -441,7 +442,9 @@ public class SceneObject
     void Finish_load_weather(AssetResOut pAssetResout, params object[] pArgs)
     {
         // Each finished load makes a new object parented to the main camera, so the weather
-        // follows the view. An earlier weather_go is not destroyed here.
+        // follows the view. An earlier weather_go is destroyed first.
+        if (weather_go != null)
+            Object.Destroy(weather_go);
         weather_go = pAssetResout.CreateGameObject();
         weather_go.SetActive(false);
         weather_go.transform.parent = Camera.main.transform;
