@@ -255,12 +255,12 @@ public class SceneLoad : ManagerBase
         }
         if (section != null)
             section.Release();
-        // The environment follows the section that is now first, after the old one is gone.
-        if (m_SceneList.Count > 0)
+        // The environment follows the next section, which becomes first once the old one is gone.
+        if (m_SceneList.Count > 1)
         {
             if (!SectionMgr.inSpecial)
             {
-                UseSection useSection = m_SceneList[0].useSection;
+                UseSection useSection = m_SceneList[1].useSection;
                 SceneManager.SetEnvironment(useSection.en_event);
             }
         }
