@@ -24,6 +24,8 @@ public class ShakeCamera : MonoBehaviour
 
     public void Shake(Transform things)
     {
+        if (this.enabled && this.things != null && this.things != things)
+            this.things.localPosition = srcPos;
         this.enabled = true;
         past = Duration;
 
