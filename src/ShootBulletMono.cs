@@ -42,7 +42,7 @@ public class ShootBulletMono : ShootAmmunitionMono
         }
 
         isShoot = true;
-        StartCoroutine(Load());
+        StartCoroutine("Load");
         ShowFireFx();
     }
 
