@@ -42,6 +42,13 @@ public class ShootLaserMono : ShootAmmunitionMono
 
     public override void StopShoot()
     {
+        if (isSendMsg && collider)
+        {
+            StopAttack(collider);
+        }
+        collider = null;
+        isSendMsg = false;
+
         if (laserObj)
         {
             Destroy(laserObj);
@@ -70,6 +77,14 @@ public class ShootLaserMono : ShootAmmunitionMono
 
     private void FinishLoad(AssetResOut pAssetResout, params object[] pArgs)
     {
+        if (!isStop)
+        {
+            return;
+        }
+        if (laserObj)
+        {
+            Destroy(laserObj);
+        }
         laserObj = pAssetResout.CreateGameObject();
         laserObj.transform.parent = FirePoint;
         laserObj.transform.localPosition = Vector3.zero;
@@ -175,6 +190,11 @@ public class ShootLaserMono : ShootAmmunitionMono
         {
             // The beam is shortened to the hit distance and restored at full length on a miss.
             LaserUVManager.Instance.SetUVTexture(_hit.distance);
+            if (isSendMsg && collider && collider != _hit.collider.gameObject)
+            {
+                StopAttack(collider);
+                WeaponDispose.isAttack = true;
+            }
             collider = _hit.collider.gameObject;
             Attack(_hit.collider.gameObject);
             ShowHitFx(_hit.point);
