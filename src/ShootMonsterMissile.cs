@@ -9,6 +9,7 @@ public class ShootMonsterMissile : ShootAmmunitionMono {
 	//1发或2发或3发 (1)为中心(2)为左右
 	private Transform[] m_FirePoints;
 	private int m_MissileNum;
+	private int m_LoadedMissileCount;
 
 	private bool[] m_CanShoot = new bool[3];
 	private GameObject[] m_TargetObject = new GameObject[3];
@@ -73,6 +74,7 @@ public class ShootMonsterMissile : ShootAmmunitionMono {
 	}
 
 	private void LoadMissile(){
+		m_LoadedMissileCount = 0;
 		for(int i=0;i<m_MissileNum;i++){
 			string assetPath= CsvTable<Model>.GetRow(ammunitionData.ModelId).AssetPath;
 			// The last argument is the missile index, used in the callback to pick its fire point
@@ -100,9 +102,9 @@ public class ShootMonsterMissile : ShootAmmunitionMono {
 		AmmunitionInfo info = bullet.AddComponent<AmmunitionInfo> ();
 		info.ammunitionData = ammunitionData;
 		info.Type = WeaponType.Bullet;
-		// Loads are async, so this resets lock state when the highest index finishes, not
-		// necessarily the last to arrive.
-		if((int)pArgs[0] == (m_MissileNum-1)){
+		// Loads are async, so this resets lock state only once every missile has arrived.
+		m_LoadedMissileCount++;
+		if(m_LoadedMissileCount == m_MissileNum){
 			Release();
 		}
 	}
