@@ -32,8 +32,8 @@ public class ShootTimer : MonoBehaviour
         }
 
         if (m_Handle != null) m_Handle(Args);
-        // Clears the manager's reference before destroying, so ReduceTime stops addressing it.
-        ShootTimerManager.m_sTimer = null;
+        // Clears the manager's reference, if it still points here, before destroying, so ReduceTime stops addressing it.
+        if (ShootTimerManager.m_sTimer == this) ShootTimerManager.m_sTimer = null;
         Destroy(this.gameObject);
     }
 
