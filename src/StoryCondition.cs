@@ -11,7 +11,7 @@ public class StoryCondition
 	/// <summary>
 	/// An empty array always passes. If the first entry is "||", any passing condition is enough;
 	/// otherwise every condition must pass. In OR mode with no condition passing, the result is
-	/// still true. An entry with no '*' throws on split[1].
+	/// false. An entry with no '*' throws on split[1].
 	/// </summary>
 	public static bool AllConditionFix(string[] pConditions, int idStory)
 	{
@@ -24,7 +24,7 @@ public class StoryCondition
 
 		if (temp.Equals("||"))
 		{
-			for (int i = 0; i < pConditions.Length; i++)
+			for (int i = 1; i < pConditions.Length; i++)
 			{
 				if (string.IsNullOrEmpty(pConditions[i]))
 				{
@@ -41,6 +41,7 @@ public class StoryCondition
 					return true;
 				}
 			}
+			return false;
 		}
 		else
 		{
