@@ -56,7 +56,7 @@ public class TaskItemFatory : MonoBehaviour {
 
 	public void ShowMission(object agrs)
 	{
-		// Waits while a drag is in progress, then marks dragging and resets the panel.
+		// Waits while a drag is in progress, then resets the panel.
 		StartCoroutine(DragTriggerFinish());
 		CloseAchieveList();
 		if(m_MissionList.Count > 0)
@@ -159,7 +159,6 @@ public class TaskItemFatory : MonoBehaviour {
 		{
 			yield return null;
 		}
-		isDrag = true;
 		ResetPanel();
 	}
 
