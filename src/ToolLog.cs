@@ -31,7 +31,7 @@ public class ToolLog
 		string nLogMsg = string.Empty;
 		foreach(object nObject in pArgs){
 			// Arguments are joined with no separator.
-			nLogMsg += nObject.ToString();
+			nLogMsg += nObject;
 		}
 		
 		switch(pLogType){
