@@ -244,11 +244,12 @@ public class Tutorial : MonoBehaviour
         }
         else
         {
+            ActUI owner = data;
             waitUI = new WaitUIInit(
                 parent,
                 widgetPath,
-                OnPointWidget,
-                NextHint,
+                w => { if (isEnable && cur == owner) OnPointWidget(w); },
+                () => { if (isEnable && cur == owner) NextHint(); },
                 uiRow.PreloadWidget);
         }
     }
