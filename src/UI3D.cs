@@ -88,7 +88,8 @@ internal class UI3D : MonoBehaviour {
     {
         if (curBg.type != type)
         {
-            curBg.obj.SetActive(false);
+            if (curBg.obj != null)
+                curBg.obj.SetActive(false);
             curBg = GetHall(type);
             if (curBg.obj != null)
             {
@@ -102,6 +103,10 @@ internal class UI3D : MonoBehaviour {
         else if (curBg.obj != null)
         {
             curBg.obj.SetActive(true);
+        }
+        else
+        {
+            LoadModelAsync(curBg.modelId);
         }
     }
 
@@ -206,7 +211,7 @@ internal class UI3D : MonoBehaviour {
 
     public static void Show(bool value)
     {
-        if(curBg != null)
+        if(curBg != null && curBg.obj != null)
             curBg.obj.SetActive(value);
     }
 
