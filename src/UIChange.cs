@@ -407,6 +407,10 @@ public class UIChange : MonoBehaviour
         {
             value.Add(row.UI);
         }
+        if (value.size <= 0)
+        {
+            return;
+        }
 
         if (cur != null)
         {
@@ -520,8 +524,7 @@ public class UI
     }
 
     /// <summary>
-    /// Show and Hide call into every part loaded by LoadNow, so a part that failed to load there
-    /// throws here.
+    /// Show and Hide call into every part loaded by LoadNow, skipping a part that failed to load there.
     /// </summary>
     public void Show()
     {
@@ -531,7 +534,10 @@ public class UI
         }
         for (int i = 0; i < logics.Length; i++)
         {
-            logics[i].Show();
+            if (logics[i] != null)
+            {
+                logics[i].Show();
+            }
         }
     }
 
@@ -543,7 +549,10 @@ public class UI
         }
         for (int i = 0; i < logics.Length; i++)
         {
-            logics[i].Hide();
+            if (logics[i] != null)
+            {
+                logics[i].Hide();
+            }
         }
     }
 }
