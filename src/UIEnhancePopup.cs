@@ -113,10 +113,11 @@ public class UIEnhancePopup : UIPopup
 
         // ShowProperty adds only stats whose current and next values differ, so the row count can
         // change between levels; grids are created only when more are needed.
+        StopCoroutine("LoadGrids");
         var diff = datas.Count - ps.Count;
         if (diff > 0)
         {
-            StartCoroutine(LoadGrids(diff));
+            StartCoroutine("LoadGrids", diff);
         }
         else
         {
