@@ -371,15 +371,15 @@ public static class UIGlobal
             case PropType.Coin:
                 {
                     Save.GetPackData().Earn(MoneyType.Coin, propCount);
-                    // The gain is logged as Diamond even though Coin or Revive is what was earned;
-                    // the save itself uses the correct currency.
+                    // The gain is logged in the same currency that was earned, Coin or Revive;
+                    // the save itself uses that currency too.
                     if (reason.Equals(string.Empty))
                     {
-                        Main.GainCurrentAndCoin("额外奖励", MoneyType.Diamond, propCount);
+                        Main.GainCurrentAndCoin("额外奖励", MoneyType.Coin, propCount);
                     }
                     else
                     {
-                        Main.GainCurrentAndCoin(reason, MoneyType.Diamond, propCount);
+                        Main.GainCurrentAndCoin(reason, MoneyType.Coin, propCount);
                     }
                 }
                 break;
@@ -388,11 +388,11 @@ public static class UIGlobal
                     Save.GetPackData().Earn(MoneyType.Revive, propCount);
                     if (reason.Equals(string.Empty))
                     {
-                        Main.GainCurrentAndCoin("额外奖励", MoneyType.Diamond, propCount);
+                        Main.GainCurrentAndCoin("额外奖励", MoneyType.Revive, propCount);
                     }
                     else
                     {
-                        Main.GainCurrentAndCoin(reason, MoneyType.Diamond, propCount);
+                        Main.GainCurrentAndCoin(reason, MoneyType.Revive, propCount);
                     }
                 }
                 break;
