@@ -68,7 +68,7 @@ class UINotify : MonoBehaviour
         {
             mTarget = 1f;
             text.text = tooltipText;
-            mPos = mTrans.position;
+            mPos = mTrans.localPosition;
 
             Transform t = text.transform;
             Vector3 textPos = t.localPosition;
