@@ -72,8 +72,9 @@ public class UIOption : MonoBehaviour
             Addchild(trans, table.transform);
             trans.gameObject.name = "Option" + i;
             Option opt = trans.GetComponent<Option>();
-            // Subscribes on every spawn; a pooled instance spawned again keeps its earlier
-            // handlers as well.
+            // Subscribes on every spawn, first removing any earlier subscription a pooled
+            // instance may still hold.
+            opt.onClick -= OnClickOption;
             opt.onClick += OnClickOption;
             opt.Set(datas[i]);
             widgets.Add(trans);
