@@ -30,9 +30,9 @@ public class UIPJWindow : UIPopup
         save.updateCell += save_updateCell;
         bag.Init();
         onePage = bag.layout.Column * bag.layout.Row;
-        // Integer division: with a 5x4 page (20 cells), 99/20 gives 4 pages, so items past the
-        // 80th are never reached.
-        pageCount = Max / onePage;
+        // Rounded up: with a 5x4 page (20 cells), 99 entries give 5 pages, so every item can be
+        // reached.
+        pageCount = (Max + onePage - 1) / onePage;
     }
 
     private void save_updateCell(BagPJ data)

@@ -225,9 +225,9 @@ public class GarageTests
         UIPJWindow window = UIManager.GetUI<UIPJWindow>(false);
         Assert.True(window.InShowing());
         window.OnNext();
-        Assert.Equal("2/4", window.lbPage.text);
+        Assert.Equal("2/5", window.lbPage.text);
         window.OnPrev();
-        Assert.Equal("1/4", window.lbPage.text);
+        Assert.Equal("1/5", window.lbPage.text);
 
         UIPJRongHe rongHe = window.bag.rongHe;
         rongHe.OnAutoChoose();
