@@ -78,9 +78,9 @@ public class UISignGrid : MonoBehaviour
         if (value)
         {
             listener = UIEventListener.Get(gameObject);
-            // Each highlight adds another click handler to the same listener, so one tap can fire
-            // clicked more than once.
-            listener.onClick += (obj) =>
+            // Each highlight replaces the click handler on the listener, so one tap fires
+            // clicked once.
+            listener.onClick = (obj) =>
             {
                 if (clicked != null)
                 {

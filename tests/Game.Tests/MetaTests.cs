@@ -70,6 +70,12 @@ public class MetaTests
         Assert.True(login.InShowing());
         UISignReward sign = login.GetComponentInChildren<UISignReward>();
         Assert.True(sign.isGetEnable);
+        // Closed and opened again before the tap: the tap still pays once.
+        login.OnPopOut();
+        GameRun.Wait(0.5f);
+        UIManager.GetUI<UIMain>().NaviToQianDao();
+        GameRun.Wait(0.5f);
+        Assert.True(login.InShowing());
         // Day 1's cell is today's.
         UICamera.Click(sign.GetComponentsInChildren<UISignGrid>()[0].gameObject);
         GameRun.Wait(0.5f);
