@@ -194,6 +194,7 @@ public class UnlimitGame : Game
         {
             // Any running burn task is stopped first, so only one coroutine drains the bar.
             Destory();
+            isBurning = true;
             task = new Task(OnBurning(), true);
         }
         public void Destory()
@@ -201,7 +202,7 @@ public class UnlimitGame : Game
             if (task != null)
             {
                 isBurning = false;
-                // isBurning is not reset, so the coroutine loop ends for good after Destory.
+                // isBurning stays false until BeginBurn sets it again.
                 task.Stop();
             }
         }
