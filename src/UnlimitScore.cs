@@ -67,10 +67,10 @@ public class UnlimitScore
             drift = XMLManager.GetInt(_node, "drift");
             gasStation = XMLManager.GetInt(_node, "gasStation");
 
-            // extraBonus is ";"-separated entries of the form "score*propID*count". An empty
-            // string still yields one entry.
+            // extraBonus is ";"-separated entries of the form "score*propID*count". Empty
+            // entries are skipped.
             string bonus = XMLManager.GetStr(_node, "extraBonus", "");
-            string[] ss = bonus.Split(';');
+            string[] ss = bonus.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
             bonuses = new BetterList<ScoreBonus>();
             for (int i = 0; i < ss.Length; i++)
             {
