@@ -249,8 +249,8 @@ public class UnlockSearch
                 break;
         }
 
-        // Dictionary.Add throws when a second lock is loaded for the same ID.
-        if (lb != null && !lb.IsUnlock())
+        // Only the first still-locked condition is kept for an ID.
+        if (lb != null && !lb.IsUnlock() && !locks.ContainsKey(id))
         {
             locks.Add(id, lb);
         }
