@@ -11,8 +11,7 @@ public class WaveDispose
     //随机得到一个刷怪信息
     public static MonsterBirthData GetRandomMBD(List<MonsterBirthData> pMonsterBirthDataList)
     {
-        // Returns null on a null or empty list; the caller in SetMonsterBirthData dereferences the
-        // result, so an empty or fully excluded table stops wave building there.
+        // Returns null on a null or empty list.
         if (pMonsterBirthDataList == null || pMonsterBirthDataList.Count <= 0)
         {
             return null;
@@ -332,6 +331,9 @@ public class WaveMgr : ManagerBase
 		// every wave yields zero monsters and MinMCount is positive, the loop never ends.
 		while (m_WaveList.Count < this.m_MinWave || curMCount < this.m_MinMCount) {
 			GetMonsterBirthDataList (list, mmbdArr, lastMbd, removeLast);
+			if (list.Count <= 0) {
+				GetMonsterBirthDataList (list, mmbdArr, lastMbd, false);
+			}
 			mbd = WaveDispose.GetRandomMBD (list);
 			wo = new WaveObject (mbd.waveId);
 			curMCount += wo.FixMonsterCount ();
@@ -350,7 +352,7 @@ public class WaveMgr : ManagerBase
 				// After RepeatCount consecutive repeats, the next draw excludes that entry once.
 				// With RepeatCount 1, the same wave appears at most twice in a row. With
 				// RepeatCount 0, the exclusion applies after every pick, so the next wave always
-				// differs; a single-entry table then gives an empty list.
+				// differs; a single-entry table then falls back to its only entry.
 				if (repeatNum >= m_WaveGroup.RepeatCount) {
 					repeatNum = 0;
 					removeLast = true;
