@@ -78,13 +78,13 @@ public class WeaponEvent : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs ShowFrictionFx every frame while a side is flagged, so the effect restarts each frame.
+    /// Loads the effect for a flagged side if it is not loaded yet, and hides it for unflagged sides.
     /// </summary>
     private void Update()
     {
         if (show[0])
         {
-            ShowFrictionFx(0);
+            if (m_FxLoder[0] == null) ShowFrictionFx(0);
         }
         else
         {
@@ -92,7 +92,7 @@ public class WeaponEvent : MonoBehaviour
         }
         if (show[1])
         {
-            ShowFrictionFx(1);
+            if (m_FxLoder[1] == null) ShowFrictionFx(1);
         }
         else
         {
