@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -76,8 +77,8 @@ public class WeaponSpec
         else
         {
             // Example: "2.5;3" gives attackLev 2.5 and shootLev 3; extra fields are ignored.
-            this.attackLev = float.Parse(star_list[0]);
-            this.shootLev = float.Parse(star_list[1]);
+            this.attackLev = float.Parse(star_list[0], CultureInfo.InvariantCulture);
+            this.shootLev = float.Parse(star_list[1], CultureInfo.InvariantCulture);
         }
         this.upgradeModlev = upgradeModlev;
         this.upgradeSpecLev = upgradeSpecLev;
