@@ -45,7 +45,7 @@ public class U3dWebClient : MonoBehaviour {
 	/// <returns>The current request.</returns>
 	List<HttpRequest> GetCurrentRequest()
 	{
-		// The lock covers only fetching the reference; callers then use the list outside the lock.
+		// The lock here covers only fetching the reference; callers hold obj around their use of the list.
 		lock(obj)
 		{
 			return currentRequest;
@@ -74,8 +74,8 @@ public class U3dWebClient : MonoBehaviour {
 	void StartWebClient()
 	{
 		webClient=new WebClient_();
-		webClient.UploadStringCompleted += new UploadStringCompletedEventHandler(PostCallBack);
-		webClient.DownloadStringCompleted += new DownloadStringCompletedEventHandler(GetCallBack);
+		webClient.UploadStringCompleted += new UploadStringCompletedEventHandler((s,ev)=>{ lock(obj){ PostCallBack(s,ev); } });
+		webClient.DownloadStringCompleted += new DownloadStringCompletedEventHandler((s,ev)=>{ lock(obj){ GetCallBack(s,ev); } });
 
 	}
 
@@ -85,34 +85,37 @@ public class U3dWebClient : MonoBehaviour {
 
 	void Update()
 	{
-		Trigger_failQueue();
-		Trigger_successQueue();
-		// Only the head of the queue is sent, and a new WebClient_ is built for each request.
-		if(GetCurrentRequest().Count>0&&!isRequesting)
+		lock(obj)
 		{
-			isRequesting = true;
-			startTime=DateTime.Now;
-			StartWebClient();
-			if(GetCurrentRequest()[0].type==get)
+			Trigger_failQueue();
+			Trigger_successQueue();
+			// Only the head of the queue is sent, and a new WebClient_ is built for each request.
+			if(GetCurrentRequest().Count>0&&!isRequesting)
 			{
-				HttpGet(GetCurrentRequest()[0]);
-			}else
-			{
-				HttpPost(GetCurrentRequest()[0]);
-			}
-		}
-		if(isRequesting)
-		{
-			// TimeSpan.Seconds is the seconds part only, so a wait of 64 s reads as 4; a stuck
-			// request past a minute can slip the timeout.
-			if((DateTime.Now-startTime).Seconds>=limitTime)
-			{
-				Debug.Log("超时————————————————");
-				// A timeout fails every queued request, not just the head, and hands each callback
-				// an error with empty data.
-				Clear_all_callback();
-				isRequesting=false;
+				isRequesting = true;
 				startTime=DateTime.Now;
+				StartWebClient();
+				if(GetCurrentRequest()[0].type==get)
+				{
+					HttpGet(GetCurrentRequest()[0]);
+				}else
+				{
+					HttpPost(GetCurrentRequest()[0]);
+				}
+			}
+			if(isRequesting)
+			{
+				// TimeSpan.Seconds is the seconds part only, so a wait of 64 s reads as 4; a stuck
+				// request past a minute can slip the timeout.
+				if((DateTime.Now-startTime).Seconds>=limitTime)
+				{
+					Debug.Log("超时————————————————");
+					// A timeout fails every queued request, not just the head, and hands each callback
+					// an error with empty data.
+					Clear_all_callback();
+					isRequesting=false;
+					startTime=DateTime.Now;
+				}
 			}
 		}
 	}
@@ -174,7 +177,10 @@ public class U3dWebClient : MonoBehaviour {
 
 	public void BeginRequest(HttpRequest request)
 	{
-		AddHttpRequest(request);
+		lock(obj)
+		{
+			AddHttpRequest(request);
+		}
 	}
 
 	/// <summary>
@@ -289,6 +295,8 @@ public class U3dWebClient : MonoBehaviour {
 	void GetCallBack(System.Object sender,DownloadStringCompletedEventArgs e)
 	{
 		Debug.Log("GetCallBack");
+		if(!object.ReferenceEquals(sender,webClient))
+			return;
 		// This cast throws InvalidCastException if the error is not a WebException.
 		WebException exception=(WebException)e.Error;
 
@@ -340,6 +348,8 @@ public class U3dWebClient : MonoBehaviour {
 	void PostCallBack(System.Object sender,UploadStringCompletedEventArgs e)
 	{
 		Debug.Log ("PostCallBack");
+		if(!object.ReferenceEquals(sender,webClient))
+			return;
 		if(e.Cancelled)
 		{
 			Debug.Log("Post取消");
