@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Holoville.HOTween;
 using UnityEngine;
+using System.Globalization;
 
 public class PriceField
 {
@@ -163,7 +164,7 @@ public class CarEnhance
             float value;
             // A single entry that parses as a float is a constant for all levels. Anything else is
             // handed to LinearField as a formula.
-            if (float.TryParse(metas[0], out value))
+            if (float.TryParse(metas[0], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value))
             {
                 field = new ConstantField(int.MaxValue, value);
             }

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// 倍率
@@ -104,8 +105,8 @@ public class LinearField : UpgradeFieldBase
     {
         string[] _datas = data.Split(Seq);
         int.TryParse(_datas[0], out totalLv);
-        float.TryParse(_datas[1], out start);
-        float.TryParse(_datas[2], out increment);
+        float.TryParse(_datas[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out start);
+        float.TryParse(_datas[2], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out increment);
     }
 
     /// <summary>
@@ -195,7 +196,7 @@ public class LVField : UpgradeFieldBase
         var divides = metaData.Split(Seq);
         Data data = new Data();
         int.TryParse(divides[0], out data.lv);
-        float.TryParse(divides[1], out data.value);
+        float.TryParse(divides[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out data.value);
         return data;
     }
 

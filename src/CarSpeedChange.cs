@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Maps real speed to displayed speed through piecewise scales per band of equal width.
@@ -23,7 +24,7 @@ public class CarSpeedChange : ManagerBase
             return;
         }
 
-        float.TryParse(t_StringSplits[0], out m_SectionLen);
+        float.TryParse(t_StringSplits[0], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_SectionLen);
         m_SectionBLs = CsvDispose.StringToFloats(t_StringSplits[1], ',');
     }
 

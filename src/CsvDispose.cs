@@ -2,6 +2,7 @@ using System.IO;
 using System.Collections.Generic;
 
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Static helpers that turn CSV cell text into typed values.
@@ -74,7 +75,7 @@ public class CsvDispose
 	{
 		float FloatValue = pDefualt;
 		// Same as ints: a failed parse returns 0 whatever default is passed.
-		float.TryParse(pStrValue, out FloatValue);
+		float.TryParse(pStrValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out FloatValue);
 		return FloatValue;
 	}
 
@@ -109,7 +110,7 @@ public class CsvDispose
 		for (int I = 0; I < Floats.Length; I ++)
 		{
 			// A failed piece is left as 0, e.g. "1,x,3" becomes [1,0,3].
-			float.TryParse(Strings[I], out Floats[I]);
+			float.TryParse(Strings[I], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out Floats[I]);
 		}
 		return Floats;
 	}

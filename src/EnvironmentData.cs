@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Object = UnityEngine.Object;
 using System.Xml;
 using UnityEngine;
+using System.Globalization;
 
 
 /// <summary>
@@ -202,16 +203,16 @@ public class Fog :Environment_event
 
         // Only the exact value 1 enables fog, so 2 or -1 disable it.
         enable = int.Parse(node.ChildNodes.Item(0).InnerText) == 1 ? true : false;
-        fogDensity = float.Parse(node.ChildNodes.Item(1).InnerText);
+        fogDensity = float.Parse(node.ChildNodes.Item(1).InnerText, CultureInfo.InvariantCulture);
 
         // Color is "r;g;b" as 0–1 floats with alpha left at 1, for example "0.5;0.6;0.7". Fewer
         // than three parts throws IndexOutOfRangeException.
         string xyz = node.ChildNodes.Item(2).InnerText;
         string[] xyzArray = xyz.Split(new char[] { ';' });
         Color newcolor = new Color(
-                                                       float.Parse(xyzArray[0]),
-                                                       float.Parse(xyzArray[1]),
-                                                       float.Parse(xyzArray[2])
+                                                       float.Parse(xyzArray[0], CultureInfo.InvariantCulture),
+                                                       float.Parse(xyzArray[1], CultureInfo.InvariantCulture),
+                                                       float.Parse(xyzArray[2], CultureInfo.InvariantCulture)
                                                        );
         color = newcolor;
     }
@@ -240,9 +241,9 @@ public class EnvironmentLight : Environment_event
         string xyz = node.ChildNodes.Item(0).InnerText;
         string[] xyzArray = xyz.Split(new char[] { ';' });
         Color newcolor = new Color(
-                                                       float.Parse(xyzArray[0]),
-                                                       float.Parse(xyzArray[1]),
-                                                       float.Parse(xyzArray[2])
+                                                       float.Parse(xyzArray[0], CultureInfo.InvariantCulture),
+                                                       float.Parse(xyzArray[1], CultureInfo.InvariantCulture),
+                                                       float.Parse(xyzArray[2], CultureInfo.InvariantCulture)
                                                        );
         color = newcolor;        
     }

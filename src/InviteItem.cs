@@ -1,3 +1,4 @@
+using System.Globalization;
 public class InviteItem : ItemBase
 {
     private int m_Fuel;
@@ -29,7 +30,7 @@ public class InviteItem : ItemBase
         if (!int.TryParse(strValue, out fuel))
         {
            float percent = 0;
-           if(float.TryParse(strValue, out percent))
+           if(float.TryParse(strValue, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out percent))
             m_Fuel = (int)(PlayerInfo.carProperty.oil * percent);
         }
         else

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class Bonus
 {
@@ -64,7 +65,7 @@ public class LotteryGroup
 			
 			int.TryParse(splits[0], out Pbonus.id);
 			int.TryParse(splits[1], out Pbonus.count);
-			float.TryParse(splits[2], out Pbonus.p);
+			float.TryParse(splits[2], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out Pbonus.p);
 			
 			if(Pbonus.p > 0)
 			{

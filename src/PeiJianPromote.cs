@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using System.Globalization;
 
 public class PeiJianPromote : MonoBehaviour
 {
@@ -148,7 +149,7 @@ public class PeiJianPromote : MonoBehaviour
 					// Failed parses give 0, so id 0 or a zero value can appear in the list.
 					int.TryParse (pair [0], out pjID);
 					float value;
-					float.TryParse (pair [1], out value);
+					float.TryParse (pair [1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value);
 					dic [pjID] = value;
 					//如果加成>0
 					if (value > 0) {

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using System.Globalization;
 
 public class RaceHitNpc : RaceAIBase
 {
@@ -23,7 +24,7 @@ public class RaceHitNpc : RaceAIBase
 		
 		string[] strArr = curValues.Split(',');
 		int.TryParse(strArr[0], out ratio);						// 解析几率
-		float.TryParse(strArr[1], out pSpeedBL);				// 解析获得臭虫速度
+		float.TryParse(strArr[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out pSpeedBL);				// 解析获得臭虫速度
 		return ToolMath.InProb(ratio, 100);
 	}
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Relay die item: spends the prop runup, adds fuel, then restarts the run with a buff.
@@ -41,7 +42,7 @@ public class RelayItem : ItemBase
         string[] strValue = this.strValue.Split(';');
         if (!int.TryParse(strValue[0], out m_iFuel))
         {
-            if (float.TryParse(strValue[0], out m_fFuel))
+            if (float.TryParse(strValue[0], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_fFuel))
             {
                 m_Fuel = (int)((float)PlayerInfo.carProperty.oil * m_fFuel);
             }

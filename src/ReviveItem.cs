@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Revive die item: adds fuel from ReviveGroup row 2 and restarts the run, with no buff.
@@ -34,7 +35,7 @@ public class ReviveItem : ItemBase
         if (!int.TryParse(CsvTable<ReviveGroup>.GetRow(2).Fuel, out res))
         {
             float ir = 0f;
-            if (float.TryParse(CsvTable<ReviveGroup>.GetRow(2).Fuel, out ir))
+            if (float.TryParse(CsvTable<ReviveGroup>.GetRow(2).Fuel, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out ir))
             {
                 m_Fuel = (int)((float)PlayerInfo.carProperty.oil * ir);
             }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class ShootLaserMono : ShootAmmunitionMono
 {
@@ -128,8 +129,8 @@ public class ShootLaserMono : ShootAmmunitionMono
                 uvTexture[i].tag = "Laser";
                 LaserUVMono _mono = uvTexture[i].gameObject.AddComponent<LaserUVMono>();
                 _mono.uvTexture = uvTexture[i];
-                _mono.interval = float.Parse(intervalList[i]);
-                _mono.range = float.Parse(rangeList[i]);
+                _mono.interval = float.Parse(intervalList[i], CultureInfo.InvariantCulture);
+                _mono.range = float.Parse(rangeList[i], CultureInfo.InvariantCulture);
                 _mono.Init();
             }
         }

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using System.Globalization;
 
 public class UseMissile : RaceAIBase
 {
@@ -31,7 +32,7 @@ public class UseMissile : RaceAIBase
 			// Format is "chance,cd", e.g. "50,4" means a 50 percent chance with a 4 second retry.
 			string[] strArr = curValues.Split(',');
 			int.TryParse(strArr[0], out ratio);						// 解析几率
-			float.TryParse(strArr[1], out cdTime);					// 解析获得清CD
+			float.TryParse(strArr[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out cdTime);					// 解析获得清CD
 
 			if (ToolMath.InProb(ratio, 100))
 			{

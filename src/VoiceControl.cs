@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Holoville.HOTween;
 using UnityEngine;
+using System.Globalization;
 
 public class GirlVoiceData
 {
@@ -96,9 +97,7 @@ public class GirlVoiceControl : MonoBehaviour
                 // field count before parsing.
                 data.type = (GirlVoiceType)int.Parse(strs[0]);
                 data.timesTemp = data.times = int.Parse(strs[1]);
-                // float.Parse uses the current culture, so the decimal separator in the table must
-                // match it.
-                data.percentage = float.Parse(strs[2]);
+                data.percentage = float.Parse(strs[2], CultureInfo.InvariantCulture);
                 data.msg = strs[3];
                 voice.datas[i] = data;
             }
