@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Holoville.HOTween;
 using UnityEngine;
+using System.Globalization;
 
 public class PriceField
 {
@@ -163,7 +164,7 @@ public class CarEnhance
             float value;
             // A single entry that parses as a float is a constant for all levels. Anything else is
             // handed to LinearField as a formula.
-            if (float.TryParse(metas[0], out value))
+            if (float.TryParse(metas[0], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value))
             {
                 field = new ConstantField(int.MaxValue, value);
             }
@@ -595,6 +596,7 @@ public class PlayCarStatus
             int swapID = race.id;
             race.Choose(jieLi.id);
             jieLi.Choose(swapID);
+            save.jieLi = jieLi.id;
         }
         else
         {
@@ -602,8 +604,8 @@ public class PlayCarStatus
             race.Choose(carID);
         }
 
-        // The race choice is written to the save in every branch. In the swap branch, though, the
-        // relay id held in the save is not updated here.
+        // The race choice is written to the save in every branch. In the swap branch, the
+        // relay id held in the save is updated as well.
         save.selected = race.id;
 
         if (raceCarUpdate != null)

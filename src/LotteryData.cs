@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class Bonus
 {
@@ -64,7 +65,7 @@ public class LotteryGroup
 			
 			int.TryParse(splits[0], out Pbonus.id);
 			int.TryParse(splits[1], out Pbonus.count);
-			float.TryParse(splits[2], out Pbonus.p);
+			float.TryParse(splits[2], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out Pbonus.p);
 			
 			if(Pbonus.p > 0)
 			{
@@ -161,6 +162,7 @@ public class LotteryDraw
 		//计算区间
 		for(i = 0; i < contents.size; i++)
 		{
+			contents[i].realP = contents[i].bonus.p;
 			if(i>0)
 			{
 				contents[i].realP += contents[i-1].realP;
@@ -338,9 +340,14 @@ public class LotteryManager
 			result = g.GetRand()[0];
 
 			//保证唯一性
-			g.justPresents.Remove(result);
+			BetterList<PBonus> others = new BetterList<PBonus>();
+			for(int i = 0; i < g.justPresents.size; i++)
+			{
+				others.Add(g.justPresents[i]);
+			}
+			others.Remove(result);
 
-			AddInPresentsUnique(lastPre, g.justPresents, showCount - 1);
+			AddInPresentsUnique(lastPre, others, showCount - 1);
 			
 			int rand = UnityEngine.Random.Range(0,lastPre.size);
 			lastPre.Insert(rand,result);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class ShootLaserMono : ShootAmmunitionMono
 {
@@ -42,6 +43,13 @@ public class ShootLaserMono : ShootAmmunitionMono
 
     public override void StopShoot()
     {
+        if (isSendMsg && collider)
+        {
+            StopAttack(collider);
+        }
+        collider = null;
+        isSendMsg = false;
+
         if (laserObj)
         {
             Destroy(laserObj);
@@ -70,6 +78,14 @@ public class ShootLaserMono : ShootAmmunitionMono
 
     private void FinishLoad(AssetResOut pAssetResout, params object[] pArgs)
     {
+        if (!isStop)
+        {
+            return;
+        }
+        if (laserObj)
+        {
+            Destroy(laserObj);
+        }
         laserObj = pAssetResout.CreateGameObject();
         laserObj.transform.parent = FirePoint;
         laserObj.transform.localPosition = Vector3.zero;
@@ -113,8 +129,8 @@ public class ShootLaserMono : ShootAmmunitionMono
                 uvTexture[i].tag = "Laser";
                 LaserUVMono _mono = uvTexture[i].gameObject.AddComponent<LaserUVMono>();
                 _mono.uvTexture = uvTexture[i];
-                _mono.interval = float.Parse(intervalList[i]);
-                _mono.range = float.Parse(rangeList[i]);
+                _mono.interval = float.Parse(intervalList[i], CultureInfo.InvariantCulture);
+                _mono.range = float.Parse(rangeList[i], CultureInfo.InvariantCulture);
                 _mono.Init();
             }
         }
@@ -175,6 +191,11 @@ public class ShootLaserMono : ShootAmmunitionMono
         {
             // The beam is shortened to the hit distance and restored at full length on a miss.
             LaserUVManager.Instance.SetUVTexture(_hit.distance);
+            if (isSendMsg && collider && collider != _hit.collider.gameObject)
+            {
+                StopAttack(collider);
+                WeaponDispose.isAttack = true;
+            }
             collider = _hit.collider.gameObject;
             Attack(_hit.collider.gameObject);
             ShowHitFx(_hit.point);
