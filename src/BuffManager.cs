@@ -172,8 +172,7 @@ public class BuffManager
 
     public bool IsSprint()
     {
-        bool flag = false;
-        return flag;
+        return false;
 
     }
 

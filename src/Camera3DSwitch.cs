@@ -29,13 +29,11 @@ public class Camera3DSwitch : MonoBehaviour
     {
         get
         {
-            bool flag = Camera3DSwitch.mInstance == null;
-            if (flag)
+            if (Camera3DSwitch.mInstance == null)
             {
                 Camera3DSwitch.mInstance = UnityEngine.Object.FindObjectOfType<Camera3DSwitch>();
             }
-            bool flag2 = Camera3DSwitch.mInstance == null;
-            if (flag2)
+            if (Camera3DSwitch.mInstance == null)
             {
                 GameObject gameObject = AssetManager.LoadRightNow("CameraSetSwitch", 5).CreateGameObject();
                 Camera3DSwitch.mInstance = gameObject.GetComponent<Camera3DSwitch>();

@@ -15,8 +15,7 @@ public class CarBounce : MonoBehaviour
 
     private void Awake()
     {
-        bool flag = this.car == null;
-        if (flag)
+        if (this.car == null)
         {
             this.car = base.transform;
         }
@@ -33,8 +32,7 @@ public class CarBounce : MonoBehaviour
         if (keyDown)
         {
             // A press while the bounce is playing is ignored.
-            bool flag = this.jitterAnim.isComplete || this.jitterAnim.isPaused;
-            if (flag)
+            if (this.jitterAnim.isComplete || this.jitterAnim.isPaused)
             {
                 this.jitterAnim.Restart();
             }

@@ -275,8 +275,7 @@ public class VariedBtn
         if (!cache.ContainsKey(bind.id))
         {
             int content = 0;
-            bool flag = int.TryParse(bind.text, out content);
-            if (flag)
+            if (int.TryParse(bind.text, out content))
             {
                 bind.text = MulLan.GetText(content);
             }

@@ -20,8 +20,7 @@ public class CarPropertyBar : PropertyBar
         this.maxLabel.text = max.ToString();
         this.curLabel.text = cur.ToString();
         this.foreground.width = base.logicToPx(cur);
-        bool flag = !this.isMax;
-        if (flag)
+        if (!this.isMax)
         {
             this.hint.width = base.logicToPx(max);
         }

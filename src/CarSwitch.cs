@@ -178,8 +178,7 @@ public class CarSwitch : MonoBehaviour
                     {
                         // carStatusTime is passed by ref, so the clock is free to rewrite the
                         // stored wait time.
-                        bool flag = this.clock.isDone(ref this.carStatusTime);
-                        if (flag)
+                        if (this.clock.isDone(ref this.carStatusTime))
                         {
                             this.status = CarSwitch.RobotTrigger.CarStatus.ToRobot;
                             this.model.ToRobot();
@@ -195,8 +194,7 @@ public class CarSwitch : MonoBehaviour
                     {
                         // 0.5 means the transform clip is more than half played and no transition
                         // is running.
-                        bool flag2 = this.IsAniming("transform", CarSwitch.RobotTrigger.robotFactor);
-                        if (flag2)
+                        if (this.IsAniming("transform", CarSwitch.RobotTrigger.robotFactor))
                         {
                             if (this.fx != null)
                             {
@@ -212,8 +210,7 @@ public class CarSwitch : MonoBehaviour
                     }
                 case CarSwitch.RobotTrigger.CarStatus.RobotRun:
                     {
-                        bool flag3 = this.clock.isDone(ref this.robotStatusTime);
-                        if (flag3)
+                        if (this.clock.isDone(ref this.robotStatusTime))
                         {
                             this.status = CarSwitch.RobotTrigger.CarStatus.CarPeriod1;
                             this.model.ToCar();
@@ -228,8 +225,7 @@ public class CarSwitch : MonoBehaviour
                     {
                         // At 40% of the return clip the robot goes back to full size, before the
                         // car is shown again.
-                        bool flag4 = this.IsAniming("transform_car", CarSwitch.RobotTrigger.carP1Factor);
-                        if (flag4)
+                        if (this.IsAniming("transform_car", CarSwitch.RobotTrigger.carP1Factor))
                         {
                             this.model.ToNormalSize();
                             this.status = CarSwitch.RobotTrigger.CarStatus.CarPeriod2;
@@ -239,8 +235,7 @@ public class CarSwitch : MonoBehaviour
                 case CarSwitch.RobotTrigger.CarStatus.CarPeriod2:
                     {
                         // At 95% the car replaces the robot, just before the clip ends.
-                        bool flag5 = this.IsAniming("transform_car", 0.95f);
-                        if (flag5)
+                        if (this.IsAniming("transform_car", 0.95f))
                         {
                             this.model.ShowCar();
                             this.status = CarSwitch.RobotTrigger.CarStatus.Car;
@@ -264,8 +259,7 @@ public class CarSwitch : MonoBehaviour
         /// </summary>
         public void Clear()
         {
-            bool flag = this.model != null;
-            if (flag)
+            if (this.model != null)
             {
                 this.clock.Clear();
                 this.model.Restore();
@@ -286,8 +280,7 @@ public class CarSwitch : MonoBehaviour
         {
             // normalizedTime counts past 1 on a looping clip, so a looping state passes any of
             // these thresholds.
-            bool flag = this.model.robotAnimator.GetCurrentAnimatorStateInfo(0).normalizedTime > p && !this.model.robotAnimator.IsInTransition(0);
-            return flag;
+            return this.model.robotAnimator.GetCurrentAnimatorStateInfo(0).normalizedTime > p && !this.model.robotAnimator.IsInTransition(0);
         }
 
         /// <summary>
@@ -427,13 +420,11 @@ public class CarSwitch : MonoBehaviour
     {
         get
         {
-            bool flag = CarSwitch.mInstance == null;
-            if (flag)
+            if (CarSwitch.mInstance == null)
             {
                 CarSwitch.mInstance = UnityEngine.Object.FindObjectOfType<CarSwitch>();
             }
-            bool flag2 = CarSwitch.mInstance == null;
-            if (flag2)
+            if (CarSwitch.mInstance == null)
             {
                 GameObject gameObject = AssetManager.LoadRightNow("UI/CarSwitch", 2).CreateGameObject();
                 CarSwitch.mInstance = gameObject.GetComponent<CarSwitch>();
@@ -483,13 +474,11 @@ public class CarSwitch : MonoBehaviour
         {
             this.Right();
         };
-        bool flag = this.move == null;
-        if (flag)
+        if (this.move == null)
         {
             this.move = new TweenVar(0f, 1f, this.duration, EaseType.EaseInCubic);
         }
-        bool flag2 = this.loadedCars == null;
-        if (flag2)
+        if (this.loadedCars == null)
         {
             this.loadedCars = new Dictionary<int, Transform>();
         }
@@ -521,8 +510,7 @@ public class CarSwitch : MonoBehaviour
             this.center
         };
         this.UpdateNaviCenter(array);
-        bool flag = !this.isNaviCached;
-        if (flag)
+        if (!this.isNaviCached)
         {
             this.isNaviCached = true;
             // The page dots are built once, sized to every row of the car table, not to
@@ -560,8 +548,7 @@ public class CarSwitch : MonoBehaviour
     public void ShowCar(int id, bool enablePresent = true)
     {
         int num = this.GetIndex(id);
-        bool flag = num < 0;
-        if (flag)
+        if (num < 0)
         {
             num = 0;
         }
@@ -576,8 +563,7 @@ public class CarSwitch : MonoBehaviour
     {
         Transform transform = null;
         CarSwitch.mInstance.loadedCars.TryGetValue(idCar, out transform);
-        bool flag = transform != null;
-        if (flag)
+        if (transform != null)
         {
             transform.gameObject.SetActive(false);
             CarSwitch.mInstance.loadedCars.Remove(idCar);
@@ -590,8 +576,7 @@ public class CarSwitch : MonoBehaviour
         int result = -1;
         for (int i = 0; i < this.carIDs.Length; i++)
         {
-            bool flag = id == this.carIDs[i];
-            if (flag)
+            if (id == this.carIDs[i])
             {
                 result = i;
                 break;
@@ -602,8 +587,7 @@ public class CarSwitch : MonoBehaviour
 
     public void Show(int firstCarIndex, bool enablePresent = true)
     {
-        bool flag = firstCarIndex < 0;
-        if (!flag)
+        if (firstCarIndex >= 0)
         {
             this.LoadFirstCar(firstCarIndex);
             this.carShow.enabled = enablePresent;
@@ -622,8 +606,7 @@ public class CarSwitch : MonoBehaviour
         Transform transform;
         this.loadedCars.TryGetValue(curID, out transform);
         this.carShow.car = null;
-        bool flag = transform != null;
-        if (flag)
+        if (transform != null)
         {
             GameObject gameObject = transform.gameObject;
             gameObject.SetActive(false);
@@ -641,8 +624,7 @@ public class CarSwitch : MonoBehaviour
     /// </summary>
     public void OnPurchased()
     {
-        bool isAsyncLoading = this.isAsyncLoading;
-        if (isAsyncLoading)
+        if (this.isAsyncLoading)
         {
             TimeManager.AddTimeBack(new TimeBackHandle(this.OnPurchasedWithArg), 0.3f, 0f, 1);
         }
@@ -672,21 +654,18 @@ public class CarSwitch : MonoBehaviour
         // side.
         this.dir = ((this.side == CarSwitch.Side.Left) ? -1 : 1);
         this.index += this.dir;
-        bool flag = this.index >= this.carIDs.Length;
-        if (flag)
+        if (this.index >= this.carIDs.Length)
         {
             this.index -= this.carIDs.Length;
         }
-        bool flag2 = this.index < 0;
-        if (flag2)
+        if (this.index < 0)
         {
             this.index += this.carIDs.Length;
         }
         AudioManager.Instance.PlayAudio(204, -1f);
         int num = this.carIDs[this.index];
         this.LoadCar(num);
-        bool flag3 = this.to != null;
-        if (flag3)
+        if (this.to != null)
         {
             this.to(num);
         }
@@ -699,8 +678,7 @@ public class CarSwitch : MonoBehaviour
         this.curID = carID;
         // A cached entry may be a destroyed object, which Unity compares equal to null, so it is
         // loaded again.
-        bool flag = !this.loadedCars.ContainsKey(carID) || this.loadedCars[carID] == null;
-        if (flag)
+        if (!this.loadedCars.ContainsKey(carID) || this.loadedCars[carID] == null)
         {
             this.LoadCarAsync(carID);
         }
@@ -710,8 +688,7 @@ public class CarSwitch : MonoBehaviour
             // The new car starts on the side opposite the swipe direction so it slides toward the
             // center.
             Vector3 pos = (this.side != CarSwitch.Side.Left) ? this.sideL : this.sideR;
-            bool flag2 = this.isFirst || this.isDirectReplace;
-            if (flag2)
+            if (this.isFirst || this.isDirectReplace)
             {
                 if (this.isDirectReplace)
                 {
@@ -726,13 +703,11 @@ public class CarSwitch : MonoBehaviour
                 this.state = CarSwitch.Op.Change;
             }
             this.ShowAt(ref pos);
-            bool flag3 = this.robots.ContainsKey(this.curID);
-            if (flag3)
+            if (this.robots.ContainsKey(this.curID))
             {
                 this.robotTrigger.Begin(this.robots[this.curID]);
             }
-            bool flag4 = this.ka != null;
-            if (flag4)
+            if (this.ka != null)
             {
                 this.ka(this.curID);
             }
@@ -746,8 +721,7 @@ public class CarSwitch : MonoBehaviour
         this.index = seq;
         int num = this.carIDs[this.index];
         this.LoadCar(num);
-        bool flag = this.to != null;
-        if (flag)
+        if (this.to != null)
         {
             this.to(num);
         }
@@ -762,10 +736,8 @@ public class CarSwitch : MonoBehaviour
         this.isAsyncLoading = true;
         Dictionary<int, Car> table = CsvTable<Car>.GetTable();
         Car car = table[id];
-        bool flag = !Save.GetCarData().IsOwn(id);
-        this.isTopPresent = flag;
-        bool isTopPresent = this.isTopPresent;
-        if (isTopPresent)
+        this.isTopPresent = !Save.GetCarData().IsOwn(id);
+        if (this.isTopPresent)
         {
             int nextEvolutionID = car.NextEvolutionID;
             // Follows NextEvolutionID until it is 0 or less; a cycle in the table would never end.
@@ -788,18 +760,15 @@ public class CarSwitch : MonoBehaviour
         Transform transform = pAssetResout.CreateGameObject().transform;
         // The car ID is sent through as a boxed argument and narrowed to 16 bits here.
         int arg = Convert.ToInt16(pArgs[0]);
-        bool flag = transform != null;
-        if (flag)
+        if (transform != null)
         {
             // A stale entry (a destroyed model, or an earlier load of the same car) is replaced.
             this.loadedCars[arg] = transform;
             this.cur = transform;
             Vector3 pos;
-            bool flag2 = this.isFirst || this.isDirectReplace;
-            if (flag2)
+            if (this.isFirst || this.isDirectReplace)
             {
-                bool flag3 = this.isDirectReplace;
-                if (flag3)
+                if (this.isDirectReplace)
                 {
                     this.btnLayout.isVisible = true;
                     this.isDirectReplace = false;
@@ -813,21 +782,18 @@ public class CarSwitch : MonoBehaviour
                 this.state = CarSwitch.Op.Change;
             }
             OwnCar ownCar = Save.GetCarData().FindOwn(arg);
-            bool flag4 = ownCar != null;
-            if (flag4)
+            if (ownCar != null)
             {
                 // Extra parts appear for owned cars that have them switched on, or when
                 // isTopPresent is still set.
-                bool flag5 = this.isTopPresent || ownCar.isExtraPartVisible;
-                if (flag5)
+                if (this.isTopPresent || ownCar.isExtraPartVisible)
                 {
                     CarGlobal.ShowExtraPartDirect(this.cur);
                 }
             }
             this.isTopPresent = false;
             this.ShowAt(ref pos);
-            bool flag6 = this.ka != null;
-            if (flag6)
+            if (this.ka != null)
             {
                 this.ka(arg);
             }
@@ -847,14 +813,12 @@ public class CarSwitch : MonoBehaviour
         CarSwitch.RobotCar robotCar = new CarSwitch.RobotCar(gameObject, parent);
         CarDispose.ToFlashShader(gameObject.transform);
         this.robots.Add(arg, robotCar);
-        bool flag = arg == this.curID;
-        if (flag)
+        if (arg == this.curID)
         {
             this.robotTrigger.Begin(robotCar);
         }
         // The shared transformation effect is loaded once, with the first robot.
-        bool flag2 = !this.isLoadedFx;
-        if (flag2)
+        if (!this.isLoadedFx)
         {
             this.isLoadedFx = true;
             this.LoadRobotFx();
@@ -896,11 +860,9 @@ public class CarSwitch : MonoBehaviour
     private void TouchSide(CarSwitch.Side side)
     {
         this.side = side;
-        bool flag = this.state == CarSwitch.Op.Finished;
-        if (flag)
+        if (this.state == CarSwitch.Op.Finished)
         {
-            bool flag2 = this.begin != null;
-            if (flag2)
+            if (this.begin != null)
             {
                 this.begin();
             }
@@ -915,8 +877,7 @@ public class CarSwitch : MonoBehaviour
 
     private void Update()
     {
-        bool hasTrigger = this.robotTrigger != null;
-        if (hasTrigger)
+        if (this.robotTrigger != null)
         {
             this.robotTrigger.Update();
         }
@@ -932,8 +893,7 @@ public class CarSwitch : MonoBehaviour
                     this.lastDistance = this.distance;
                     this.delta += Time.deltaTime;
                     this.distance = this.move.Update(this.delta);
-                    bool flag = this.distance >= this.move.endVal;
-                    if (flag)
+                    if (this.distance >= this.move.endVal)
                     {
                         this.delta = 0f;
                         this.state = CarSwitch.Op.Finished;
@@ -942,20 +902,17 @@ public class CarSwitch : MonoBehaviour
                         {
                             this.last.gameObject.SetActive(false);
                         }
-                        bool flag2 = this.robots.ContainsKey(this.curID);
-                        if (flag2)
+                        if (this.robots.ContainsKey(this.curID))
                         {
                             this.robotTrigger.Begin(this.robots[this.curID]);
                         }
                     }
                     this.t = this.distance - this.lastDistance;
-                    bool flag3 = this.last != null;
-                    if (flag3)
+                    if (this.last != null)
                     {
                         this.last.Translate(Vector3.right * (float)this.dir * this.t, Space.World);
                     }
-                    bool flag4 = this.cur != null;
-                    if (flag4)
+                    if (this.cur != null)
                     {
                         this.cur.Translate(Vector3.right * (float)this.dir * this.t, Space.World);
                     }
@@ -966,8 +923,7 @@ public class CarSwitch : MonoBehaviour
 
     public void Stop()
     {
-        bool flag = this.cur != null;
-        if (flag)
+        if (this.cur != null)
         {
             this.cur.gameObject.SetActive(false);
         }
@@ -1001,8 +957,7 @@ public class CarSwitch : MonoBehaviour
         Transform transform = null;
         this.loadedCars.TryGetValue(selected, out transform);
         GameObject result = null;
-        bool flag = transform != null;
-        if (flag)
+        if (transform != null)
         {
             result = transform.gameObject;
             Vector3 position = UI3D.instance.GetCenter(relativeL, relativeR, yAdjust);

@@ -19,8 +19,7 @@ public class CarUpgradeBar : PropertyBar
         this.cur = cur;
         this.foreground.width = base.logicToPx(cur);
         this.isMax = (cur >= next);
-        bool flag = !this.isMax;
-        if (flag)
+        if (!this.isMax)
         {
             // NGUI colour tag: the value after the arrow is drawn in green.
             this.valueLabel.text = string.Format("{0}[00ff00]→{1}", cur, next);

@@ -80,8 +80,7 @@ public class RobotZoom : MonoBehaviour
 
     private void Begin(float duration)
     {
-        bool flag = this.cam == null;
-        if (flag)
+        if (this.cam == null)
         {
             this.OnLoad(Camera.main);
         }
@@ -108,13 +107,11 @@ public class RobotZoom : MonoBehaviour
         // t may go a little past 0 or 1 on the last frame, since clamping happens only at the next
         // Begin.
         this.t += (float)this.dir * Time.deltaTime / this.duration;
-        bool flag = this.dir > 0 && this.t >= 1f;
-        if (flag)
+        if (this.dir > 0 && this.t >= 1f)
         {
             base.enabled = false;
         }
-        bool flag2 = this.dir < 0 && this.t <= 0f;
-        if (flag2)
+        if (this.dir < 0 && this.t <= 0f)
         {
             base.enabled = false;
         }

@@ -25,14 +25,12 @@ public class Cost : MonoBehaviour
         string text = count.ToString();
         // Counts above 10000 are written in the short ten-thousands form; 10000 itself stays in
         // full.
-        bool flag = useWan && count > 10000;
-        if (flag)
+        if (useWan && count > 10000)
         {
             text = UIGlobal.ToWan(count);
         }
         // Real-money prices get the yuan suffix.
-        bool flag2 = type == MoneyType.RMB;
-        if (flag2)
+        if (type == MoneyType.RMB)
         {
             countLabel.text = string.Format("{0}元", text);
         }

@@ -14,8 +14,7 @@ internal class UIPreload : MonoBehaviour
     public void Load()
     {
         // A null list loads nothing.
-        bool flag = this.preloads == null;
-        if (!flag)
+        if (this.preloads != null)
         {
             for (int i = 0; i < this.preloads.Length; i++)
             {

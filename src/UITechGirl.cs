@@ -166,8 +166,7 @@ public class UITechGirl : UIBase {
                 var tGirl = CsvTable<TechGirl>.GetRow(girl.id);
                 // Girls with a store id are bought through the store; BillSuccess then runs
                 // through the BuyGirl event.
-                bool flag = tGirl.InStoreID > 0;
-                if (flag)
+                if (tGirl.InStoreID > 0)
                     UISellHub.Store.Item_buy(tGirl.InStoreID);
                 else
                     Bill.instance.Cost(girl.price.type, girl.price.count, BillSuccess, tGirl.BillID, true, 0);
