@@ -547,12 +547,12 @@ public class CarSwitch : MonoBehaviour
     /// </summary>
     public void ShowCar(int id, bool enablePresent = true)
     {
-        int num = this.GetIndex(id);
-        if (num < 0)
+        int carIndex = this.GetIndex(id);
+        if (carIndex < 0)
         {
-            num = 0;
+            carIndex = 0;
         }
-        this.Show(num, enablePresent);
+        this.Show(carIndex, enablePresent);
     }
 
     /// <summary>
@@ -663,11 +663,11 @@ public class CarSwitch : MonoBehaviour
             this.index += this.carIDs.Length;
         }
         AudioManager.Instance.PlayAudio(204, -1f);
-        int num = this.carIDs[this.index];
-        this.LoadCar(num);
+        int carID = this.carIDs[this.index];
+        this.LoadCar(carID);
         if (this.to != null)
         {
-            this.to(num);
+            this.to(carID);
         }
     }
 
@@ -719,11 +719,11 @@ public class CarSwitch : MonoBehaviour
         this.isFirst = true;
         this.state = CarSwitch.Op.Finished;
         this.index = seq;
-        int num = this.carIDs[this.index];
-        this.LoadCar(num);
+        int carID = this.carIDs[this.index];
+        this.LoadCar(carID);
         if (this.to != null)
         {
-            this.to(num);
+            this.to(carID);
         }
     }
 
@@ -868,10 +868,9 @@ public class CarSwitch : MonoBehaviour
             }
             this.robotTrigger.Clear();
             this.state = CarSwitch.Op.Load;
-            Vector3 vector = (side != CarSwitch.Side.Left) ? this.sideL : this.sideR;
+            Vector3 entry = (side != CarSwitch.Side.Left) ? this.sideL : this.sideR;
             // The slide length is the horizontal gap between the center and the entry side.
-            float num = Mathf.Abs(vector.x - this.center.x);
-            this.move.endVal = num;
+            this.move.endVal = Mathf.Abs(entry.x - this.center.x);
         }
     }
 

@@ -119,9 +119,8 @@ public class PropertyBar : MonoBehaviour
     /// </summary>
     protected int logicToPx(int value)
     {
-        float num = (float)value / (float)full;
-        int num2 = (int)(num * (float)pxLength);
-        num2 = Mathf.Clamp(num2, 0, pxLength);
-        return num2;
+        float share = (float)value / full;
+        int px = (int)(share * pxLength);
+        return Mathf.Clamp(px, 0, pxLength);
     }
 }
