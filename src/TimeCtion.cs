@@ -120,7 +120,7 @@ public class TimeCtion : Condition
 
     public override void AfterRevive()
     {
-        // Restarts the countdown with zero seconds after a revive.
+        // Start(0) resumes the countdown with the time left, to which the revive has added its seconds.
         GKTime.Start(0);
         
     }
