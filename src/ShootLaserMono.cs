@@ -17,7 +17,7 @@ public class ShootLaserMono : ShootAmmunitionMono
     /// <summary>
     /// True while firing. StopShoot clears it, and Update does nothing while it is false.
     /// </summary>
-    private bool isStop;
+    private bool isFiring;
 
     private bool isLoadLaser;
 
@@ -36,7 +36,7 @@ public class ShootLaserMono : ShootAmmunitionMono
         isSendMsg = false;
         mask = 1 << LayerMask.NameToLayer("Monster");
         isLoadLaser = false;
-        isStop = true;
+        isFiring = true;
         Load();
         ShowFireFx();
     }
@@ -67,7 +67,7 @@ public class ShootLaserMono : ShootAmmunitionMono
         }
         m_cHitFx = null;
         m_FxLoder = null;
-        isStop = false;
+        isFiring = false;
     }
 
     private void Load()
@@ -78,7 +78,7 @@ public class ShootLaserMono : ShootAmmunitionMono
 
     private void FinishLoad(AssetResOut pAssetResout, params object[] pArgs)
     {
-        if (!isStop)
+        if (!isFiring)
         {
             return;
         }
@@ -177,7 +177,7 @@ public class ShootLaserMono : ShootAmmunitionMono
     void Update()
     {
         FollowCarBody();
-        if (!isStop)
+        if (!isFiring)
         {
             return;
         }
