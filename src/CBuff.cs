@@ -26,9 +26,9 @@ public class CBuff : MonoBehaviour
     {
         while(m_iTime > 0)
         {
-            m_iTime = time;
             yield return new WaitForSeconds(1f);
             time--;
+            m_iTime = time;
         }
 
         BuffEnd();
