@@ -49,12 +49,12 @@ public class CarFly
             if (time >= FlyEffect.instance.lifeTime)
             {
                 time = 0;
+                // Stop runs before finished, so finished may start a new flight right away.
+                Stop();
                 if (null != finished)
                 {
-                    // finished runs before Stop, so it may start a new flight right away.
                     finished();
                 }
-                Stop();
             }
         }
     }
