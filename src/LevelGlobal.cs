@@ -12,13 +12,9 @@ public class LevelGlobal {
 	/// </summary>
 	public static GKPos lastestGKPos;
 
-	/// <summary>
-	/// Despite the name, the second part of the result is the level id itself, not its sequence in
-	/// the chapter.
-	/// </summary>
 	public static string GetGK(int id){
 		int c = CsvTable<Level>.GetRow (id).Chapter;
-		int l = id;
+		int l = CsvTable<Level>.GetRow (id).Seq;
 		return GetLevelSeq (c, l);
 	}
 	
