@@ -123,8 +123,8 @@ public class LotteryBtnOnce: LotteryBtnBase
                 SetFree(false);
             }
 
-            OnDraw();
             status = BtnStatus.Normal;
+            OnDraw();
         }
         else
         {
