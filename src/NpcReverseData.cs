@@ -14,8 +14,7 @@ public class NpcReverseData
             return;
         }
         birthProb = pNbg.ReverseBirthProb;
-        // birthCount is filled from ReverseBirthProb, the same column as birthProb.
-        birthCount = pNbg.ReverseBirthProb;
+        birthCount = pNbg.ReverseBirthCount;
         npcBDList = GKDispose.GetNpcBD(pNbg.ReverseNpcId);
     }
 
