@@ -24,9 +24,15 @@ public class TaskItemFatory : MonoBehaviour {
 		EventManager.RegisterEvent(EventKey.RefreshMission, ShowMission);
 	}
 
+	void OnDestroy()
+	{
+		EventManager.RemoveEvent(EventKey.RefreshAchieve, ShowAchieve);
+		EventManager.RemoveEvent(EventKey.RefreshMission, ShowMission);
+	}
+
 	void Init()
 	{
-		m_AchieveCount = TaskMgr.Instance.AchieveLen;
+		m_AchieveCount = TaskMgr.Instance.mapAchieveCount;
 		// The mission list always has exactly three rows, while the achievement count comes from
 		// TaskMgr.
 		m_MissionCount = 3;

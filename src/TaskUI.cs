@@ -22,6 +22,12 @@ public class TaskUI : MonoBehaviour {
 		EventManager.TriggerEvent(EventKey.RefreshMission);
 	}
 
+	void OnDestroy()
+	{
+		EventManager.RemoveEvent(EventKey.RefreshAchieve, ShowAchieveTips);
+		EventManager.RemoveEvent(EventKey.RefreshMission, ShowMissionTips);
+	}
+
 	void OnEnable()
 	{
 		if(TaskMgr.Instance.taskView == TaskView.Achieve)

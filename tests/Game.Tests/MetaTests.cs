@@ -27,6 +27,10 @@ public class MetaTests
         ShowScreen("PlayerInfo");
         TaskUIItem[] rows = UIManager.GetUI<UIPlayerInfo>().taskItemFatory.GridMission.GetComponentsInChildren<TaskUIItem>();
         Assert.Equal(3, rows.Length);
+        // The achievement tab has one row per achievement; the daily-only rows of the task table
+        // are not among them.
+        UICamera.Click(UIManager.GetUI<UIPlayerInfo>().TaskUIObj.GetComponentInChildren<TaskUI>().AchieveBtn);
+        Assert.Single(UIManager.GetUI<UIPlayerInfo>().taskItemFatory.GridAchieve.GetComponentsInChildren<TaskUIItem>());
         // Unfinished missions pay nothing.
         foreach (TaskUIItem row in rows) UICamera.Click(row.gameObject);
         Assert.Equal(coins, Save.GetPackData().CoinCount);
