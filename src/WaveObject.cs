@@ -175,8 +175,8 @@ public class WaveObject
 		int monsterId = 0;
 		int.TryParse (xx [0], out monsterId);
 		string monLen = "";
-		// A missing count part defaults to exactly one monster. A count part with no comma makes
-		// yy[1] throw.
+		// A missing count part defaults to exactly one monster. A count part with no comma is both
+		// the lower and the upper bound.
 		if (xx.Length < 2) {
 			monLen = "1,1";
 		}else{
@@ -187,7 +187,7 @@ public class WaveObject
 		int min = 0;
 		int max = 0;
 		int.TryParse (yy [0], out min);
-		int.TryParse (yy [1], out max);
+		int.TryParse (yy [yy.Length - 1], out max);
 		
 		// The upper bound is inclusive: "2,4" yields 2, 3 or 4 monsters.
 		int monsterCount = UnityEngine.Random.Range (min, max + 1);
@@ -200,9 +200,8 @@ public class WaveObject
 			pLaneIndex = pLaneList [laneMIndex];
 			pLaneList.RemoveAt (laneMIndex);
 		} else {
-			// Without random lanes, every column uses lane index 2 and the lane list is not
-			// consumed, so the columns share one lane.
-			pLaneIndex = pLaneList [2];
+			// Without random lanes, each column keeps its own lane and the lane list is not consumed.
+			pLaneIndex = pLaneList [pLaneIndex];
 		}
 		
 		WaveData wd = new WaveData (monsterId, monsterCount, pLaneIndex);

@@ -288,6 +288,8 @@ public class RaceTests
 
         // Wave 11: one mech; when it has gone, the boss wave 12.
         Assert.True(GameRun.Until(() => MonsterMgr.Instance.GetMonster(1) != null, 5));
+        // Wave 11 has no random lanes: its first column comes in lane 0.
+        Assert.Equal(SceneDispose.LanePointList[0], MonsterMgr.Instance.GetMonster(1).gameObject.transform.localPosition.x);
         Assert.Empty(bossEvents);
         Assert.True(GameRun.Until(() => bossEvents.Contains("OnEnterFinish"), 40));
         Assert.Equal(new[] { "OnReady", "OnSetData", "OnEnterFinish" }, bossEvents.GetRange(0, 3));
