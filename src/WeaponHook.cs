@@ -15,7 +15,7 @@ public class WeaponHook
     {
         compare = new WeaponCompare();
     }
-    public void Load(Action beginSwitch)
+    public void Load(ref Action beginSwitch)
     {
         weapons = new FlyWeapon[2];
         for (int i = 0; i < weapons.Length; i++)
@@ -24,8 +24,7 @@ public class WeaponHook
         }
         // The second weapon is mirrored for the right-side mount.
         weapons[1].isFlip = true;
-        // Adding to a parameter does not change the caller's delegate, so this handler is never
-        // reached from outside.
+        // beginSwitch is passed by reference, so the caller's delegate gets the handler.
         beginSwitch += delegate { foreach (var weapon in weapons) weapon.FlyOut(); };
     }
     public void EndSwitch(Transform car, bool isFirst)
