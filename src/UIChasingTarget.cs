@@ -53,8 +53,15 @@ public class UIChasingTarget : MonoBehaviour, UIQuestTime
 
         m_Trans = transform;
         m_LBDistance.text = "0米";
-        // The distance label refreshes every 0.2 seconds rather than every frame.
-        TimeManager.AddTimeBack(new TimeBackHandle(TwoCarDistance), 0, 0.2f);
+        // The distance label refreshes every 0.2 seconds rather than every frame, on one timer
+        // however often the target is set.
+        TimeManager.RemoveTimeBack(TwoCarDistance);
+        TimeManager.AddTimeBack(new TimeBackHandle(TwoCarDistance), 0, 0.2f, -1);
+    }
+
+    void OnDestroy()
+    {
+        TimeManager.RemoveTimeBack(TwoCarDistance);
     }
 
     public void SetVisible(bool val)
