@@ -34,9 +34,11 @@ public class RoleFollowMove : MonoBehaviour
         // The target must carry a CharacterController, or this throws every frame.
         float tSpped = Vector3.Magnitude(targetFollowed.GetComponent<CharacterController>().velocity);
         Rigidbody tBody = gameObject.GetComponent<Rigidbody>();
-        // The velocity scale is (speed - detaSpeed) / speed, for example (20 - 5) / 20 = 0.75. At
-        // zero target speed this divides by zero, and when detaSpeed exceeds the speed the factor
-        // turns negative and reverses the velocity.
+        // The velocity scale is (speed - detaSpeed) / speed, for example (20 - 5) / 20 = 0.75. A
+        // target standing still leaves the velocity as it is, and when detaSpeed exceeds the speed
+        // the factor turns negative and reverses the velocity.
+        if (tSpped == 0)
+            return;
         float tSpeedBL = (tSpped - detaSpeed) / tSpped;
         tBody.velocity = tSpeedBL * tBody.velocity;
     }
