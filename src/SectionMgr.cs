@@ -237,6 +237,10 @@ public class SectionMgr : ManagerBase
 			Debug.LogError("has in special");
 			return;
 		}
+		GKObject currentGK = GKManager.CurGKObject();
+		// With no current GK nothing is entered: the flag and the Special event are left unset.
+		if (currentGK == null)
+			return;
 
 		m_SpecialEventType = pSpecialEventType;
 		m_InSpecial = true;
@@ -255,11 +259,6 @@ public class SectionMgr : ManagerBase
 		// The special sections come from the group of the road the player is on when the stretch
 		// starts.
 		m_SpecialUseSectionList = SectionGroup.GetUseSection(road.GroupId, 0);
-		GKObject currentGK = GKManager.CurGKObject();
-		// With no current GK the method stops here, after the flag and the Special event are
-		// already set.
-		if (currentGK == null)
-			return;
 
 		currentGK.forceInWar = true;
 
