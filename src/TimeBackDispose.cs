@@ -74,6 +74,7 @@ public class TimeBack
 
 	public void RemoveOfParent(object pParent)
 	{
+		m_WaitAddList.RemoveAll(nTimeBackData => nTimeBackData.timeBackHandle != null && nTimeBackData.timeBackHandle.Target == pParent);
 		foreach(TimeBackData nTimeBackData in m_TimeBackList)
 		{
 			// Matches by the delegate's target object, so every timer bound to methods of that
