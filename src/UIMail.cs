@@ -162,10 +162,10 @@ public class UIMail : UIBase {
 					}
 					data.Change_mail_status(list[i].id);
 				}
+			}
 
-				if(i == list.Count - 1){
-					RefreshMailUI();
-				}
+			if(i == list.Count - 1){
+				RefreshMailUI();
 			}
 		}
 		foreach (var item in node_dic) {
