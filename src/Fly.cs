@@ -339,13 +339,17 @@ public class Fly : BuffEffect
     }
 
     /// <summary>
-    /// Ends without the descent: the tween reverses, but components and wings are cleared right
-    /// away.
+    /// Ends without the descent: the body's scale and the parts' local positions are put back at
+    /// once, and components and wings are cleared right away.
     /// </summary>
     public void EndOnFinish()
     {
 		TimeManager.RemoveTimeBack(new TimeBackHandle(BeginFlying));
         sacleTween.PlayReverse();
+        m_PlayerCarBody.transform.localScale = sacleTween.from;
+        m_Box.transform.localPosition = vBoxLocalPosition;
+        m_BoxHead.transform.localPosition = vBoxHeadLocalPosition;
+        m_Shadow.transform.localPosition = vShadowLocalPosition;
 
         //不再向下移动
         csBox.isRunning = false;
