@@ -116,10 +116,9 @@ public class CgAnim
     /// </summary>
     private void PlayAnim()
     {
-        // With no Animator the new timer is destroyed, so the step neither advances nor finishes.
+        // With no Animator nothing is played, and the step's timer still runs.
         if (!m_Animator)
         {
-            GameObject.Destroy(m_AnimTimer);
             return;
         }
         CtrlType type = CgDispose.CgAnimCtrlDict[m_CgAnimInfo.AnimData[m_Index].cgAnimType].AnimType;
