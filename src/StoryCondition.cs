@@ -260,14 +260,14 @@ public class StoryCondition
 	private static bool MaxSpeedLess(string pvalue)
 	{
 		int carId = stringToInt(pvalue);
-		// Compares the selected car at the level owned for carId (1 if not owned) against carId's
-		// level-1 max speed.
+		// Compares the selected car at its own level (1 if not owned) against carId's level-1 max
+		// speed.
 		CarEnhanceProperty maxSpeed = CarGlobal.LoadEnhance(carId, 1);
 
 		CarSave save = Save.GetCarData();
 		int userCarId = save.selected;
 		int lvPower = 1;
-		OwnCar own = save.FindOwn(carId);
+		OwnCar own = save.FindOwn(userCarId);
 		if (own != null)
 		{
 			lvPower = own.lv;
