@@ -345,8 +345,7 @@ public class Fly : BuffEffect
     public void EndOnFinish()
     {
 		TimeManager.RemoveTimeBack(new TimeBackHandle(BeginFlying));
-        sacleTween.PlayReverse();
-        m_PlayerCarBody.transform.localScale = sacleTween.from;
+        sacleTween.ResetToBeginning();
         m_Box.transform.localPosition = vBoxLocalPosition;
         m_BoxHead.transform.localPosition = vBoxHeadLocalPosition;
         m_Shadow.transform.localPosition = vShadowLocalPosition;

@@ -13,8 +13,9 @@ public class LevelGlobal {
 	public static GKPos lastestGKPos;
 
 	public static string GetGK(int id){
-		int c = CsvTable<Level>.GetRow (id).Chapter;
-		int l = CsvTable<Level>.GetRow (id).Seq;
+		Level row = CsvTable<Level>.GetRow (id);
+		int c = row.Chapter;
+		int l = row.Seq;
 		return GetLevelSeq (c, l);
 	}
 	
